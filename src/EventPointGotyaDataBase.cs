@@ -1,0 +1,11 @@
+using System;
+/// <summary>
+/// Event data holder that adds nothing beyond the base event data.
+/// </summary>
+[Serializable]
+public class EventPointGotyaDataBase : EventDataBaseBase
+{
+	public EventPointGotyaDataBase()
+	{
+	}
+}

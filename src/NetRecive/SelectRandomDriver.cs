@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace NetRecive
+{
+	public class SelectRandomDriver : NetReciveData
+	{
+		public enum eType
+		{
+			MaxCount,
+		}
+
+
+		public SelectRandomDriver()
+		{
+		}
+	}
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// 코인교환 리스판스 오브젝트 디맨드 커멘드
+/// </summary>
+public class ODExChangeGoldCommand : OANetCommand 
+{
+	/// <summary>
+	/// The item code of the exchange, sent as it is.
+	/// </summary>
+	protected int m_ExchageItemCode;
+
+	public ODExChangeGoldCommand()
+	{}
+	
+	public void Init(int exchageItemCode)
+	{
+		m_ExchageItemCode = exchageItemCode;
+	}
+
+	/// <summary>
+	/// 명령어 실행
+	/// </summary>
+	public override void Execute()
+	{
+        // WaitForExchangeGold is the receiver for this request.
+        Generic_HTTP.ExChangeGold(gameObject, HTTP_Recv.instance.WaitForExchangeGold, m_ExchageItemCode);
+	}
+
+	/// <summary>
+	/// 코인교환 처리 성공
+	/// </summary>
+	void ExchangeGoldCompleteServer()
+	{
+		OnNetResultSuccess();
+	}
+	
+	/// <summary>
+	/// 코인교환 처리 실패
+	/// </summary>
+	/// <param name="errorCode">실패코드</param>
+	void ExchangeGoldFailServer(string errorCode)
+	{
+		OnNetResultFail(errorCode);
+	}
+
+	/// <summary>
+	/// 네트워크 에러
+	/// </summary>
+	void NetworkError()
+	{
+		OnNetError();
+	}
+}

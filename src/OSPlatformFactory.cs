@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Always returns the Android platform, whatever device the game runs on.
+/// </summary>
+public class OSPlatformFactory {
+public static OSPlatform CreatePlatform()
+	{
+		OSPlatform newPlatform = null;
+		newPlatform = new OSPlatform_Android();
+		return newPlatform;
+	}
+}

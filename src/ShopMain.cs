@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// All behaviour comes from Generic_ShopMain.
+/// </summary>
+public class ShopMain : Generic_ShopMain
+{
+}
