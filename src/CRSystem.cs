@@ -1847,7 +1847,7 @@ public class CRSystem
     /// Marks each listed mission's car as complete and records the mission in hashMission. It
     /// returns true if any of them was not complete before.
     /// </summary>
-    public bool SetMission(int[] m, bool checkFirst)
+    public bool SetMission(int[] m, bool checkFirst = false)
     {
         if (m == null)
         {
@@ -1994,6 +1994,14 @@ public class CRSystem
         TB_DoubleGold = 11,
         TB_Emergency = 12,
         MAX_COUNT_ITEM_CODE,
+
+        // Start items that Player.GameStart applies.
+        x1,
+        x2,
+        Magnifier,
+        Spray,
+        GoldRain,
+        Magnet,
 
     }
 
@@ -2714,6 +2722,7 @@ public class CRSystem
         None = -1,
         Normal,
         Hard,
+        StoryMode,
     }
 
     public enum ePlayMode

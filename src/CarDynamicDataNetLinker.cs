@@ -56,7 +56,7 @@ public class CarDynamicDataNetLinker
 	{
 		// A skill whose slot type is None cannot be detached; the caller still gets a failed
 		// detach event so listeners never wait on a request that was never sent.
-		if( skillDynamicData.staticData.slotType == SkillDefines.eSlotType.None )
+		if( skillDynamicData.staticData.slotType == SkillDefines.eSlotType.Origin )
 		{
 			Debug.LogError( "call error" );
 			SendEventDetachSkill( DataNetLinkerResult.Make(false, "ER_XXXX" ), skillDynamicData );

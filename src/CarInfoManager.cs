@@ -276,7 +276,7 @@ public class CarInfoManager
 			SkillDefines.eSlotType slotType = serverData.GetSlotType(i);
 
 			// 0 : originEquipSkill only, 1 : inventoryOnly
-			if( slotType != SkillDefines.eSlotType.None && slotType != SkillDefines.eSlotType.Addtion )
+			if( slotType != SkillDefines.eSlotType.Origin && slotType != SkillDefines.eSlotType.Addtion )
 			{
 				Debug.LogWarning("CarinfoManager.SkillList : invalid slot type(server skilltype");
 				continue;
@@ -307,7 +307,7 @@ public class CarInfoManager
 			dynamicSkillData.isEquipSkill = isEquiped;
 
 			// instance 객체는 UpdateServerData()를 호출한 객체와 같다고 보장해야함
-			if( slotType == SkillDefines.eSlotType.None )
+			if( slotType == SkillDefines.eSlotType.Origin )
 			{
 				// origin skill
 				cardData.skillData.AddOriginEquipSkill( dynamicSkillData );

@@ -752,7 +752,7 @@ public class Generic_HTTP_Log : MonoBehaviour
 	/// Race-end record with log ids 6 and 2. This version includes MatchSR and MatchSeq between
 	/// MatchChannelUserId and GamePlayType.
 	/// </summary>
-	public static	void	RacingEnd( long driverNo, long carNo, long gold, long distance, long maxSpeed, string racingTime, long remainGold, long maxCombo, long destroyCarCnt, long point, string itemUseList, string classIvalue, string match, long matchChannelUserId, string matchSR, long matchSeq, string gamePlayType, string raceMode, long jewelryCombo, long rivalSuccCnt )
+	public static	void	RacingEnd( long driverNo, long carNo, long gold, long distance, long maxSpeed, string racingTime, long remainGold, long maxCombo, long destroyCarCnt, long point, string itemUseList, string classIvalue, string match, long matchChannelUserId, string matchSR, long matchSeq, string gamePlayType, string raceMode, long jewelryCombo, long rivalSuccCnt = 0 )
 	{
 		LitJson.JsonWriter writer = new LitJson.JsonWriter();
 		
@@ -1521,7 +1521,7 @@ public class Generic_HTTP_Log : MonoBehaviour
 		
 		// BuyType is 2 for a gold-priced skill and 1 for any other cost type.
 		int buyType = 1;
-		if( skillData.buyCostType == Skill.SkillCostType.GOLD ) buyType = 2;
+		if( skillData.buyCostType == CRSystem.eCostType.Gold ) buyType = 2;
 		
 		writer.WritePropertyName("BuyType");
 		writer.Write( buyType );

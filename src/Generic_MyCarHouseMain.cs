@@ -364,7 +364,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 			carBoard.transform.localPosition = baseCarBoardPos;
 			
 			// Positions are reset because the tuning board tweens may have left these moved.
-			viewPortCar.viewPortPos[(int)ViewPortCar.eViewPort.VP_LVEL2].localPosition = baseViewPortTopPos;
+			viewPortCar.viewPortPos[(int)ViewPortCar.eViewPortPosition.MyCarRoom_TopLeft].localPosition = baseViewPortTopPos;
 			
 			// 공지팝업 표시 상황설정
 			NotifyPopupManager.instance.Execute(NotifyPopupDatabase.eStageType.MyCarHouse);
@@ -723,7 +723,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 				break;
 			}
 			
-		case CRSystem.ePlayMode.DriveMode:
+		case CRSystem.ePlayMode.NormalPlay:
 		default:
 			NGUITools.SetActive(versusObject, false);
 			_UpdateStartButtonUI(false);
@@ -1162,7 +1162,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		tween2.method = UITweener.Method.EaseInOut;
 		
 		//ViewPortCar level2
-		GameObject viewPort2 = viewPortCar.viewPortPos[(int)ViewPortCar.eViewPort.VP_LVEL2].gameObject;
+		GameObject viewPort2 = viewPortCar.viewPortPos[(int)ViewPortCar.eViewPortPosition.MyCarRoom_TopLeft].gameObject;
 		TweenPosition tween3 =
 			TweenPosition.Begin(viewPort2, 0.5f, new Vector3(-40f, 230f, 0.0f));
 		tween3.method = UITweener.Method.EaseInOut;
@@ -1205,7 +1205,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		TweenPosition tween2 = TweenPosition.Begin(carBoard, 0.5f, baseCarBoardPos );
 		tween2.method = UITweener.Method.EaseInOut;
 		
-		GameObject viewPort2 = viewPortCar.viewPortPos[(int)ViewPortCar.eViewPort.VP_LVEL2].gameObject;
+		GameObject viewPort2 = viewPortCar.viewPortPos[(int)ViewPortCar.eViewPortPosition.MyCarRoom_TopLeft].gameObject;
 		TweenPosition tween3 =
 			TweenPosition.Begin(viewPort2, 0.5f, baseViewPortTopPos);
 		tween3.method = UITweener.Method.EaseInOut;
@@ -2629,9 +2629,9 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 	
 	void	OnTradeCarPopupResult(PopupResult Result)
 	{
-		if( Result.resultType == PopUp.eStyle.OkCancel )
+		if( Result.resultType == PopupResult.eResultType.Ok )
 		{
-			// Only an OkCancel result that carries the traded car rebuilds the lists around it.
+			// Only an Ok result that carries the traded car rebuilds the lists around it.
 			CarDynamicData carInfo = Result.resultParam as CarDynamicData;
 			if(carInfo == null)
 			{

@@ -311,9 +311,9 @@ public class Generic_ShopMain : MonoBehaviour
             // wins.
             for (int tempClamIdx=0; tempClamIdx < 6; tempClamIdx++)
             {
-                if (itemInfo.GetItemCount((CRSystem.eItemCode)((int)CRSystem.eItemCode.ToolBox1+tempClamIdx)) >= 1)
+                if (itemInfo.GetItemCount((CRSystem.eItemCode)((int)CRSystem.eItemCode.TB_BestOil+tempClamIdx)) >= 1)
                 {
-                    getToolBoxItemNo = (CRSystem.eItemCode)((int)CRSystem.eItemCode.ToolBox1+tempClamIdx);
+                    getToolBoxItemNo = (CRSystem.eItemCode)((int)CRSystem.eItemCode.TB_BestOil+tempClamIdx);
                 }
             }
 
@@ -382,7 +382,7 @@ public class Generic_ShopMain : MonoBehaviour
 
             // Any code at or above ToolBox1 is a toolbox variant, which also marks the generic
             // ToolBox as owned.
-            if (result.itemCode(i) >= (int)CRSystem.eItemCode.ToolBox1)
+            if (result.itemCode(i) >= (int)CRSystem.eItemCode.TB_BestOil)
             {
                 CRSystem.instance.itemInfo.SetItemCount(CRSystem.eItemCode.ToolBox, 1);
             }

@@ -221,9 +221,9 @@ public class Generic_Title : TitlePhase
         {
             SocialPlatformResponseResult.Initialize resultData = result.GetResultData<SocialPlatformResponseResult.Initialize>();
 
-            // Need_Login, or a failed initialisation, goes to manual login (terms first if
+            // DoLogin, or a failed initialisation, goes to manual login (terms first if
             // enabled). Any other success skips straight to data loading.
-            if (resultData.successType == SocialPlatformResponseResult.eInitializeSuccessType.Need_Login)
+            if (resultData.successType == SocialPlatformResponseResult.Initialize.eSuccessType.DoLogin)
             {
                 this.UserInputLoginProcess();
             }

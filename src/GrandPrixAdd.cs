@@ -27,7 +27,7 @@ public class GrandPrixAdd : MonoBehaviour
 		}
 		
 		EventGrandPrixDataBase eventData = EventDataBase.instance.grandPrixDataBase;
-		if(eventData.grandPrixStatus != EventDataBase.eGrandPrixStatus.PROCEEDING) {
+		if(eventData.grandPrixStatus != EventGrandPrixDataBase.eGrandPrixStatus.Playing) {
 			return;
 		}
 		NGUITools.SetActive(gameObject, true);

@@ -7,7 +7,7 @@ public class GuestLoginEndGameMessagePopup : PopupBase
 {
 	public static GuestLoginEndGameMessagePopup ms_Instance = null;
 
-	public static GuestLoginEndGameMessagePopup	Create( PopupStd.ResultHandle resultHandle )
+	public static GuestLoginEndGameMessagePopup	Create( PopupStd.ResultHandle resultHandle = null )
 	{
 		GameObject			rpopup = Instantiate( Resources.Load( "UI/Prefabs/GuestLoginEndGameMessagePopup" ) ) as GameObject;
 		

@@ -144,7 +144,7 @@ public class ItemGroup : MonoBehaviour
 			return;
 
 		DefaultUpdate();
-		if((CRSystem.PlayMode)CRSystem.instance.playLevel == CRSystem.PlayMode.Normal)
+		if(CRSystem.instance.playLevel == CRSystem.ePlayLevel.Normal)
 		{
 			NormalModeUpdate();
 		}

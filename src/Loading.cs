@@ -89,7 +89,7 @@ public class Loading : MonoBehaviour {
 		return loading;
 	}
 
-	public static Loading Create(string text, params object[] list) {
+	public static Loading Create(string text = "", params object[] list) {
         // Parented under the object tagged Popup when one exists.
         GameObject  parentObj = GameObject.FindGameObjectWithTag("Popup");
 

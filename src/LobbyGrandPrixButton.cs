@@ -32,7 +32,7 @@ public class LobbyGrandPrixButton : MonoBehaviour
 
 		string strState;
 		EventGrandPrixDataBase db = EventDataBase.instance.grandPrixDataBase;
-		if( db.grandPrixStatus == EventGrandPrixDataBase.eGrandPrixStatus.IngGrandPrix )
+		if( db.grandPrixStatus == EventGrandPrixDataBase.eGrandPrixStatus.Playing )
 		{
 			strState = Localization.instance.Get("GrandPrixIng");
 			m_StatusLabel.text = strState;

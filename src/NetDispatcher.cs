@@ -47,7 +47,7 @@ public class NetDispatcher : UnityEngine.MonoBehaviour
     /// player to confirm the popup, then rebuilds and resends the same query. A server reply with
     /// success false is not a transport error and still ends the loop.
     /// </summary>
-    public IEnumerator DispatchSync(NetQuery.NetQueryData queryData, NetDispatcherResult result, bool isCrypto)
+    public IEnumerator DispatchSync(NetQuery.NetQueryData queryData, NetDispatcherResult result, bool isCrypto = true)
     {
         while (true)
         {

@@ -88,7 +88,7 @@ public class ODGameEndCommand : OANetCommand
 	{
         // The KOREA client uses GameEnd_Season2 and also sends the rival win count; all other
         // clients use GameEnd without it.
-        if (Glocalization.instance.clientCode == Glocalization.eClientCode.KOREA)
+        if (Glocalization.instance.clientCode == Glocalization.eClientCode.Kor)
         {
             // The third and fourth arguments are always 0; the remaining argument order must match
             // the Generic_HTTP signature.

@@ -23,6 +23,7 @@ public class PlayOption
     None=-1,
     Default=0,    
     Low,
+    High,
 
     End,
   }

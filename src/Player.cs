@@ -2045,7 +2045,7 @@ public class Player : Car
 				CRSystem.instance.versusAccountSeq,  matchType, game.matchNo,
 				viewType, (int)CRSystem.instance.playLevel == 0 ? "001" : "002", (int)maxJewelComboRecord);
         }
-        else if (CRSystem.instance.playMode == CRSystem.ePlayMode.Story)
+        else if (CRSystem.instance.playMode == CRSystem.ePlayMode.NormalPlay)
         {
             uiMgr.Hide();
             resultObject.GetComponent<Result>().Show(true);

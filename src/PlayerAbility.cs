@@ -223,7 +223,7 @@ public class PlayerAbility : MonoBehaviour
 
 		// Every enum value below Max needs a case here; one left out reaches default and is never
 		// added to the dictionary.
-		for (SkillDefines.eAbilityType type = 0; type < SkillDefines.eAbilityType.Max; ++type)
+		for (SkillDefines.eAbilityType type = 0; type < SkillDefines.eAbilityType.MaxCount; ++type)
 		{
 			switch (type)
 			{

@@ -52,7 +52,7 @@ public class PopupBase : MonoBehaviour
     /// Reuses one PopupResult instance, so receivers must copy its fields if they keep them past
     /// the callback.
     /// </summary>
-    protected void SendResult(PopupResult.eResultType ResultType, object param)
+    protected void SendResult(PopupResult.eResultType ResultType, object param = null)
     {
         if (m_ResultHandle == null)
         {

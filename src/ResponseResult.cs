@@ -24,7 +24,7 @@ public class ResponseResult
 	private ResponseResultData m_ResultData;					// 응답결과
 
 
-	public void InitSuccess(ResponseResultData resultData)
+	public void InitSuccess(ResponseResultData resultData = null)
 	{
 		m_IsSuccess = true;
 
@@ -32,7 +32,7 @@ public class ResponseResult
 		m_ResultData = resultData;
 	}
 
-	public void InitFail(string errorCode, ResponseResultData resultData)
+	public void InitFail(string errorCode = "", ResponseResultData resultData = null)
 	{
 		m_IsSuccess = false;
 

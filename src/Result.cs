@@ -173,7 +173,7 @@ public class Result : MonoBehaviour
 
     private void ModeTextLabel()
     {
-        if (m_returnTotal != null && CRSystem.instance.playLevel == CRSystem.eRankType.Total)
+        if (m_returnTotal != null && CRSystem.instance.playLevel == CRSystem.ePlayLevel.Normal)
         {
             lbFinalScoreState.text = Localization.instance.Get("DriveModeState");
         }

@@ -105,7 +105,7 @@ public class ShopTrophy : PopupBase
             float price = data.GetPrice(priceCurrencyType);
             // Dollars put the currency text after the number, e.g. "9.99" followed by the symbol;
             // every other currency puts it before.
-            if (priceCurrencyType == StorePayDataBase.ePriceCurrency.UnitedStateDollar)
+            if (priceCurrencyType == StorePayDataBase.ePriceCurrency.USD)
                 priceLabel[i].text = price + cuurencyLanguage;
             else
                 priceLabel[i].text = cuurencyLanguage + price;

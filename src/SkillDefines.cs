@@ -21,6 +21,14 @@ public class SkillDefines
 
 		MaxCount	
 	}
+	/// <summary>
+	/// The server's skillType: 1 for a car's origin skill, 2 for an added one.
+	/// </summary>
+	public enum eEquipType
+	{
+		Origin = 1,
+		Addtion,
+	}
 	public enum eUnitType
 	{
 		None = 0,

@@ -70,7 +70,7 @@ public class SocialPlatform : ISocialPlatform, ISocialPlatformResponse
 	}
 	
 	// 초기화 =====================================================================
-	public virtual void Initialize( ResponseHandle.Handle handle )
+	public virtual void Initialize( ResponseHandle.Handle handle = null )
 	{
 		currentRequestCommand = eCurrnetRequestCommand.Command_Initialize;
 		m_CurrentRequestHandle = handle;
@@ -88,19 +88,19 @@ public class SocialPlatform : ISocialPlatform, ISocialPlatformResponse
 		m_CurrentRequestHandle = handle;
 	}
 
-	public virtual void GetUserInfo( ResponseHandle.Handle handle )
+	public virtual void GetUserInfo( ResponseHandle.Handle handle = null )
 	{
 		currentRequestCommand = eCurrnetRequestCommand.Command_GetUserInfo;
 		m_CurrentRequestHandle = handle;
 	}
 
-	public virtual void GetAppFriends( ResponseHandle.Handle handle )
+	public virtual void GetAppFriends( ResponseHandle.Handle handle = null )
 	{
 		currentRequestCommand = eCurrnetRequestCommand.Command_GetAppFriends;
 		m_CurrentRequestHandle = handle;
 	}
 
-	public virtual void GetNoneAppFriends( ResponseHandle.Handle handle )
+	public virtual void GetNoneAppFriends( ResponseHandle.Handle handle = null )
 	{
 		currentRequestCommand = eCurrnetRequestCommand.Command_GetNoneAppFriends;
 		m_CurrentRequestHandle = handle;

@@ -72,8 +72,8 @@ public class Timer : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
     {
-        // Counts down only while logged in, below the tire cap, and with the countdown turned on.
-        if ((CRSystem.instance.mode == CRSystem.eMode.Login) && (CRSystem.instance.tireCount < CRSystem.instance.maxHaveTire) && (isCountDown == true))
+        // Counts down only in the lobby, below the tire cap, and with the countdown turned on.
+        if ((CRSystem.instance.mode == CRSystem.eMode.Lobby) && (CRSystem.instance.tireCount < CRSystem.instance.maxHaveTire) && (isCountDown == true))
         {
             time -= Time.deltaTime;
             CRSystem.instance.tireRemainSecs = (int)_time;
@@ -142,7 +142,7 @@ public class Timer : MonoBehaviour
     {
         // When the app resumes it checks tires again, because Update does not run while the app is
         // paused.
-        if (pauseStatus == false && CRSystem.instance.mode == CRSystem.eMode.Login && tireCount < CRSystem.instance.maxHaveTire)
+        if (pauseStatus == false && CRSystem.instance.mode == CRSystem.eMode.Lobby && tireCount < CRSystem.instance.maxHaveTire)
         {
             StartCoroutine(WaitForTireCheckReq());
         }

@@ -255,9 +255,9 @@ public class Title_cn : TitlePhase {
 		{
 			SocialPlatformResponseResult.Initialize	data = result.GetResultData<SocialPlatformResponseResult.Initialize>();
 
-			// A Login result means the user still has to sign in, and any other success type goes
+			// A DoLogin result means the user still has to sign in, and any other success type goes
 			// straight to fetching user info. Failure does nothing and stays in Title_SocialReady.
-			if (data.successType == SocialPlatformDefines.eInitializeResultCode.Login)	DoSocialLogin();
+			if (data.successType == SocialPlatformResponseResult.Initialize.eSuccessType.DoLogin)	DoSocialLogin();
 			else																		GetSocialUserInfo();
 		}
 	}
@@ -557,7 +557,7 @@ public class Title_cn : TitlePhase {
 		query.Build();
 
 		NetDispatcherResult	netResult = new NetDispatcherResult();
-		yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, netResult, needWait: true));
+		yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, netResult, true));
 
 		// A network error skips both the update and the reboot popup. Only a reply that reports
 		// failure leads to a reboot.
@@ -581,7 +581,7 @@ public class Title_cn : TitlePhase {
 		query.Build();
 
 		NetDispatcherResult	netResult = new NetDispatcherResult();
-		yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, netResult, needWait: true));
+		yield return StartCoroutine(NetDispatcher.instance.DispatchSync(query, netResult, true));
 
 		if (netResult.isNetError == false)
 		{

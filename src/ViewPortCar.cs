@@ -329,7 +329,7 @@ public class ViewPortCar : MonoBehaviour
 		{
 			GameObject popupRoot = GameObject.FindGameObjectWithTag("Popup");
 
-			if (CRSystem.instance.playMode == CRSystem.ePlayMode.SinglePlay)
+			if (CRSystem.instance.playMode == CRSystem.ePlayMode.NormalPlay)
 			{
 				FadeEffect.ShotLoading(popupRoot, gameObject, "OnFinishFadeEffect", Color.black, 0.0f, 1.0f, 0.5f,false);
 			}

@@ -114,7 +114,7 @@ public class XClassOriginSkillUnit : MonoBehaviour {
 		int cost = m_sKillData.staticData.GetUpgradeCost(m_sKillData.GetNextLevel());
 		m_Labels[(int)eOriginSkillLabel.SkillUpgradeCost].text = cost.ToString();
 
-		if (m_sKillData.staticData.buyCostType == Skill.eBuyCostType.continue_money)
+		if (m_sKillData.staticData.buyCostType == CRSystem.eCostType.Gold)
 		{
 			m_isGold = true;
 		}

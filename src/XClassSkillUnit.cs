@@ -141,7 +141,7 @@ public class XClassSkillUnit : MonoBehaviour {
 		}
 		else
 		{
-			if (m_DontHaveSkillData.buyCostType == Skill.eBuyCostType.continue_money)
+			if (m_DontHaveSkillData.buyCostType == CRSystem.eCostType.Gold)
 			{
 				m_CostSprite[(int)eInvenCostSprite.CostCoin].alpha = 1.0f;
 			}
@@ -266,7 +266,7 @@ public class XClassSkillUnit : MonoBehaviour {
 
 		// Purchase currency follows buyCostType: continue_money means gold, anything else means
 		// trophies.
-		if (m_DontHaveSkillData.buyCostType == Skill.eBuyCostType.continue_money)
+		if (m_DontHaveSkillData.buyCostType == CRSystem.eCostType.Gold)
 		{
 			if (CRSystem.instance.myMoney < m_DontHaveSkillData.buyCost)
 			{
