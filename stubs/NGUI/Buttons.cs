@@ -6,7 +6,6 @@ public class UIButtonColor : MonoBehaviour
 {
 	// The object whose widget colour the button changes; its own object when not set.
 	public GameObject tweenTarget;
-	public float duration = 0.2f;
 
 	protected Color mColor = Color.white;
 	protected bool mStarted;
@@ -95,27 +94,12 @@ public class UIImageButton : MonoBehaviour
 {
 	public UISprite target;
 	public string normalSprite;
-	public string hoverSprite;
-	public string pressedSprite;
 
 	void OnEnable()
 	{
-		SetSprite(normalSprite);
-	}
-
-	void OnPress(bool pressed)
-	{
-		if (enabled)
+		if (target != null && !string.IsNullOrEmpty(normalSprite))
 		{
-			SetSprite(pressed ? pressedSprite : normalSprite);
-		}
-	}
-
-	void SetSprite(string sprite)
-	{
-		if (target != null && !string.IsNullOrEmpty(sprite))
-		{
-			target.spriteName = sprite;
+			target.spriteName = normalSprite;
 		}
 	}
 }
@@ -145,25 +129,9 @@ public class UIButtonMessage : MonoBehaviour
 		}
 	}
 
-	void OnDoubleClick()
-	{
-		if (trigger == Trigger.OnDoubleClick)
-		{
-			Send();
-		}
-	}
-
 	void OnPress(bool isPressed)
 	{
 		if ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease))
-		{
-			Send();
-		}
-	}
-
-	void OnHover(bool isOver)
-	{
-		if ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut))
 		{
 			Send();
 		}
@@ -211,8 +179,6 @@ public class UICheckbox : MonoBehaviour
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
 	public OnStateChange onStateChange;
-	// NGUI's "option" box: a radio button grouped by its parent.
-	[SerializeField] bool option;
 
 	bool mChecked = true;
 	bool mStarted;
@@ -234,14 +200,6 @@ public class UICheckbox : MonoBehaviour
 		if (checkSprite != null)
 		{
 			checkSprite.alpha = startsChecked ? 1f : 0f;
-		}
-		if (option)
-		{
-			option = false;
-			if (radioButtonRoot == null)
-			{
-				radioButtonRoot = transform.parent;
-			}
 		}
 	}
 

@@ -1,5 +1,5 @@
 // Stand-in for NGUI 2.x: the value controls (UISlider, UIScrollBar). They keep their values
-// clamped to 0..1 as NGUI does; the slider scales its foreground to the value.
+// clamped to 0..1 as NGUI does; the slider scales its foreground to its value.
 using UnityEngine;
 
 public class UISlider : MonoBehaviour
@@ -28,18 +28,12 @@ public class UISlider : MonoBehaviour
 		Set(rawValue);
 	}
 
-	// The foreground's scale at first use is its full size; a filled sprite fills instead.
+	// The foreground's scale at first use is its full size.
 	void Set(float value)
 	{
 		rawValue = Mathf.Clamp01(value);
 		if (foreground == null)
 		{
-			return;
-		}
-		UIFilledSprite filled = foreground.GetComponent<UIFilledSprite>();
-		if (filled != null)
-		{
-			filled.fillAmount = rawValue;
 			return;
 		}
 		if (!mInit)
@@ -82,14 +76,7 @@ public class UIScrollBar : MonoBehaviour
 	// The alpha of the bar's sprites.
 	public float alpha
 	{
-		get
-		{
-			if (foreground != null)
-			{
-				return foreground.alpha;
-			}
-			return background != null ? background.alpha : 1f;
-		}
+		get { return foreground != null ? foreground.alpha : 1f; }
 		set
 		{
 			if (foreground != null)

@@ -54,11 +54,6 @@ public class InvGameItem
 
 	InvBaseItem mBaseItem;
 
-	public InvGameItem(int id)
-	{
-		mBaseItemID = id;
-	}
-
 	public InvGameItem(int id, InvBaseItem bi)
 	{
 		mBaseItemID = id;

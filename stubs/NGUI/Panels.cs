@@ -201,26 +201,11 @@ public class UICamera : MonoBehaviour
 	static readonly Dictionary<int, MouseOrTouch> mTouches = new Dictionary<int, MouseOrTouch>();
 	static GameObject mSelected;
 
-	// Changing it sends OnSelect(false) to the old object and OnSelect(true) to the new one.
+	// NGUI sets it to the object pressed last; nothing presses through UICamera here.
 	public static GameObject selectedObject
 	{
 		get { return mSelected; }
-		set
-		{
-			if (mSelected == value)
-			{
-				return;
-			}
-			if (mSelected != null)
-			{
-				mSelected.SendMessage("OnSelect", false, SendMessageOptions.DontRequireReceiver);
-			}
-			mSelected = value;
-			if (mSelected != null)
-			{
-				mSelected.SendMessage("OnSelect", true, SendMessageOptions.DontRequireReceiver);
-			}
-		}
+		set { mSelected = value; }
 	}
 
 	public static MouseOrTouch GetTouch(int id)
@@ -270,8 +255,6 @@ public class UICamera : MonoBehaviour
 // Renders a camera into the rectangle between two corners; nothing is rendered here.
 public class UIViewport : MonoBehaviour
 {
-	public Camera sourceCamera;
 	public Transform topLeft;
 	public Transform bottomRight;
-	public float fullSize = 1f;
 }

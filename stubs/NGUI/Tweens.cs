@@ -148,6 +148,12 @@ public abstract class UITweener : MonoBehaviour
 		return comp;
 	}
 
+	// The widget on the object, or the first one under it.
+	protected UIWidget FindWidget()
+	{
+		return GetComponent<UIWidget>() ?? GetComponentInChildren<UIWidget>();
+	}
+
 	// A zero duration applies the end value at once.
 	protected static void FinishAtOnce(UITweener comp, float duration)
 	{
@@ -217,34 +223,20 @@ public class TweenAlpha : UITweener
 	public float from = 1f;
 	public float to = 1f;
 
-	UIWidget mWidget;
-
 	public float alpha
 	{
 		get
 		{
-			UIWidget w = widget;
+			UIWidget w = FindWidget();
 			return w != null ? w.alpha : 1f;
 		}
 		set
 		{
-			UIWidget w = widget;
+			UIWidget w = FindWidget();
 			if (w != null)
 			{
 				w.alpha = value;
 			}
-		}
-	}
-
-	UIWidget widget
-	{
-		get
-		{
-			if (mWidget == null)
-			{
-				mWidget = GetComponent<UIWidget>() ?? GetComponentInChildren<UIWidget>();
-			}
-			return mWidget;
 		}
 	}
 
@@ -269,34 +261,20 @@ public class TweenColor : UITweener
 	public Color from = Color.white;
 	public Color to = Color.white;
 
-	UIWidget mWidget;
-
 	public Color color
 	{
 		get
 		{
-			UIWidget w = widget;
+			UIWidget w = FindWidget();
 			return w != null ? w.color : Color.white;
 		}
 		set
 		{
-			UIWidget w = widget;
+			UIWidget w = FindWidget();
 			if (w != null)
 			{
 				w.color = value;
 			}
-		}
-	}
-
-	UIWidget widget
-	{
-		get
-		{
-			if (mWidget == null)
-			{
-				mWidget = GetComponent<UIWidget>() ?? GetComponentInChildren<UIWidget>();
-			}
-			return mWidget;
 		}
 	}
 

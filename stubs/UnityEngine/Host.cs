@@ -36,7 +36,7 @@ namespace UnityEngine
 
 		// Answers AndroidJavaObject.Call(method, args) on the plugins' Java object; the result is
 		// returned by Call<T> when it is a T. Null: every call does nothing and answers default(T).
-		public static Func<string, object[], object> androidPlugin;
+		public static Func<string, object[], object> androidPlugin = AndroidPlugins.Answer;
 
 		// The folder Resources.Load reads; by default "Resources" beside the program.
 		public static string resourcesRoot

@@ -1,0 +1,65 @@
+extern alias server;
+using System;
+using System.IO;
+using System.Net.Http;
+using UnityEngine;
+
+/// <summary>
+/// The start: the engine's part. Starts the game-server stand-in unless one answers at the address
+/// of the settings, builds the first scene, runs frames and prints the game's log until the game
+/// loads its next level ("Lobby", or "Game" for a guest) or the frame limit is reached. It
+/// taps the sign-in button when the title shows it, as the player does.
+/// </summary>
+public static class Program
+{
+	const int MaxFrames = 6000;
+
+	static bool _IsAnswering(string url)
+	{
+		using (HttpClient client = new HttpClient())
+		{
+			client.Timeout = TimeSpan.FromSeconds(2);
+			try
+			{
+				client.GetAsync(url + "/").Result.Dispose();
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+	}
+
+	public static int Main(string[] args)
+	{
+		EngineHost.echoLog = true;
+
+		string url = Glocalization.instance.server.httpServerIP;
+		server::GameServer gameServer = null;
+		if (_IsAnswering(url) == false)
+		{
+			gameServer = new server::GameServer(new Uri(url).Port, Path.Combine(AppContext.BaseDirectory, "accounts.json"));
+			gameServer.Start();
+		}
+
+		Title title = TitleScene.Build();
+		// The player taps the sign-in button when the title shows it.
+		bool loaded = EngineHost.RunUntil(() =>
+		{
+			if (title != null && title.m_SocialLoginButton.gameObject.activeInHierarchy)
+			{
+				Console.WriteLine("[Start] the player taps " + title.m_SocialLoginButton.name);
+				EngineHost.Press(title.m_SocialLoginButton.gameObject);
+			}
+			return EngineHost.loadedLevel != null;
+		}, MaxFrames);
+		Console.WriteLine(loaded ? "[Start] loaded level " + EngineHost.loadedLevel : "[Start] no level loaded after " + MaxFrames + " frames");
+
+		if (gameServer != null)
+		{
+			gameServer.Stop();
+		}
+		return loaded ? 0 : 1;
+	}
+}
