@@ -63,7 +63,8 @@ public abstract class GameTest
 			}
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
-				if (field.IsLiteral || field.IsInitOnly || field.FieldType.IsValueType)
+				// The random generator holds no game state and is made only once, where it is declared.
+				if (field.IsLiteral || field.IsInitOnly || field.FieldType.IsValueType || field.FieldType == typeof(CustomRandom))
 				{
 					continue;
 				}

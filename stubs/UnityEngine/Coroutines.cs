@@ -57,6 +57,10 @@ namespace UnityEngine
 			}
 			if (m_Wait is WWW www)
 			{
+				if (!www.isDone)
+				{
+					www.WaitOneFrame();
+				}
 				return www.isDone;
 			}
 			if (m_Wait is AsyncOperation op)

@@ -32,6 +32,7 @@ namespace UnityEngine
 		byte[] m_Bytes = new byte[0];
 		string m_Error;
 		volatile bool m_IsDone;
+		readonly System.Threading.ManualResetEventSlim m_Done = new System.Threading.ManualResetEventSlim(false);
 		Texture2D m_Texture;
 
 		public WWW(string url)
@@ -53,6 +54,10 @@ namespace UnityEngine
 		}
 
 		public bool isDone => m_IsDone;
+
+		// A frame of the real engine lasts a while: a coroutine waiting on the request gives it up
+		// to one frame's real time (1/30 s) to finish before the frame goes on.
+		internal void WaitOneFrame() => m_Done.Wait(33);
 
 		// Null on a 2xx reply; the status ("404 Not Found") or the failure's message otherwise.
 		public string error => m_IsDone ? m_Error : null;
@@ -131,6 +136,7 @@ namespace UnityEngine
 			{
 				request.Dispose();
 				m_IsDone = true;
+				m_Done.Set();
 			}
 		}
 	}
