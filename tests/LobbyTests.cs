@@ -1,3 +1,4 @@
+extern alias server;
 using UnityEngine;
 using Xunit;
 
@@ -23,12 +24,20 @@ public class LobbyTests : GameTest
 
 		MainMenu mainMenu = LobbyScene.Build();
 		RunUntil(() => Generic_MainMenu.instance != null);
+		// The lobby's first frame on screen: the shown panels start.
+		EngineHost.Frame();
 		return mainMenu;
 	}
 
-	static GameObject _Find(string path)
+	// The names on the rank rows, top to bottom.
+	static string _RowNames(RankManager rankManager)
 	{
-		return GameObject.Find(path);
+		string names = "";
+		for (int i = 0; rankManager.transform.Find(string.Format("{0:D4}_RankUnit", i)) != null; i++)
+		{
+			names += (i > 0 ? "," : "") + rankManager.transform.Find(string.Format("{0:D4}_RankUnit", i)).GetComponent<RankUnit>().nameLabel.text;
+		}
+		return names;
 	}
 
 	[Fact]
@@ -60,5 +69,36 @@ public class LobbyTests : GameTest
 		Assert.False(mainMenu.checkBox[(int)CRSystem.eSelectMenu.Gift].isChecked);
 		Assert.Equal(CRSystem.eSelectMenu.MainRankRoot, CRSystem.instance.selectMenu);
 		Assert.False(mainMenu.returnButton.isEnabled);
+	}
+
+	[Fact]
+	public void WeeklyRankingListsByScoreAroundThePlayerAndSwitchesTabs()
+	{
+		// Rivals above and below the player (drive 15200), so the list is longer than its five visible rows.
+		foreach (int score in new int[] { 40000, 35000, 20000, 12000, 5000, 1000 })
+		{
+			server::GameServer.DummyUser rival = new server::GameServer.DummyUser();
+			rival.carNo = 1;
+			rival.carName = "Rival" + score;
+			rival.score = score;
+			rival.pictureUrl = string.Empty;
+			m_Server.Settings.dummyUsers.Add(rival);
+		}
+		MainMenu mainMenu = _EnterLobby();
+		RankManager rankManager = mainMenu.viewPortRank.rankManager;
+		GameObject rankRoot = mainMenu.transform.parent.Find("MainRankRoot").gameObject;
+
+		// The title's list, highest score first, scrolled so the player's row (the fifth) is in the middle.
+		Assert.Equal(CRSystem.eRankType.Drive, CRSystem.instance.currentRankType);
+		Assert.Equal("Rival40000,Rival35000,Sora,Rival20000,Me,Rival12000,Joon,Rival,Rival5000,Rival1000", _RowNames(rankManager));
+		Assert.True(rankManager.transform.Find("0004_RankUnit").GetComponent<RankUnit>().isMe);
+		Assert.Equal(2 * 117 + 230.5f, rankManager.transform.localPosition.y);
+
+		// The total tab: drive and hurdle added up (Sora 30500 + 12000, the player 15200 + 8400).
+		EngineHost.Press(rankRoot.transform.Find("RankTab/TotalTab").gameObject);
+		Assert.Equal(CRSystem.eRankType.Total, CRSystem.instance.currentRankType);
+		Assert.Equal("Sora,Rival40000,Rival35000,Me,Rival20000,Rival12000,Joon,Rival,Rival5000,Rival1000", _RowNames(rankManager));
+		Assert.Equal(1 * 117 + 230.5f, rankManager.transform.localPosition.y);
+		Assert.Single(m_Server.RequestsTo("/ranking/current/list"));
 	}
 }
