@@ -193,6 +193,7 @@ public class NotifyPopupStageLobby : NotifyPopupStage
 	private void _BuildLastWeekRankCondition()
 	{
 		NotifyPopupCondition.LastWeekRank kElement = new NotifyPopupCondition.LastWeekRank();
+		kElement.Init();
 		m_PopupCondition.m_LastWeekRank.AddCondition(kElement);
 	}
 

@@ -101,4 +101,35 @@ public class LobbyTests : GameTest
 		Assert.Equal(1 * 117 + 230.5f, rankManager.transform.localPosition.y);
 		Assert.Single(m_Server.RequestsTo("/ranking/current/list"));
 	}
+
+	[Fact]
+	public void NewWeekShowsLastWeeksRankingAndRewardThenTheNextPopup()
+	{
+		// This install showed last week's popup and has since entered in a week that was not new.
+		m_Server.FindAccount(1001L).newWeek = true;
+		PlayerPrefs.SetInt("OpenedNewWeekPop", 1);
+		PlayerPrefs.SetInt("ClearOpenedNewWeekPop", 0);
+		MainMenu mainMenu = _EnterLobby();
+		RankManager rankManager = mainMenu.viewPortRank.rankManager;
+
+		// Last week's list (drive: 21000, Sora 18000, Joon 12000) over the hidden menu, then the reward for first place.
+		RunUntil(() => PopUp.GetCurrentPopUp() != null);
+		Assert.Equal("rewardMent", PopUp.GetCurrentPopUp().key);
+		Assert.False(mainMenu.gameObject.activeSelf);
+		Assert.Equal("Me,Sora,Joon", _RowNames(rankManager));
+		Assert.Single(m_Server.RequestsTo("/ranking/previous/list"));
+		Assert.Single(m_Server.RequestsTo("/ranking/previous/reward"));
+		Assert.Contains(m_Server.FindAccount(1001L).presents, present => present.presentType == "002" && present.presentQty == 3);
+
+		PressPopup(PopUp.eButtonType.Done);
+		LastWeekRankBG lastWeek = (LastWeekRankBG)Object.FindObjectOfType(typeof(LastWeekRankBG));
+		EngineHost.Press(lastWeek.transform.Find("ExitButton").gameObject);
+		EngineHost.Frame();
+
+		// This week's list again, and the lobby's next notify popup (the new presents).
+		Assert.True(mainMenu.gameObject.activeSelf);
+		Assert.Equal("Sora,Me,Joon,Rival", _RowNames(rankManager));
+		Assert.Equal(1, PlayerPrefs.GetInt("OpenedNewWeekPop"));
+		Assert.NotNull(Object.FindObjectOfType(typeof(RecvGiftNotify)));
+	}
 }
