@@ -132,4 +132,54 @@ public class LobbyTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("OpenedNewWeekPop"));
 		Assert.NotNull(Object.FindObjectOfType(typeof(RecvGiftNotify)));
 	}
+
+	// The rank row of the player with that name.
+	static RankUnit _Row(RankManager rankManager, string name)
+	{
+		foreach (RankUnit row in rankManager.GetComponentsInChildren<RankUnit>())
+		{
+			if (row.nameLabel.text == name)
+			{
+				return row;
+			}
+		}
+		return null;
+	}
+
+	[Fact]
+	public void SendATireToAFriendAndSwitchOffReceivingOnOwnRow()
+	{
+		MainMenu mainMenu = _EnterLobby();
+		RankManager rankManager = mainMenu.viewPortRank.rankManager;
+		RankUnit joon = _Row(rankManager, "Joon");
+		int joonPresents = m_Server.FindAccount(1002L).presents.Count;
+
+		EngineHost.Press(joon.giftButton.gameObject);
+		Assert.Equal("SendTire", PopUp.GetCurrentPopUp().key);
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().key == "SentTire");
+		PressPopup(PopUp.eButtonType.Done);
+		RunUntil(() => joon.rankData.sentPresent);
+
+		// The tire went into Joon's gift box, the Kakao message to Joon, and the row shows it as given.
+		Assert.Equal(1002L, m_Server.RequestsTo("/tire/present/send")[0].body["tireReq"]["targetAccountSeq"].GetValue<long>());
+		Assert.Equal(joonPresents + 1, m_Server.FindAccount(1002L).presents.Count);
+		Assert.Equal("Mina sent you a tire!", AndroidPlugins.Last("sendMessageKakao").args[0]);
+		Assert.Equal("10000002", AndroidPlugins.Last("sendMessageKakao").args[1]);
+		Assert.Equal("BTTire1", joon.sprite[(int)RankUnit.eSprite.Gift].spriteName);
+		Assert.False(joon.giftButton.isEnabled);
+
+		// On the player's own row the same button refuses tires from now on.
+		RankUnit me = _Row(rankManager, "Me");
+		Assert.Equal("BTTire6", me.sprite[(int)RankUnit.eSprite.Gift].spriteName);
+		EngineHost.Press(me.giftButton.gameObject);
+		Assert.Equal("Refusal", PopUp.GetCurrentPopUp().key);
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => m_Server.RequestsTo("/setting/present/allow").Count == 1 && Loading.currentLoading == null);
+		EngineHost.Frame();
+		Assert.False(m_Server.RequestsTo("/setting/present/allow")[0].body["allowReq"]["allow"].GetValue<bool>());
+		Assert.False(m_Server.FindAccount(1001L).canPresent);
+		Assert.False(CRSystem.instance.canPresent);
+		Assert.Equal("BTTire2", me.sprite[(int)RankUnit.eSprite.Gift].spriteName);
+	}
 }
