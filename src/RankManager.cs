@@ -1027,12 +1027,11 @@ public class RankManager : PhaseComponent
 
     public void RemoveGiftInfo( int count)
     {
-        // At 50 or more gifts, the first 49 entries are dropped and the existing units are
+        // At 50 or more gifts, the claimed entries are dropped and the existing units are
         // refilled from the front. The units are not rebuilt here.
         if( count >= 50)
         {
-            // This removes 49 entries, not 50.
-            giftDataList.RemoveRange(0, 49);
+            giftDataList.RemoveRange(0, count);
 
             for (int i = 0, count2 = Mathf.Clamp(giftDataList.Count, 0, maxRankUnitCount); i < count2; ++i)
             {

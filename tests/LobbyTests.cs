@@ -182,4 +182,49 @@ public class LobbyTests : GameTest
 		Assert.False(CRSystem.instance.canPresent);
 		Assert.Equal("BTTire2", me.sprite[(int)RankUnit.eSprite.Gift].spriteName);
 	}
+
+	[Fact]
+	public void GiftBoxReceivesOneThenAllFiftyAtATime()
+	{
+		// Besides Joon's tire (1) and the publisher's 500 gold (2): 50 more tires.
+		for (int i = 0; i < 50; i++)
+		{
+			server::GameServer.Present present = new server::GameServer.Present();
+			present.presentSeq = 100 + i;
+			present.accountSeq = 1003L;
+			present.recvDate = "2024-05-01 09:00:00";
+			m_Server.FindAccount(1001L).presents.Add(present);
+		}
+		MainMenu mainMenu = _EnterLobby();
+		RankManager rankManager = mainMenu.viewPortRank.rankManager;
+		Gift gift = mainMenu.transform.parent.Find("Gift").GetComponent<Gift>();
+
+		EngineHost.Press(GameObject.Find("GiftButton"));
+		RunUntil(() => gift.allOkButton.isEnabled);
+		Assert.Equal(52, rankManager.giftCount);
+		Assert.True(mainMenu.m_NewMarkMailBox.activeSelf);
+
+		// Joon's tire, the first row.
+		GiftUnit first = rankManager.transform.Find("0000_GiftUnit").GetComponent<GiftUnit>();
+		Assert.Equal("Joon sent you 1 tire.", first.local.GetLabel("Comment_Label").text);
+		EngineHost.Press(first.transform.Find("GetButton").gameObject);
+		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().key == "RecvTireComplete");
+		Assert.Equal(1L, m_Server.RequestsTo("/tire/present/recv")[0].body["tireReq"]["presentSeq"].GetValue<long>());
+		Assert.Equal(6, CRSystem.instance.tireCount);
+		Assert.Equal(51, rankManager.giftCount);
+		PressPopup(PopUp.eButtonType.Done);
+
+		// All: the first 50 (the gold and 49 tires) in one request; one tire is left.
+		EngineHost.Press(gift.allOkButton.gameObject);
+		RunUntil(() => m_Server.RequestsTo("/user/info/get").Count == 2 && Loading.currentLoading == null);
+		EngineHost.Frame();
+		Assert.Equal(50, m_Server.RequestsTo("/tire/present/recvAll")[0].body["tireReq"]["presentSeqs"].AsArray().Count);
+		Assert.Equal("RecvAllGiftComplete", PopUp.GetCurrentPopUp().key);
+		Assert.Single(m_Server.FindAccount(1001L).presents);
+		Assert.Equal(1, rankManager.giftCount);
+		Assert.Equal(m_Server.FindAccount(1001L).presents[0].presentSeq, rankManager.presentSeq(0));
+		Assert.Equal(12500, CRSystem.instance.myMoney);
+		Assert.Equal("12500", mainMenu.moneyInfo.label[(int)MoneyInfo.eLabel.MyMoney].text);
+		Assert.Equal(55, CRSystem.instance.tireCount);
+	}
 }
