@@ -246,8 +246,7 @@ public class Generic_HTTP_Recv : MonoBehaviour {
 	}
 
     /// <summary>
-    /// On success, the reply is stored but the sender gets no completion message. Only failures are
-    /// reported.
+    /// On success, the reply is stored and the sender gets WithDrawalCompleteServer.
     /// </summary>
     public IEnumerator WaitForWithdrawal(WWW www, GameObject sender)
     {
@@ -268,7 +267,7 @@ public class Generic_HTTP_Recv : MonoBehaviour {
                     if (without.success == true)
                     {
                         recvData[without.ToString()] = without;
-                        
+                        sender.SendMessage("WithDrawalCompleteServer", SendMessageOptions.DontRequireReceiver);
                     }
                 }
                 else
@@ -1876,8 +1875,7 @@ public class Generic_HTTP_Recv : MonoBehaviour {
 				{
 					Debug.Log(able.ToString() + "_Fail! Error_Code : " + able.errorCode);
 
-					// Unlike most handlers, the failure message carries no error code.
-					sender.SendMessage("PrivacyAgreeFailServer", SendMessageOptions.DontRequireReceiver);
+					sender.SendMessage("PrivacyAgreeFailServer", able.errorCode, SendMessageOptions.DontRequireReceiver);
 				}
 			}
 			catch(System.Exception e)
@@ -1923,8 +1921,7 @@ public class Generic_HTTP_Recv : MonoBehaviour {
 				{
 					Debug.Log(able.ToString() + "_Fail! Error_Code : " + able.errorCode);
 
-					// The failure message carries no error code.
-					sender.SendMessage("BoastAbleFailServer", SendMessageOptions.DontRequireReceiver);
+					sender.SendMessage("BoastAbleFailServer", able.errorCode, SendMessageOptions.DontRequireReceiver);
 				}
 			}
 			catch(System.Exception e)

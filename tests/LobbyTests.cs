@@ -227,4 +227,54 @@ public class LobbyTests : GameTest
 		Assert.Equal("12500", mainMenu.moneyInfo.label[(int)MoneyInfo.eLabel.MyMoney].text);
 		Assert.Equal(55, CRSystem.instance.tireCount);
 	}
+
+	// Presses a button of the options popup and waits for its request, if it makes one.
+	static void _PressOption(OptionMain option, string button)
+	{
+		EngineHost.Press(option.transform.Find(button).gameObject);
+		RunUntil(() => Loading.currentLoading == null);
+	}
+
+	[Fact]
+	public void OptionsSwitchSoundBoastPrivacyQualityAndOpenLinks()
+	{
+		MainMenu mainMenu = _EnterLobby();
+		EngineHost.Press(GameObject.Find("OptionButton"));
+		OptionMain option = (OptionMain)Object.FindObjectOfType(typeof(OptionMain));
+		EngineHost.Frame();
+		Assert.Equal("10000001", option.userID_Label.text);
+		Assert.Equal("switch_on", option.soundSprite.spriteName);
+		Assert.Equal("switch_on", option.boastSprite.spriteName);
+		Assert.Equal("switch_off", option.qualitySprite.spriteName);
+
+		// Sound off; boasts refused; the profile no longer shown; low quality.
+		_PressOption(option, "SoundButton");
+		_PressOption(option, "AlertButton");
+		_PressOption(option, "PrivacyButton");
+		_PressOption(option, "QualityButton");
+		Assert.Equal(0, PlayerPrefs.GetInt("isSound"));
+		Assert.Equal(0f, AudioListener.volume);
+		Assert.Equal("switch_off", option.soundSprite.spriteName);
+		Assert.True(m_Server.RequestsTo("/user/boast/set")[0].body["boastReq"]["boastReject"].GetValue<bool>());
+		Assert.True(m_Server.FindAccount(1001L).boastReject);
+		Assert.Equal("switch_off", option.boastSprite.spriteName);
+		Assert.Equal("N", m_Server.RequestsTo("/user/info/profile/display/agree")[0].body["infoReq"]["agreement"].GetValue<string>());
+		Assert.False(m_Server.FindAccount(1001L).profileAgree);
+		Assert.Equal(PlayOption.eQuality.Low, CRSystem.instance.GetQuality());
+		Assert.Equal("switch_on", option.qualitySprite.spriteName);
+
+		// The policy page, and the Q&A popup and back.
+		_PressOption(option, "ServiceButton");
+		Assert.Equal(Glocalization.instance.address.gamePolicy, EngineHost.openedUrl);
+		_PressOption(option, "QAndAButton");
+		OptionQAndAPop qAndA = (OptionQAndAPop)Object.FindObjectOfType(typeof(OptionQAndAPop));
+		EngineHost.Press(qAndA.transform.Find("ExitButton").gameObject);
+		Assert.True(qAndA == null);
+
+		// A refused change shows the server's error.
+		m_Server.FindAccount(1001L).accountSeq = 9999L;
+		_PressOption(option, "AlertButton");
+		Assert.Equal(server::GameServer.ErrorNoAccount, PopUp.GetCurrentPopUp().key);
+		Assert.Equal("switch_off", option.boastSprite.spriteName);
+	}
 }
