@@ -202,6 +202,11 @@ public class OptionMain : MonoBehaviour
     {
         PopUp.Create(PopUp.eStyle.Done, gameObject, "QuitApplication", string.Empty, "NetworkError", errorCode);
     }
+
+    void QuitApplication()
+    {
+        OSPlatform.instance.QuitApplication();
+    }
     #endregion
 
     #region LogOut

@@ -277,4 +277,33 @@ public class LobbyTests : GameTest
 		Assert.Equal(server::GameServer.ErrorNoAccount, PopUp.GetCurrentPopUp().key);
 		Assert.Equal("switch_off", option.boastSprite.spriteName);
 	}
+
+	[Fact]
+	public void LogOutRebootsToTitleAndWithdrawalUnregistersAndReboots()
+	{
+		_EnterLobby();
+		EngineHost.Press(GameObject.Find("OptionButton"));
+		OptionMain option = (OptionMain)Object.FindObjectOfType(typeof(OptionMain));
+		EngineHost.Press(option.transform.Find("LogOutButton").gameObject);
+		Assert.Equal("KakaoLogOut", PopUp.GetCurrentPopUp().key);
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => EngineHost.loadedLevel == "Title");
+		RunUntil(() => m_Server.RequestsTo("/user/auth/logout").Count == 1);
+		Assert.NotNull(AndroidPlugins.Last("logoutKakao"));
+
+		// Signed in again from the title, the player withdraws.
+		EngineHost.loadedLevel = null;
+		_EnterLobby();
+		EngineHost.Press(GameObject.Find("OptionButton"));
+		option = (OptionMain)Object.FindObjectOfType(typeof(OptionMain));
+		EngineHost.Press(option.transform.Find("WithOutButton").gameObject);
+		Assert.Equal("WithOutNotice", PopUp.GetCurrentPopUp().key);
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().key == "WithOutMsg");
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => EngineHost.loadedLevel == "Title");
+		Assert.NotNull(AndroidPlugins.Last("unregisterKakao"));
+		Assert.Single(m_Server.RequestsTo("/user/auth/withdrawal"));
+		Assert.Equal("withdrawing", m_Server.FindAccount(1001L).state);
+	}
 }
