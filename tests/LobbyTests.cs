@@ -306,4 +306,29 @@ public class LobbyTests : GameTest
 		Assert.Single(m_Server.RequestsTo("/user/auth/withdrawal"));
 		Assert.Equal("withdrawing", m_Server.FindAccount(1001L).state);
 	}
+
+	[Fact]
+	public void InviteAFriendAndEarnTheFirstInviteReward()
+	{
+		MainMenu mainMenu = _EnterLobby();
+		RankManager rankManager = mainMenu.viewPortRank.rankManager;
+
+		// Hana, a Kakao friend who does not play yet.
+		EngineHost.Press(GameObject.Find("InviteButton"));
+		InviteUnit hana = rankManager.transform.Find("000_InviteUnit").GetComponent<InviteUnit>();
+		Assert.Equal("Hana", hana.userIdLabel.text);
+		Assert.True(hana.inviteButton.isEnabled);
+		EngineHost.Press(hana.inviteButton.gameObject);
+		Assert.Equal("InviteMessage", PopUp.GetCurrentPopUp().key);
+		PressPopup(PopUp.eButtonType.Ok);
+
+		// The invitation, the Kakao message, and the first-invite reward: 1 + 5 tires.
+		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().key.StartsWith("You invited 1 friends!"));
+		Assert.Equal("20000001", m_Server.RequestsTo("/invitation/invite")[0].body["invitationReq"]["targetUserId"].GetValue<string>());
+		Assert.Equal("Mina invites you to race.", AndroidPlugins.Last("sendMessageKakao").args[0]);
+		Assert.Equal("20000001", AndroidPlugins.Last("sendMessageKakao").args[1]);
+		Assert.Equal(1, CRSystem.instance.inviteCount);
+		Assert.Equal(11, CRSystem.instance.tireCount);
+		Assert.False(hana.inviteButton.isEnabled);
+	}
 }
