@@ -331,4 +331,48 @@ public class LobbyTests : GameTest
 		Assert.Equal(11, CRSystem.instance.tireCount);
 		Assert.False(hana.inviteButton.isEnabled);
 	}
+
+	// The account the open trophy shop gives to.
+	static long _GiftRecipient()
+	{
+		return (long)typeof(ShopTrophy).GetField("reciveAccountSeq", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(ShopTrophy.getThis);
+	}
+
+	[Fact]
+	public void PresentModeLeadsToTheTrophyGiftAndPleaseAsksAFriend()
+	{
+		MainMenu mainMenu = _EnterLobby();
+		RankManager rankManager = mainMenu.viewPortRank.rankManager;
+		Transform presentButton = mainMenu.transform.parent.Find("MainRankRoot/PresentButton");
+
+		// Present mode: friends' rows offer a present, the player's own row stays as it was.
+		EngineHost.Press(presentButton.Find("Present").gameObject);
+		RankUnit joon = _Row(rankManager, "Joon");
+		Assert.True(presentButton.Find("InfoBox").gameObject.activeSelf);
+		Assert.Equal("BTEventBox", joon.sprite[(int)RankUnit.eSprite.Gift].spriteName);
+		Assert.Equal("BTTire6", _Row(rankManager, "Me").sprite[(int)RankUnit.eSprite.Gift].spriteName);
+		EngineHost.Press(joon.giftButton.gameObject);
+		Assert.Equal("SendPresentMent", PopUp.GetCurrentPopUp().key);
+		PressPopup(PopUp.eButtonType.Ok);
+		Assert.Equal(1002L, _GiftRecipient());
+		EngineHost.Press(ShopTrophy.getThis.transform.Find("ExitButton").gameObject);
+
+		// Please mode: ask Joon for a trophy, once a day.
+		EngineHost.Press(presentButton.Find("InfoBox/PleaseButton").gameObject);
+		joon = _Row(rankManager, "Joon");
+		Assert.True(joon.pleaseButton.gameObject.activeSelf);
+		Assert.True(joon.pleaseButton.isEnabled);
+		EngineHost.Press(joon.pleaseButton.gameObject);
+		Assert.Equal("PleaseMessage", PopUp.GetCurrentPopUp().key);
+		PressPopup(PopUp.eButtonType.Ok);
+		Assert.Equal("PleaseSendMessageOk", PopUp.GetCurrentPopUp().key);
+		Assert.NotEqual("Empty", PlayerPrefs.GetString("PP_10000002", "Empty"));
+		Assert.False(joon.pleaseButton.isEnabled);
+		Assert.Equal("Mina asks for a trophy. Help Mina out!", AndroidPlugins.Last("sendMessageKakao").args[0]);
+		Assert.Equal("10000002", AndroidPlugins.Last("sendMessageKakao").args[1]);
+
+		// Back to the ranking, still in present mode.
+		EngineHost.Press(((RankBackgound)Object.FindObjectOfType(typeof(RankBackgound))).transform.Find("ExitButton").gameObject);
+		Assert.Equal("BTEventBox", _Row(rankManager, "Joon").sprite[(int)RankUnit.eSprite.Gift].spriteName);
+	}
 }
