@@ -375,4 +375,43 @@ public class LobbyTests : GameTest
 		EngineHost.Press(((RankBackgound)Object.FindObjectOfType(typeof(RankBackgound))).transform.Find("ExitButton").gameObject);
 		Assert.Equal("BTEventBox", _Row(rankManager, "Joon").sprite[(int)RankUnit.eSprite.Gift].spriteName);
 	}
+
+	[Fact]
+	public void BoastToAFriendBelowAfterARace()
+	{
+		MainMenu mainMenu = _EnterLobby();
+		// The rank-change popup of a race's result, as the game's result holds it, with its boast button.
+		GameObject popup = GameObject.FindGameObjectWithTag("Popup");
+		GameObject changeRank = new GameObject("ChangeRank");
+		changeRank.transform.parent = popup.transform;
+		changeRank.AddComponent<AudioSource>();
+		changeRank.AddComponent<ChangeRank>();
+		GameObject boastButton = new GameObject("BoastButton");
+		boastButton.transform.parent = changeRank.transform;
+		boastButton.AddComponent<UIButton>();
+		UIButtonMessage message = boastButton.AddComponent<UIButtonMessage>();
+		message.target = changeRank;
+		message.functionName = "OnViewBoast";
+
+		// The players below the player in the total ranking (Sora 42500, the player 23600).
+		EngineHost.Press(boastButton);
+		RankManager boastList = ((ExitBoast)Object.FindObjectOfType(typeof(ExitBoast))).boastContents.GetComponentInChildren<RankManager>();
+		Assert.Equal("Joon,Rival", _RowNames(boastList));
+		Assert.False(changeRank.activeSelf);
+
+		RankUnit joon = _Row(boastList, "Joon");
+		EngineHost.Press(joon.giftButton.gameObject);
+		Assert.Equal("SendBoast", PopUp.GetCurrentPopUp().key);
+		PressPopup(PopUp.eButtonType.Ok);
+		Assert.Equal("Mina scored 15200 this week. Can you beat it?", AndroidPlugins.Last("sendMessageKakao").args[0]);
+		Assert.Equal("10000002", AndroidPlugins.Last("sendMessageKakao").args[1]);
+		Assert.False(joon.giftButton.isEnabled);
+		Assert.Equal("boast_impossible", joon.sprite[(int)RankUnit.eSprite.Gift].spriteName);
+		Assert.Equal("BoastComplete", ((CompleteBuyMent)Object.FindObjectOfType(typeof(CompleteBuyMent))).label.text);
+
+		// Back to the result.
+		EngineHost.Press(((ExitBoast)Object.FindObjectOfType(typeof(ExitBoast))).gameObject);
+		Assert.True(changeRank.activeSelf);
+		Assert.True(boastList == null);
+	}
 }
