@@ -34,6 +34,12 @@ public class SendTireToSleep : PopupBase
 		return ms_Instance;
 	}//end of Create() 		
 	
+	//Awake()------------------------------------------------------------------------------------------------
+	void Awake()
+	{
+		CheckSendTireNum();
+	}//end of Awake()
+	
 	//CheckSendTireNum()--------------------------------------------------------------------------------------------
 	private void CheckSendTireNum()
 	{
