@@ -10,7 +10,8 @@ using UnityEngine;
 /// </summary>
 public static class LobbyScene
 {
-	// The menu buttons, their messages to MainMenu and their checkbox index (-1: no checkbox).
+	// The menu buttons and their messages to MainMenu; the first six carry the menu checkboxes, in
+	// eSelectMenu order.
 	static readonly string[,] ms_MenuButtons =
 	{
 		{ "StoreButton", "OnStoreButton" },
