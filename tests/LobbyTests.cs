@@ -126,11 +126,16 @@ public class LobbyTests : GameTest
 		EngineHost.Press(lastWeek.transform.Find("ExitButton").gameObject);
 		EngineHost.Frame();
 
-		// This week's list again, and the lobby's next notify popup (the new presents).
+		// This week's list again, and the lobby's next notify popup: the new presents.
 		Assert.True(mainMenu.gameObject.activeSelf);
 		Assert.Equal("Sora,Me,Joon,Rival", _RowNames(rankManager));
 		Assert.Equal(1, PlayerPrefs.GetInt("OpenedNewWeekPop"));
-		Assert.NotNull(Object.FindObjectOfType(typeof(RecvGiftNotify)));
+		RecvGiftNotify newPresent = (RecvGiftNotify)Object.FindObjectOfType(typeof(RecvGiftNotify));
+		EngineHost.Press(newPresent.transform.Find("OkButton").gameObject);
+
+		// The gift page's own popup, once the lobby's are done.
+		EngineHost.Press(GameObject.Find("GiftButton"));
+		RunUntil(() => Object.FindObjectOfType(typeof(GiftTutorialPop)) != null);
 	}
 
 	// The rank row of the player with that name.
