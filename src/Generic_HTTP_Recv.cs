@@ -293,8 +293,7 @@ public class Generic_HTTP_Recv : MonoBehaviour {
     }
 
     /// <summary>
-    /// Errors use the same network-error message names as the user-info handler, so a caller must
-    /// implement GetUserInfoNetError.
+    /// Errors are reported as NetworkError, which ODCancelWithdrawalCommand receives.
     /// </summary>
     public IEnumerator WaitForCancelWithdrawal(WWW www, GameObject sender)
     {
@@ -328,14 +327,14 @@ public class Generic_HTTP_Recv : MonoBehaviour {
             {
                 Debug.LogError(e);
 
-                sender.SendMessage("GetUserInfoNetError", SendMessageOptions.DontRequireReceiver);
+                sender.SendMessage("NetworkError", SendMessageOptions.DontRequireReceiver);
             }
         }
         else
         {
             Debug.LogError("WWW Error: " + www.error);
 
-            sender.SendMessage("GetUserInfoNetError", SendMessageOptions.DontRequireReceiver);
+            sender.SendMessage("NetworkError", SendMessageOptions.DontRequireReceiver);
         }
     }
 

@@ -858,11 +858,10 @@ public class Generic_Title : TitlePhase
             }
 
             SocialPlatformData.SocialPlatformUserData socialUserData = SocialPlatformDataBase.instance.userData;
-            // The update is sent only when both nickname and picture match the social profile, and
-            // it is skipped if either one differs. These calls need CRSystem's nickName and
-            // pictureUrl to be non-null.
-            if (CRSystem.instance.nickName.Equals(socialUserData.nickName) == false
-                || CRSystem.instance.pictureUrl.Equals(socialUserData.profileImageUrl) == false)
+            // No request is sent when both the nickname and the picture URL already match the
+            // social profile. These calls need CRSystem's nickName and pictureUrl to be non-null.
+            if (CRSystem.instance.nickName.Equals(socialUserData.nickName)
+                && CRSystem.instance.pictureUrl.Equals(socialUserData.profileImageUrl))
             {
                 stepResult.InitSuccess();
                 break;

@@ -65,7 +65,7 @@ public class OSPlatform {
 		PopUp.CreateByHandle(
 						     PopUp.eStyle.Done,
 						     m_RestartPopupHandle,
-						     "OnRestartGame",
+						     "OK",
 						     null,
 						     message);
 	}

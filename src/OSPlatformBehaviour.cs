@@ -52,7 +52,7 @@ public class OSPlatformBehaviour : MonoBehaviour {
 				string okLabelTitle  = Localization.instance.Get("Ok");
 				string okLabelMsg 	 = Localization.instance.Get("Cancel");
 
-				Plugins.SystemAlertDialog( message, title, okLabelTitle, gameObject.name, "_OnQuitGameOk",
+				Plugins.SystemAlertDialog( title, message, okLabelTitle, gameObject.name, "_OnQuitGameOk",
 										   okLabelMsg, gameObject.name, "_OnQuitGameCancel");
 			}
 			else

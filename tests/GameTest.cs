@@ -1,5 +1,7 @@
 extern alias server;
 using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -51,39 +53,56 @@ public abstract class GameTest
 		m_Server.ClearRequests();
 	}
 
-	// The game keeps its singletons in static fields; the new scene needs them made again.
-	static void _ResetSingletons()
+	// The game keeps its singletons and cached objects in static fields; each test puts them back
+	// to the values they had after the classes' own initialisation.
+	static Dictionary<FieldInfo, object> ms_InitialStatics;
+
+	protected static void _ResetSingletons()
 	{
-		Assembly game = typeof(CRSystem).Assembly;
-		foreach (Type type in game.GetTypes())
+		if (ms_InitialStatics == null)
 		{
-			if (type.IsGenericTypeDefinition)
+			ms_InitialStatics = new Dictionary<FieldInfo, object>();
+			Assembly game = typeof(CRSystem).Assembly;
+			foreach (Type type in game.GetTypes())
 			{
-				continue;
-			}
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-			{
-				if (field.IsLiteral || field.IsInitOnly || field.FieldType.IsValueType)
+				if (type.IsGenericTypeDefinition)
 				{
 					continue;
 				}
-				if (typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) || field.FieldType.Assembly == game)
+				RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					field.SetValue(null, null);
+					if (field.IsLiteral || field.IsInitOnly || field.FieldType.IsValueType)
+					{
+						continue;
+					}
+					if (typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) || field.FieldType.Assembly == game)
+					{
+						ms_InitialStatics[field] = field.GetValue(null);
+					}
 				}
 			}
+		}
+		foreach (KeyValuePair<FieldInfo, object> initial in ms_InitialStatics)
+		{
+			initial.Key.SetValue(null, initial.Value);
 		}
 	}
 
 	protected static void RunUntil(Func<bool> condition, int maxFrames = 3000)
 	{
-		Assert.True(EngineHost.RunUntil(condition, maxFrames), "condition not met after " + maxFrames + " frames");
+		if (!EngineHost.RunUntil(condition, maxFrames))
+		{
+			// The game's last log lines tell where it stopped.
+			Assert.Fail("condition not met after " + maxFrames + " frames:\n" + string.Join("\n", EngineHost.logs.GetRange(Math.Max(0, EngineHost.logs.Count - 20), Math.Min(20, EngineHost.logs.Count))));
+		}
 	}
 
-	// Waits for the popup's buttons to come on, then presses one as the player does.
+	// Waits for the popup's button to show and come on, then presses it as the player does.
 	protected static void PressPopup(PopUp.eButtonType type)
 	{
-		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().button[(int)type].isEnabled);
-		EngineHost.Press(PopUp.GetCurrentPopUp().button[(int)type].gameObject);
+		Func<UIButton> button = () => PopUp.GetCurrentPopUp() == null ? null : PopUp.GetCurrentPopUp().button[(int)type];
+		RunUntil(() => button() != null && button().gameObject.activeInHierarchy && button().isEnabled);
+		EngineHost.Press(button().gameObject);
 	}
 }

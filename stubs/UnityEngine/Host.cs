@@ -35,7 +35,7 @@ namespace UnityEngine
 		public static bool quitRequested;
 
 		// Answers AndroidJavaObject.Call(method, args) on the plugins' Java object; the result is
-		// returned by Call<T> when it is a T. Null: every call does nothing and answers default(T).
+		// returned by Call<T> when it is a T. By default the stand-in of the plugins' Android side.
 		public static Func<string, object[], object> androidPlugin = AndroidPlugins.Answer;
 
 		// The folder Resources.Load reads; by default "Resources" beside the program.
@@ -107,6 +107,12 @@ namespace UnityEngine
 
 		// A tap on an NGUI button: OnClick goes to its scripts (UIButtonMessage sends its message).
 		public static void Press(GameObject button) => button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		// The key is released during the next frame (the device's back key is Escape).
+		public static void KeyUp(KeyCode key)
+		{
+			Input.ms_KeyUp = key;
+			Input.ms_KeyUpFrame = Time.ms_FrameCount + 1;
+		}
 		public static void SetTouches(params Touch[] touches) => Input.ms_Touches = touches == null ? new Touch[0] : (Touch[])touches.Clone();
 
 		// As the native plugins' UnitySendMessage: delivered on a later frame to the active

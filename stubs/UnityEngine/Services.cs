@@ -102,16 +102,19 @@ namespace UnityEngine
 		Escape = 27,
 	}
 
-	// No keyboard; touches are the ones the host set (EngineHost.SetTouches).
+	// No keyboard; touches and the key released are the ones the host set (EngineHost.SetTouches,
+	// EngineHost.KeyUp).
 	public sealed class Input
 	{
 		internal static Touch[] ms_Touches = new Touch[0];
+		internal static KeyCode ms_KeyUp;
+		internal static int ms_KeyUpFrame = -1;
 
 		public static bool multiTouchEnabled { get; set; } = true;
 		public static Touch[] touches => (Touch[])ms_Touches.Clone();
 		public static int touchCount => ms_Touches.Length;
 		public static Touch GetTouch(int index) => ms_Touches[index];
-		public static bool GetKeyUp(KeyCode key) => false;
+		public static bool GetKeyUp(KeyCode key) => key == ms_KeyUp && Time.ms_FrameCount == ms_KeyUpFrame;
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
