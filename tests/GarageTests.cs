@@ -1,0 +1,44 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The garage: the car and skill tables with the server's car state, the garage panel's lists,
+/// buying, unlocking, gotya, tuning, class-up, trading, skills and the race start.
+/// </summary>
+public class GarageTests : GameTest
+{
+	public GarageTests(ServerFixture fixture) : base(fixture)
+	{
+	}
+
+	// Signs in through the title as the player does; the login loads the tables and the cars.
+	static void _SignIn()
+	{
+		Title title = TitleScene.Build();
+		RunUntil(() => title.m_SocialLoginButton.gameObject.activeInHierarchy);
+		EngineHost.Press(title.m_SocialLoginButton.gameObject);
+		RunUntil(() => EngineHost.loadedLevel == "Lobby");
+	}
+
+	[Fact]
+	public void LoginLoadsTheTablesAndTheServerCarState()
+	{
+		_SignIn();
+
+		CarDynamicData aveo = CarInfoManager.instance.GetCarDataByIndex(0);
+		CarDynamicData falcon = CarInfoManager.instance.GetCarDataByIndex(10);
+		CarDynamicData cyclone = CarInfoManager.instance.GetCarDataByIndex(12);
+		Assert.Equal("AVEO", aveo.carName);
+		Assert.True(aveo.isHaveCar);
+		Assert.Equal(1, aveo.accelLevel);
+		Assert.Equal(CRSystem.eCarClassType.B, falcon.userCarClassType);
+		Assert.Equal(2L, falcon.carSeq);
+		Assert.False(cyclone.isHaveCar);
+		Assert.True(cyclone.isGotyaEvent);
+		Assert.Equal("AVEO", CRSystem.instance.carName);
+		Assert.Equal(6000, Skill.SkillDataBase.instance.GetSkillDataByIndex(4).buyCost);
+		Assert.Single(m_Server.RequestsTo("/skill/get/list"));
+		Assert.Equal(1, aveo.skillData.GetInventorySkillData(2).level);
+		Assert.Equal(1, aveo.skillData.GetAddtionEquipSkillCount());
+	}
+}
