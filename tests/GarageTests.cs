@@ -41,4 +41,37 @@ public class GarageTests : GameTest
 		Assert.Equal(1, aveo.skillData.GetInventorySkillData(2).level);
 		Assert.Equal(1, aveo.skillData.GetAddtionEquipSkillCount());
 	}
+
+	static GameObject _Child(MyCarHouseMain garage, string path)
+	{
+		return garage.transform.Find(path).gameObject;
+	}
+
+	static string _Label(MyCarHouseMain garage, string name)
+	{
+		return garage.GetComponent<LocalizePool>().GetLabel(name).text;
+	}
+
+	[Fact]
+	public void TheGarageListsTheCarsAndTheArrowSelectsTheRideCar()
+	{
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+
+		GarageScene.Open(garage);
+		Assert.Equal("AVEO", garage.viewPortCar.currentCarName);
+		Assert.True(garage.viewPortCar.HasCar("Falcon"));
+		Assert.False(garage.viewPortCar.HasCar("Mustang"));
+
+		EngineHost.Press(_Child(garage, "RightArrow"));
+		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Falcon");
+		Assert.Equal("Falcon", garage.viewPortCar.currentCarName);
+
+		EngineHost.Press(_Child(garage, "TabDontHave"));
+		Assert.True(garage.viewPortCar.HasCar("Mustang"));
+		Assert.False(garage.viewPortCar.HasCar("AVEO"));
+
+		garage.gameObject.SendMessage("Visible", false);
+		Assert.Equal("Falcon", CRSystem.instance.carName);
+	}
 }
