@@ -1,3 +1,4 @@
+extern alias server;
 using UnityEngine;
 using Xunit;
 
@@ -73,5 +74,43 @@ public class GarageTests : GameTest
 
 		garage.gameObject.SendMessage("Visible", false);
 		Assert.Equal("Falcon", CRSystem.instance.carName);
+	}
+
+	[Fact]
+	public void BuyingWithGoldAndUnlockingWithTrophiesAddOwnedCars()
+	{
+		server::GameServer.Account joon = m_Server.FindAccount(1002);
+		joon.gold = 30000;
+		joon.trophies = 100;
+		AndroidPlugins.signInUserId = joon.userId;
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+		GarageScene.Open(garage);
+
+		EngineHost.Press(_Child(garage, "TabDontHave"));
+		EngineHost.Press(_Child(garage, "LeftArrow"));
+		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Falcon");
+		Assert.Equal("20000", _Label(garage, "BuyCost_Label"));
+		EngineHost.Press(_Child(garage, "Buy"));
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => CarInfoManager.instance.GetCarDataByName("Falcon").isHaveCar);
+
+		Assert.Equal(11, m_Server.RequestsTo("/shop/car/buy")[0].body["shopReq"]["carNo"].GetValue<int>());
+		Assert.Equal(10000, CRSystem.instance.myMoney);
+		Assert.Equal("10000", garage.moneyInfo.label[0].text);
+		Assert.True(garage.viewPortCar.HasCar("AVEO"));
+		Assert.Equal("Falcon", garage.viewPortCar.currentCarName);
+
+		EngineHost.Press(_Child(garage, "TabDontHave"));
+		EngineHost.Press(_Child(garage, "RightArrow"));
+		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Mustang");
+		Assert.Equal("80", _Label(garage, "BuyCost_Label"));
+		EngineHost.Press(_Child(garage, "Buy"));
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => CarInfoManager.instance.GetCarDataByName("Mustang").isHaveCar);
+
+		Assert.Equal(21, m_Server.RequestsTo("/shop/car/unlockbuy")[0].body["shopReq"]["carNo"].GetValue<int>());
+		Assert.Equal(20, CRSystem.instance.myTrophy);
+		Assert.Equal("Mustang", garage.viewPortCar.currentCarName);
 	}
 }
