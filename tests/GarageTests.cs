@@ -113,4 +113,38 @@ public class GarageTests : GameTest
 		Assert.Equal(20, CRSystem.instance.myTrophy);
 		Assert.Equal("Mustang", garage.viewPortCar.currentCarName);
 	}
+
+	[Fact]
+	public void GotyaGivesTheEventCarAtARandomClassAndRetryRollsAgain()
+	{
+		m_Server.FindAccount(1001).trophies = 100;
+		m_Server.Settings.prices.gotyaClasses = new System.Collections.Generic.List<string> { "B" };
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+		GarageScene.Open(garage);
+		EngineHost.Press(_Child(garage, "TabDontHave"));
+		EngineHost.Press(_Child(garage, "LeftArrow"));
+		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Cyclone");
+
+		EngineHost.Press(_Child(garage, "GotYa"));
+		RunUntil(() => GotYaResult.get != null);
+		CarDynamicData cyclone = CarInfoManager.instance.GetCarDataByName("Cyclone");
+		Assert.True(cyclone.isHaveCar);
+		Assert.Equal(CRSystem.eCarClassType.B, cyclone.userCarClassType);
+		Assert.Equal("B class", GotYaResult.get.m_lbCarClass.text);
+		Assert.Equal(40, CRSystem.instance.myTrophy);
+
+		m_Server.Settings.prices.gotyaClasses[0] = "A";
+		EngineHost.Press(GotYaResult.get.transform.Find("Retry").gameObject);
+		RunUntil(() => cyclone.userCarClassType == CRSystem.eCarClassType.A);
+		Assert.True(m_Server.RequestsTo("/shop/car/gacha")[1].body["shopReq"]["retry"].GetValue<bool>());
+		Assert.Equal("A class", GotYaResult.get.m_lbCarClass.text);
+		Assert.Equal(10, CRSystem.instance.myTrophy);
+
+		EngineHost.Press(GotYaResult.get.transform.Find("Close").gameObject);
+		PressPopup(PopUp.eButtonType.Ok);
+		Assert.Null(GotYaResult.get);
+		Assert.Equal("Cyclone", garage.viewPortCar.currentCarName);
+		Assert.True(garage.viewPortCar.HasCar("AVEO"));
+	}
 }
