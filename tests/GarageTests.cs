@@ -147,4 +147,26 @@ public class GarageTests : GameTest
 		Assert.Equal("Cyclone", garage.viewPortCar.currentCarName);
 		Assert.True(garage.viewPortCar.HasCar("AVEO"));
 	}
+
+	[Fact]
+	public void TuningRaisesAPartLevelForGold()
+	{
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+		GarageScene.Open(garage);
+
+		EngineHost.Press(_Child(garage, "Upgrade"));
+		Assert.Equal("1000", _Label(garage, "AccelTuneCost_Label"));
+		EngineHost.Press(_Child(garage, "UpgradeBoard/TuneAccel"));
+		CarDynamicData aveo = CarInfoManager.instance.GetCarDataByName("AVEO");
+		RunUntil(() => aveo.accelLevel == 2);
+
+		Assert.Equal(1, m_Server.RequestsTo("/user/car/tune")[0].body["carReq"]["tuneType"].GetValue<int>());
+		Assert.Equal(11000, CRSystem.instance.myMoney);
+		Assert.Equal("1500", _Label(garage, "AccelTuneCost_Label"));
+		Assert.Equal(3, m_Server.FindAccount(1001).cars[0].carAccel);
+
+		EngineHost.Press(_Child(garage, "UpgradeBoard/TuneExit"));
+		RunUntil(() => _Child(garage, "LeftArrow").activeSelf);
+	}
 }
