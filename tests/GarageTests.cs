@@ -169,4 +169,28 @@ public class GarageTests : GameTest
 		EngineHost.Press(_Child(garage, "UpgradeBoard/TuneExit"));
 		RunUntil(() => _Child(garage, "LeftArrow").activeSelf);
 	}
+
+	[Fact]
+	public void ClassUpOfAFullyTunedCarRaisesItsClassForGold()
+	{
+		server::GameServer.Car falconRecord = m_Server.FindAccount(1001).cars[1];
+		falconRecord.carAccel = falconRecord.carSpeed = falconRecord.carFuleCost = 4;
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+		GarageScene.Open(garage);
+		EngineHost.Press(_Child(garage, "RightArrow"));
+		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Falcon");
+		Assert.Equal("10000", _Label(garage, "ClassUpgradeCount_Label"));
+
+		EngineHost.Press(_Child(garage, "Upgrade"));
+		PressPopup(PopUp.eButtonType.Ok);
+		CarDynamicData falcon = CarInfoManager.instance.GetCarDataByName("Falcon");
+		RunUntil(() => falcon.userCarClassType == CRSystem.eCarClassType.A);
+
+		Assert.Equal(2L, m_Server.RequestsTo("/user/car/upgrade")[0].body["carReq"]["carSeq"].GetValue<long>());
+		Assert.Equal(0, falcon.accelLevel);
+		Assert.Equal(2000, CRSystem.instance.myMoney);
+		Assert.Equal("Tuning", _Label(garage, "Upgrade_Label"));
+		Assert.Equal("A", m_Server.FindAccount(1001).cars[1].carClass);
+	}
 }
