@@ -193,4 +193,35 @@ public class GarageTests : GameTest
 		Assert.Equal("Tuning", _Label(garage, "Upgrade_Label"));
 		Assert.Equal("A", m_Server.FindAccount(1001).cars[1].carClass);
 	}
+
+	[Fact]
+	public void TradingInACarBuysAnotherAtClassSForTheRestOfTheTrophies()
+	{
+		m_Server.Settings.isRewardStart = true;
+		m_Server.FindAccount(1001).trophies = 200;
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+		GarageScene.Open(garage);
+
+		EngineHost.Press(_Child(garage, "TradeCar"));
+		TradeCarPop trade = (TradeCarPop)Object.FindObjectOfType(typeof(TradeCarPop));
+		Assert.Equal("CarName_Falcon", trade.carNameLabel_Sell.text);
+		Assert.Equal("CarName_McLaren", trade.carNameLabel_Buy.text);
+		int price = int.Parse(trade.tradeSaleTrophyLabel.text);
+		Assert.Equal(120 - TradeCarValueDB.instance.GetDiscountTrophy(CarInfoManager.instance.GetCarDataByName("Falcon")), price);
+		EngineHost.Press(trade.transform.Find("BuyTradeCar").gameObject);
+		PressPopup(PopUp.eButtonType.Ok);
+		CarDynamicData mclaren = CarInfoManager.instance.GetCarDataByName("McLaren");
+		RunUntil(() => mclaren.isHaveCar);
+
+		System.Text.Json.Nodes.JsonNode body = m_Server.RequestsTo("/shop/car/compensate")[0].body["shopReq"];
+		Assert.Equal(23, body["carNo"].GetValue<int>());
+		Assert.Equal(2L, body["junkCarSeq"].GetValue<long>());
+		Assert.Equal("S", body["compensateClass"].GetValue<string>());
+		Assert.Equal(CRSystem.eCarClassType.S, mclaren.userCarClassType);
+		Assert.False(CarInfoManager.instance.GetCarDataByName("Falcon").isHaveCar);
+		Assert.Equal(200 - price, CRSystem.instance.myTrophy);
+		Assert.Equal("McLaren", garage.viewPortCar.currentCarName);
+		Assert.False(garage.viewPortCar.HasCar("Falcon"));
+	}
 }
