@@ -1,0 +1,227 @@
+extern alias server;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The garage: the car and skill tables with the server's car state, the garage panel's lists,
+/// buying, unlocking, gotya, tuning, class-up, trading, skills and the race start.
+/// </summary>
+public class GarageTests : GameTest
+{
+	public GarageTests(ServerFixture fixture) : base(fixture)
+	{
+	}
+
+	// Signs in through the title as the player does; the login loads the tables and the cars.
+	static void _SignIn()
+	{
+		Title title = TitleScene.Build();
+		RunUntil(() => title.m_SocialLoginButton.gameObject.activeInHierarchy);
+		EngineHost.Press(title.m_SocialLoginButton.gameObject);
+		RunUntil(() => EngineHost.loadedLevel == "Lobby");
+	}
+
+	[Fact]
+	public void LoginLoadsTheTablesAndTheServerCarState()
+	{
+		_SignIn();
+
+		CarDynamicData aveo = CarInfoManager.instance.GetCarDataByIndex(0);
+		CarDynamicData falcon = CarInfoManager.instance.GetCarDataByIndex(10);
+		CarDynamicData cyclone = CarInfoManager.instance.GetCarDataByIndex(12);
+		Assert.Equal("AVEO", aveo.carName);
+		Assert.True(aveo.isHaveCar);
+		Assert.Equal(1, aveo.accelLevel);
+		Assert.Equal(CRSystem.eCarClassType.B, falcon.userCarClassType);
+		Assert.Equal(2L, falcon.carSeq);
+		Assert.False(cyclone.isHaveCar);
+		Assert.True(cyclone.isGotyaEvent);
+		Assert.Equal("AVEO", CRSystem.instance.carName);
+		Assert.Equal(6000, Skill.SkillDataBase.instance.GetSkillDataByIndex(4).buyCost);
+		Assert.Single(m_Server.RequestsTo("/skill/get/list"));
+		Assert.Equal(1, aveo.skillData.GetInventorySkillData(2).level);
+		Assert.Equal(1, aveo.skillData.GetAddtionEquipSkillCount());
+	}
+
+	static GameObject _Child(MyCarHouseMain garage, string path)
+	{
+		return garage.transform.Find(path).gameObject;
+	}
+
+	static string _Label(MyCarHouseMain garage, string name)
+	{
+		return garage.GetComponent<LocalizePool>().GetLabel(name).text;
+	}
+
+	[Fact]
+	public void TheGarageListsTheCarsAndTheArrowSelectsTheRideCar()
+	{
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+
+		GarageScene.Open(garage);
+		Assert.Equal("AVEO", garage.viewPortCar.currentCarName);
+		Assert.True(garage.viewPortCar.HasCar("Falcon"));
+		Assert.False(garage.viewPortCar.HasCar("Mustang"));
+
+		EngineHost.Press(_Child(garage, "RightArrow"));
+		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Falcon");
+		Assert.Equal("Falcon", garage.viewPortCar.currentCarName);
+
+		EngineHost.Press(_Child(garage, "TabDontHave"));
+		Assert.True(garage.viewPortCar.HasCar("Mustang"));
+		Assert.False(garage.viewPortCar.HasCar("AVEO"));
+
+		garage.gameObject.SendMessage("Visible", false);
+		Assert.Equal("Falcon", CRSystem.instance.carName);
+	}
+
+	[Fact]
+	public void BuyingWithGoldAndUnlockingWithTrophiesAddOwnedCars()
+	{
+		server::GameServer.Account joon = m_Server.FindAccount(1002);
+		joon.gold = 30000;
+		joon.trophies = 100;
+		AndroidPlugins.signInUserId = joon.userId;
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+		GarageScene.Open(garage);
+
+		EngineHost.Press(_Child(garage, "TabDontHave"));
+		EngineHost.Press(_Child(garage, "LeftArrow"));
+		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Falcon");
+		Assert.Equal("20000", _Label(garage, "BuyCost_Label"));
+		EngineHost.Press(_Child(garage, "Buy"));
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => CarInfoManager.instance.GetCarDataByName("Falcon").isHaveCar);
+
+		Assert.Equal(11, m_Server.RequestsTo("/shop/car/buy")[0].body["shopReq"]["carNo"].GetValue<int>());
+		Assert.Equal(10000, CRSystem.instance.myMoney);
+		Assert.Equal("10000", garage.moneyInfo.label[0].text);
+		Assert.True(garage.viewPortCar.HasCar("AVEO"));
+		Assert.Equal("Falcon", garage.viewPortCar.currentCarName);
+
+		EngineHost.Press(_Child(garage, "TabDontHave"));
+		EngineHost.Press(_Child(garage, "RightArrow"));
+		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Mustang");
+		Assert.Equal("80", _Label(garage, "BuyCost_Label"));
+		EngineHost.Press(_Child(garage, "Buy"));
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => CarInfoManager.instance.GetCarDataByName("Mustang").isHaveCar);
+
+		Assert.Equal(21, m_Server.RequestsTo("/shop/car/unlockbuy")[0].body["shopReq"]["carNo"].GetValue<int>());
+		Assert.Equal(20, CRSystem.instance.myTrophy);
+		Assert.Equal("Mustang", garage.viewPortCar.currentCarName);
+	}
+
+	[Fact]
+	public void GotyaGivesTheEventCarAtARandomClassAndRetryRollsAgain()
+	{
+		m_Server.FindAccount(1001).trophies = 100;
+		m_Server.Settings.prices.gotyaClasses = new System.Collections.Generic.List<string> { "B" };
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+		GarageScene.Open(garage);
+		EngineHost.Press(_Child(garage, "TabDontHave"));
+		EngineHost.Press(_Child(garage, "LeftArrow"));
+		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Cyclone");
+
+		EngineHost.Press(_Child(garage, "GotYa"));
+		RunUntil(() => GotYaResult.get != null);
+		CarDynamicData cyclone = CarInfoManager.instance.GetCarDataByName("Cyclone");
+		Assert.True(cyclone.isHaveCar);
+		Assert.Equal(CRSystem.eCarClassType.B, cyclone.userCarClassType);
+		Assert.Equal("B class", GotYaResult.get.m_lbCarClass.text);
+		Assert.Equal(40, CRSystem.instance.myTrophy);
+
+		m_Server.Settings.prices.gotyaClasses[0] = "A";
+		EngineHost.Press(GotYaResult.get.transform.Find("Retry").gameObject);
+		RunUntil(() => cyclone.userCarClassType == CRSystem.eCarClassType.A);
+		Assert.True(m_Server.RequestsTo("/shop/car/gacha")[1].body["shopReq"]["retry"].GetValue<bool>());
+		Assert.Equal("A class", GotYaResult.get.m_lbCarClass.text);
+		Assert.Equal(10, CRSystem.instance.myTrophy);
+
+		EngineHost.Press(GotYaResult.get.transform.Find("Close").gameObject);
+		PressPopup(PopUp.eButtonType.Ok);
+		Assert.Null(GotYaResult.get);
+		Assert.Equal("Cyclone", garage.viewPortCar.currentCarName);
+		Assert.True(garage.viewPortCar.HasCar("AVEO"));
+	}
+
+	[Fact]
+	public void TuningRaisesAPartLevelForGold()
+	{
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+		GarageScene.Open(garage);
+
+		EngineHost.Press(_Child(garage, "Upgrade"));
+		Assert.Equal("1000", _Label(garage, "AccelTuneCost_Label"));
+		EngineHost.Press(_Child(garage, "UpgradeBoard/TuneAccel"));
+		CarDynamicData aveo = CarInfoManager.instance.GetCarDataByName("AVEO");
+		RunUntil(() => aveo.accelLevel == 2);
+
+		Assert.Equal(1, m_Server.RequestsTo("/user/car/tune")[0].body["carReq"]["tuneType"].GetValue<int>());
+		Assert.Equal(11000, CRSystem.instance.myMoney);
+		Assert.Equal("1500", _Label(garage, "AccelTuneCost_Label"));
+		Assert.Equal(3, m_Server.FindAccount(1001).cars[0].carAccel);
+
+		EngineHost.Press(_Child(garage, "UpgradeBoard/TuneExit"));
+		RunUntil(() => _Child(garage, "LeftArrow").activeSelf);
+	}
+
+	[Fact]
+	public void ClassUpOfAFullyTunedCarRaisesItsClassForGold()
+	{
+		server::GameServer.Car falconRecord = m_Server.FindAccount(1001).cars[1];
+		falconRecord.carAccel = falconRecord.carSpeed = falconRecord.carFuleCost = 4;
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+		GarageScene.Open(garage);
+		EngineHost.Press(_Child(garage, "RightArrow"));
+		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Falcon");
+		Assert.Equal("10000", _Label(garage, "ClassUpgradeCount_Label"));
+
+		EngineHost.Press(_Child(garage, "Upgrade"));
+		PressPopup(PopUp.eButtonType.Ok);
+		CarDynamicData falcon = CarInfoManager.instance.GetCarDataByName("Falcon");
+		RunUntil(() => falcon.userCarClassType == CRSystem.eCarClassType.A);
+
+		Assert.Equal(2L, m_Server.RequestsTo("/user/car/upgrade")[0].body["carReq"]["carSeq"].GetValue<long>());
+		Assert.Equal(0, falcon.accelLevel);
+		Assert.Equal(2000, CRSystem.instance.myMoney);
+		Assert.Equal("Tuning", _Label(garage, "Upgrade_Label"));
+		Assert.Equal("A", m_Server.FindAccount(1001).cars[1].carClass);
+	}
+
+	[Fact]
+	public void TradingInACarBuysAnotherAtClassSForTheRestOfTheTrophies()
+	{
+		m_Server.Settings.isRewardStart = true;
+		m_Server.FindAccount(1001).trophies = 200;
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+		GarageScene.Open(garage);
+
+		EngineHost.Press(_Child(garage, "TradeCar"));
+		TradeCarPop trade = (TradeCarPop)Object.FindObjectOfType(typeof(TradeCarPop));
+		Assert.Equal("CarName_Falcon", trade.carNameLabel_Sell.text);
+		Assert.Equal("CarName_McLaren", trade.carNameLabel_Buy.text);
+		int price = int.Parse(trade.tradeSaleTrophyLabel.text);
+		Assert.Equal(120 - TradeCarValueDB.instance.GetDiscountTrophy(CarInfoManager.instance.GetCarDataByName("Falcon")), price);
+		EngineHost.Press(trade.transform.Find("BuyTradeCar").gameObject);
+		PressPopup(PopUp.eButtonType.Ok);
+		CarDynamicData mclaren = CarInfoManager.instance.GetCarDataByName("McLaren");
+		RunUntil(() => mclaren.isHaveCar);
+
+		System.Text.Json.Nodes.JsonNode body = m_Server.RequestsTo("/shop/car/compensate")[0].body["shopReq"];
+		Assert.Equal(23, body["carNo"].GetValue<int>());
+		Assert.Equal(2L, body["junkCarSeq"].GetValue<long>());
+		Assert.Equal("S", body["compensateClass"].GetValue<string>());
+		Assert.Equal(CRSystem.eCarClassType.S, mclaren.userCarClassType);
+		Assert.False(CarInfoManager.instance.GetCarDataByName("Falcon").isHaveCar);
+		Assert.Equal(200 - price, CRSystem.instance.myTrophy);
+		Assert.Equal("McLaren", garage.viewPortCar.currentCarName);
+		Assert.False(garage.viewPortCar.HasCar("Falcon"));
+	}
+}
