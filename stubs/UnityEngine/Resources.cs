@@ -23,6 +23,14 @@ namespace UnityEngine
 			new KeyValuePair<Regex, Type>(new Regex("^Car/[^/]+/(damage|explosion|jump|race|rotate|car2robot|robot2car)$"), typeof(AnimationClip)),
 		};
 
+		// Untyped loads that give null when no file exists, as the game reads null as "no more".
+		static readonly Regex[] ms_UntypedMissing =
+		{
+			// src/Background.cs: a theme's map segments "Background/<theme>01", 02, ... load up to
+			// the first missing number.
+			new Regex("^Background/.+[0-9][0-9]$"),
+		};
+
 		public static Object Load(string path) => Load(path, null);
 
 		public static Object Load(string path, Type systemTypeInstance)
@@ -96,6 +104,13 @@ namespace UnityEngine
 			}
 			if (type == null)
 			{
+				foreach (Regex missing in ms_UntypedMissing)
+				{
+					if (missing.IsMatch(path))
+					{
+						return null;
+					}
+				}
 				type = typeof(GameObject);
 				foreach (KeyValuePair<Regex, Type> rule in ms_UntypedPlaceholders)
 				{

@@ -1,0 +1,77 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The race: signed in, started from the garage's game start, the Game level's objects built, and
+/// the race driven frame by frame to the result sent to the game server.
+/// </summary>
+public class RaceTests : GameTest
+{
+	public RaceTests(ServerFixture fixture) : base(fixture)
+	{
+		// The cars on the road are a static list of the game's that outlives a scene.
+		Car.carList.Clear();
+		// The reset of the singletons also drops the game's random generator; a new one, with a
+		// fixed seed so that each run places the traffic alike.
+		FieldInfo instance = typeof(CustomRandom).GetField("mInst", BindingFlags.Static | BindingFlags.NonPublic);
+		object random = Activator.CreateInstance(typeof(CustomRandom), true);
+		uint[] state = (uint[])typeof(CustomRandom).GetField("STATE", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(random);
+		System.Random seed = new System.Random(1);
+		for (int i = 0; i < state.Length; i++)
+		{
+			state[i] = (uint)seed.Next();
+		}
+		instance.SetValue(null, random);
+	}
+
+	// Signs in to the lobby as the title does, then starts a race as the garage's start button
+	// does (the level, /play/game/start and its reply applied), loads "Game" and builds its objects.
+	static RaceScene.Objects _EnterRace(CRSystem.ePlayLevel level)
+	{
+		Title title = TitleScene.Build();
+		RunUntil(() => title.m_SocialLoginButton.gameObject.activeInHierarchy);
+		EngineHost.Press(title.m_SocialLoginButton.gameObject);
+		RunUntil(() => EngineHost.loadedLevel == "Lobby");
+
+		CRSystem.instance.playLevel = level;
+		CarDynamicData car = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.carName);
+		ODGameStartCommand command = OANetCommand.MakeInstance<ODGameStartCommand>();
+		command.Init(car.index, car.carSeq);
+		ODNetCommandDispatcher.instance.StartCoroutine(ODNetCommandDispatcher.instance.DispatchSync(command));
+		RunUntil(() => command.responseResult != null);
+		Assert.True(command.responseResult.isSuccess);
+		CRSystem.instance.UpdateServerData(HTTP_Recv.instance.GetRecvData("HTTP_GameStart") as HTTP_GameStart, car);
+		command.DestroyInstance();
+
+		// The tutorials each freeze the race once; these runs have seen them.
+		foreach (string key in new[] { "PTTutorial1", "PTTutorial2", "PTTutorial3", "PTTutorial4", "PTTutorial5", "PTTutorial7", "PTTutorial8" })
+		{
+			PlayerPrefs.SetInt(key, 1);
+		}
+		Application.LoadLevel("Game");
+		EngineHost.Frame();
+		return RaceScene.Build();
+	}
+
+	[Fact]
+	public void SetUpPutsTheSelectedCarOnTheRoad()
+	{
+		RaceScene.Objects scene = _EnterRace(CRSystem.ePlayLevel.Normal);
+		EngineHost.Frame();
+
+		Player player = Player.instance;
+		Assert.Equal("AVEO", player.carName);
+		Assert.Equal(300, player.baseData.maxSpeed);
+		Assert.Equal(75f, player.speed);
+		Assert.Equal(40f, player.curOil);
+		Assert.Equal(new Vector3(0f, 0f, -2f), player.transform.localPosition);
+		Assert.False(player.isGameStart);
+		Assert.NotEmpty(Car.carList);
+		foreach (Car car in Car.carList)
+		{
+			Assert.NotEqual(0, car.currentLine);
+		}
+	}
+}
