@@ -1995,14 +1995,6 @@ public class CRSystem
         TB_Emergency = 12,
         MAX_COUNT_ITEM_CODE,
 
-        // Start items that Player.GameStart applies.
-        x1,
-        x2,
-        Magnifier,
-        Spray,
-        GoldRain,
-        Magnet,
-
     }
 
     [System.Serializable]

@@ -3387,22 +3387,22 @@ public class Player : Car
             {
                 switch ((eItemCode)itemUnit.itemCode)
                 {
-                    // Start items stack on top of driver and skill values. x1 and x2 both add 0.6
-                    // to oil consumption.
-                    case eItemCode.x1:
-                    case eItemCode.x2:
+                    // Start items stack on top of driver and skill values. BestOil and TB_BestOil
+                    // both add 0.6 to oil consumption.
+                    case eItemCode.BestOil:
+                    case eItemCode.TB_BestOil:
                         Ability.m_OilConsumeFactor += 0.6f;
                         break;
-                    case eItemCode.Magnifier:
+                    case eItemCode.FrontSensor:
                         Ability.m_FrontSensorFactor += 0.50f;
                         break;
-                    case eItemCode.Spray:
+                    case eItemCode.OneShot:
                         Ability.m_AccelAddFactor += 0.20f;
                         break;
                     case eItemCode.Nos:
                         _DoNitroItem(15.0f);
                         break;
-                    case eItemCode.GoldRain:
+                    case eItemCode.TB_DoubleGold:
                         Ability.m_GoldGainFactor = 2f;
                         break;
                     case eItemCode.Emergency:
@@ -3410,7 +3410,7 @@ public class Player : Car
                         break;
                     case eItemCode.Turbo:
                         break;
-                    case eItemCode.Magnet:
+                    case eItemCode.TB_Magnet:
                         Ability.m_MagnetLength += 5.0f;
                         break;
                     default:

@@ -74,4 +74,26 @@ public class RaceTests : GameTest
 			Assert.NotEqual(0, car.currentLine);
 		}
 	}
+
+	[Fact]
+	public void CountdownStartsTheRaceWithTheStartItems()
+	{
+		RaceScene.Objects scene = _EnterRace(CRSystem.ePlayLevel.Normal);
+		EngineHost.Frame();
+		Player player = Player.instance;
+		float oilFactor = player.Ability.m_OilConsumeFactor;
+		float sensorFactor = player.Ability.m_FrontSensorFactor;
+
+		// The fade, then "3", "2", "1": each number's tween ends with NextCount.
+		RunUntil(() => scene.countSprites[2].alpha == 1f, 60);
+		Assert.False(player.isGameStart);
+		RunUntil(() => player.isGameStart, 60);
+
+		Assert.Equal(1f, scene.countSprites[3].alpha);
+		Assert.False(scene.countDown.enabled);
+		// The account's BestOil (code 1) and FrontSensor (code 3) were spent by /play/game/start.
+		Assert.Equal(oilFactor + 0.6f, player.Ability.m_OilConsumeFactor, 3);
+		Assert.Equal(sensorFactor + 0.5f, player.Ability.m_FrontSensorFactor, 3);
+		Assert.True(GameObject.Find("HUDEco").GetComponent<UICheckbox>().isChecked);
+	}
 }
