@@ -31,16 +31,17 @@ public class RaceTests : GameTest
 	static RaceScene.Objects _EnterRace(CRSystem.ePlayLevel level)
 	{
 		Title title = TitleScene.Build();
-		RunUntil(() => title.m_SocialLoginButton.gameObject.activeInHierarchy);
+		RunUntil(() => title.m_SocialLoginButton.gameObject.activeInHierarchy, 30000);
 		EngineHost.Press(title.m_SocialLoginButton.gameObject);
-		RunUntil(() => EngineHost.loadedLevel == "Lobby");
+		// The sign-in waits on the server's replies: a cold first run takes more frames.
+		RunUntil(() => EngineHost.loadedLevel == "Lobby", 30000);
 
 		CRSystem.instance.playLevel = level;
 		CarDynamicData car = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.carName);
 		ODGameStartCommand command = OANetCommand.MakeInstance<ODGameStartCommand>();
 		command.Init(car.index, car.carSeq);
 		ODNetCommandDispatcher.instance.StartCoroutine(ODNetCommandDispatcher.instance.DispatchSync(command));
-		RunUntil(() => command.responseResult != null);
+		RunUntil(() => command.responseResult != null, 30000);
 		Assert.True(command.responseResult.isSuccess);
 		CRSystem.instance.UpdateServerData(HTTP_Recv.instance.GetRecvData("HTTP_GameStart") as HTTP_GameStart, car);
 		command.DestroyInstance();
@@ -53,6 +54,14 @@ public class RaceTests : GameTest
 		Application.LoadLevel("Game");
 		EngineHost.Frame();
 		return RaceScene.Build();
+	}
+
+	// The race set up, the countdown run to the start.
+	static RaceScene.Objects _StartRace(CRSystem.ePlayLevel level)
+	{
+		RaceScene.Objects scene = _EnterRace(level);
+		RunUntil(() => Player.instance.isGameStart, 120);
+		return scene;
 	}
 
 	[Fact]
@@ -95,5 +104,22 @@ public class RaceTests : GameTest
 		Assert.Equal(oilFactor + 0.6f, player.Ability.m_OilConsumeFactor, 3);
 		Assert.Equal(sensorFactor + 0.5f, player.Ability.m_FrontSensorFactor, 3);
 		Assert.True(GameObject.Find("HUDEco").GetComponent<UICheckbox>().isChecked);
+	}
+
+	[Fact]
+	public void DrivingBurnsOilCoversDistanceAndTracksTheRival()
+	{
+		_StartRace(CRSystem.ePlayLevel.Normal);
+		Player player = Player.instance;
+		float startSpeed = player.speed;
+
+		EngineHost.RunFrames(60);
+
+		Assert.True(player.speed > startSpeed);
+		Assert.InRange(player.curOil, 30f, 39.9f);
+		Assert.InRange(player.playTime, 1.9f, 2.1f);
+		Assert.True(player.totalMoveLength > 30f);
+		// The drive level's rank list: the dummy rival (9000) is the lowest score above this one.
+		Assert.Equal("Rival", GameObject.Find("RivalNicknameLabel").GetComponent<UILabel>().text);
 	}
 }
