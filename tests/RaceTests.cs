@@ -122,4 +122,28 @@ public class RaceTests : GameTest
 		// The drive level's rank list: the dummy rival (9000) is the lowest score above this one.
 		Assert.Equal("Rival", GameObject.Find("RivalNicknameLabel").GetComponent<UILabel>().text);
 	}
+
+	[Fact]
+	public void TouchesChangeLaneAndTheOuterWallScrapes()
+	{
+		_StartRace(CRSystem.ePlayLevel.Normal);
+		Player player = Player.instance;
+		Touch right = new Touch { fingerId = 1, position = new Vector2(Screen.width * 0.75f, 100f) };
+
+		// A finger held on the right half: one lane, then the next, up to the right wall.
+		EngineHost.SetTouches(right);
+		RunUntil(() => player.targetLine == 1, 5);
+		RunUntil(() => player.currentLine == 2, 90);
+		AudioSource scrape = System.Array.Find(player.GetComponents<AudioSource>(), a => a.clip.name == "Scrape");
+		Assert.False(scrape.isPlaying);
+		RunUntil(() => player.transform.localPosition.x == 2 * Background.lineSpace, 60);
+		EngineHost.Frame();
+		Assert.True(scrape.isPlaying);
+
+		// Then the left half.
+		EngineHost.SetTouches(new Touch { fingerId = 2, position = new Vector2(Screen.width * 0.25f, 100f) });
+		RunUntil(() => player.targetLine == 1, 30);
+		EngineHost.SetTouches();
+		RunUntil(() => player.currentLine == 1, 60);
+	}
 }
