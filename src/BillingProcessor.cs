@@ -151,7 +151,7 @@ public class BillingProcessor : MonoBehaviour
             // 결제 실패 처리
             if (result.isSuccess == false)
             {
-                BillingPlatformResponseResult.PurchaseFail failResult = result.GetResultData<BillingPlatformResponseResult.PurchaseFail>();
+                BillingPlatformResponseResult.PurchaseSendPresentFail failResult = result.GetResultData<BillingPlatformResponseResult.PurchaseSendPresentFail>();
 
                 BillingProcessorErrorData errorData
                     = BillingProcessorErrorData.Create(BillingProcessorErrorData.eErrorType.BillingSystemFail, failResult.errorCode.ToString());

@@ -1216,8 +1216,6 @@ public class Generic_HTTP_Recv : MonoBehaviour {
                 JSONObject reader = new JSONObject(decryptData);
 				HTTP_BuyUseItem buyUseItem = new HTTP_BuyUseItem();
 				
-				// Here failure is reported only when Parse succeeds with success false. When Parse
-				// returns false, nothing is sent.
 				if(buyUseItem.Parse(reader))
 				{
 					if(buyUseItem.success == true)
@@ -1227,12 +1225,12 @@ public class Generic_HTTP_Recv : MonoBehaviour {
 
 						sender.SendMessage("BuyUseItemCompleteServer", SendMessageOptions.DontRequireReceiver);
 					}
-					else
-					{
-						Debug.Log(buyUseItem.ToString() + "_Fail! Error_Code : " + buyUseItem.errorCode);
+				}
+				else
+				{
+					Debug.Log(buyUseItem.ToString() + "_Fail! Error_Code : " + buyUseItem.errorCode);
 
-						sender.SendMessage("BuyUseItemFailServer", buyUseItem.errorCode, SendMessageOptions.DontRequireReceiver);
-					}
+					sender.SendMessage("BuyUseItemFailServer", buyUseItem.errorCode, SendMessageOptions.DontRequireReceiver);
 				}
 			}
 			catch(System.Exception e)
