@@ -1,0 +1,76 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The shop, the drivers and trophies, from the lobby after the title's sign-in (issue 7).
+/// </summary>
+public class ShopTests : GameTest
+{
+	public ShopTests(ServerFixture fixture) : base(fixture)
+	{
+	}
+
+	static GameObject _Find(Component root, string path)
+	{
+		return root.transform.Find(path).gameObject;
+	}
+
+	static string _Label(Component root, string path)
+	{
+		return root.transform.Find(path).GetComponent<UILabel>().text;
+	}
+
+	// The shop opens with its once-a-day tutorial; the player closes it and the item counts arrive.
+	ShopMain _OpenShop(ShopScene scene)
+	{
+		int lists = m_Server.RequestsTo("/shop/item/list").Count;
+		ShopMain shop = scene.OpenShop();
+		RunUntil(() => ShopTutorialPop.ms_Instance != null);
+		EngineHost.Press(_Find(ShopTutorialPop.ms_Instance, "Exit"));
+		RunUntil(() => m_Server.RequestsTo("/shop/item/list").Count == lists + 1 && Loading.currentLoading == null);
+		return shop;
+	}
+
+	[Fact]
+	public void BuyAnItemAndRerollTheToolBox()
+	{
+		ShopScene scene = ShopScene.SignInAndBuild();
+		ShopMain shop = _OpenShop(scene);
+		Assert.Equal("1", _Label(shop, "Items/Nos/NOSHave_Label"));
+
+		EngineHost.Press(_Find(shop, "Items/Turbo"));
+		EngineHost.Press(_Find(shop, "Buy"));
+		RunUntil(() => CRSystem.instance.myMoney == 12000 - 300);
+		Assert.Equal(7, (int)m_Server.RequestsTo("/shop/item/buy")[0].body["shopReq"]["itemCode"]);
+		Assert.Equal("1", _Label(shop, "Items/Turbo/TurboHave_Label"));
+		Assert.Equal("11700", scene.moneyInfo.label[0].text);
+
+		// A new toolbox holds an item the server draws; the shop offers to re-roll it at once.
+		EngineHost.Press(_Find(shop, "Items/Box"));
+		EngineHost.Press(_Find(shop, "Buy"));
+		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().mOkMethod == "ReBuyToolBoxOk");
+		Assert.Equal(4, (int)m_Server.RequestsTo("/shop/item/buy")[1].body["shopReq"]["itemCode"]);
+		int drawn = _HeldToolBoxItem();
+		Assert.Equal(11700 - 600, CRSystem.instance.myMoney);
+		Assert.Equal("1", _Label(shop, "Items/Box/BoxHave_Label"));
+
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => CRSystem.instance.myMoney == 11100 - 300);
+		Assert.Equal(drawn, (int)m_Server.RequestsTo("/shop/item/rebuy")[0].body["shopReq"]["itemCode"]);
+		int rerolled = _HeldToolBoxItem();
+		Assert.NotEqual(drawn, rerolled);
+		Assert.Equal(((CRSystem.eItemCode)rerolled).ToString(), scene.viewPortCar.label[2].text);
+	}
+
+	static int _HeldToolBoxItem()
+	{
+		for (int code = 8; code <= 12; ++code)
+		{
+			if (CRSystem.instance.itemInfo.GetItemCount((CRSystem.eItemCode)code) > 0)
+			{
+				return code;
+			}
+		}
+		return -1;
+	}
+}
