@@ -125,6 +125,7 @@ public class ShopScene
 			_Add<UILabel>(carObject, "TireCount_Label"), _Add<UILabel>(carObject, "XMark_Label"), _Add<UILabel>(carObject, "ItemName_Label"),
 			_Add<UILabel>(carObject, "VersusName_Label"), _Add<UILabel>(carObject, "VersusMessage_Label"),
 		};
+		_Button(carObject, "BuyTire", carObject, "BuyTire");
 		car.gameStartButton = _Button(carObject, "GameStart", carObject, "OnStart");
 		car.startButtonSprite = _Add<UISprite>(car.gameStartButton.gameObject, "StartSprite");
 		ViewPortCarGameReadyButton ready = car.gameStartButton.gameObject.AddComponent<ViewPortCarGameReadyButton>();

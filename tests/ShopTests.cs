@@ -62,6 +62,34 @@ public class ShopTests : GameTest
 		Assert.Equal(((CRSystem.eItemCode)rerolled).ToString(), scene.viewPortCar.label[2].text);
 	}
 
+	[Fact]
+	public void ExchangeTrophiesForGoldAndForTires()
+	{
+		ShopScene scene = ShopScene.SignInAndBuild();
+		ShopMain shop = _OpenShop(scene);
+
+		EngineHost.Press(_Find(shop, "Items/Gold"));
+		EngineHost.Press(_Find(GoldMain.getThis, "BuyGold_2"));
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => GoldMain.getThis == null);
+		Assert.Equal(4, (int)m_Server.RequestsTo("/shop/gold/exchange")[0].body["shopReq"]["exchangeNo"]);
+		Assert.Equal(12000 + 6000, CRSystem.instance.myMoney);
+		Assert.Equal(30 - 10, CRSystem.instance.myTrophy);
+		Assert.Equal("18000", scene.moneyInfo.label[0].text);
+		Assert.Equal("BuyCompleteGold", PopUp.GetCurrentPopUp().key);
+		PressPopup(PopUp.eButtonType.Done);
+
+		// The car view's tire button opens the tire shop.
+		EngineHost.Press(_Find(scene.viewPortCar, "BuyTire"));
+		EngineHost.Press(_Find(GameObject.FindGameObjectWithTag("Popup").GetComponentInChildren<ShopTire>(), "BuyTire_1"));
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().key == "BuyCompleteTire");
+		Assert.Equal(1, (int)m_Server.RequestsTo("/shop/tire/exchange")[0].body["shopReq"]["exchangeNo"]);
+		Assert.Equal(5 + 5, CRSystem.instance.tireCount);
+		Assert.Equal(20 - 5, CRSystem.instance.myTrophy);
+		Assert.Equal("10", scene.viewPortCar.gameStartButton.GetComponent<ViewPortCarGameReadyButton>().m_TireCountLabel.text);
+	}
+
 	static int _HeldToolBoxItem()
 	{
 		for (int code = 8; code <= 12; ++code)
