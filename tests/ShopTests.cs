@@ -90,6 +90,47 @@ public class ShopTests : GameTest
 		Assert.Equal("10", scene.viewPortCar.gameStartButton.GetComponent<ViewPortCarGameReadyButton>().m_TireCountLabel.text);
 	}
 
+	// The store refuses (unpaid): nothing is granted, the failure shows, the overlay goes and the
+	// shop stays open and usable. Own purchase from the shop's trophy tab, then a gift to a friend
+	// (the friend's rank row opens the trophy shop for that account).
+	[Fact]
+	public void BuyingTrophiesUnpaidGrantsNothingForOneselfOrAsAGift()
+	{
+		ShopScene scene = ShopScene.SignInAndBuild();
+		ShopMain shop = _OpenShop(scene);
+		int userInfos = m_Server.RequestsTo("/user/info/get").Count;
+
+		EngineHost.Press(_Find(shop, "Items/Trophy"));
+		Assert.Equal(" x 10", _Label(ShopTrophy.getThis, "Trophy0/Count_Label"));
+		Assert.Equal("PriceCurrency_RMB4", _Label(ShopTrophy.getThis, "Trophy0/Price_Label"));
+		EngineHost.Press(_Find(ShopTrophy.getThis, "Trophy0"));
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().key == "BilingPlatform_ER_1003" && PopUp.GetCurrentPopUp().mOkMethod == "Done");
+		Assert.Equal("chacha_CN_001", AndroidPlugins.Last("purchaseIAP").args[2]);
+		Assert.Null(Loading.currentLoading);
+		PressPopup(PopUp.eButtonType.Done);
+		RunUntil(() => ShopTrophy.getThis == null);
+		Assert.Equal(30, CRSystem.instance.myTrophy);
+
+		ShopTrophy.Create(1002);
+		EngineHost.Press(_Find(ShopTrophy.getThis, "Trophy1"));
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().key == "BilingPlatform_ER_1003" && PopUp.GetCurrentPopUp().mOkMethod == "Done");
+		AndroidPlugins.Call gift = AndroidPlugins.Last("sendPresentIAP");
+		Assert.Equal("chacha_CN_002", gift.args[2]);
+		Assert.Equal(1002L, System.Convert.ToInt64(gift.args[3]));
+		Assert.Null(Loading.currentLoading);
+		PressPopup(PopUp.eButtonType.Done);
+		RunUntil(() => ShopTrophy.getThis == null);
+		Assert.Equal(30, CRSystem.instance.myTrophy);
+		Assert.Equal(30, m_Server.FindAccount(1001).trophies);
+		Assert.Equal(5, m_Server.FindAccount(1002).trophies);
+		Assert.Equal(userInfos, m_Server.RequestsTo("/user/info/get").Count);
+
+		EngineHost.Press(_Find(shop, "Items/Gold"));
+		Assert.NotNull(GoldMain.getThis);
+	}
+
 	static int _HeldToolBoxItem()
 	{
 		for (int code = 8; code <= 12; ++code)
