@@ -142,6 +142,10 @@ public class ShopScene
 		managerObject.AddComponent<UIPanel>();
 		managerObject.AddComponent<UIDraggablePanel>();
 		scene.viewPortRank.rankManager = managerObject.AddComponent<RankManager>();
+		UIScrollBar scrollBar = _Add<UIScrollBar>(rankObject, "ScrollBar");
+		scrollBar.foreground = _Add<UISprite>(scrollBar.gameObject, "Foreground");
+		scene.viewPortRank.rankManager.scrollBar = scrollBar;
+		_Add<Loading>(rankObject, "LoadingMark").sprite = _Add<UISprite>(rankObject, "LoadingSprite");
 
 		root.SetActive(true);
 		return scene;

@@ -131,6 +131,50 @@ public class ShopTests : GameTest
 		Assert.NotNull(GoldMain.getThis);
 	}
 
+	// The Character tab lists the drivers the title loaded; the player picks an owned one, buys
+	// another with trophies and looks at the lifetime record.
+	[Fact]
+	public void SelectAndBuyDriversAndViewTheRecord()
+	{
+		ShopScene scene = ShopScene.SignInAndBuild();
+		DriverMain driverMain = scene.OpenDrivers();
+		RunUntil(() => DriverTutorialPop.ms_Instance != null);
+		EngineHost.Press(_Find(DriverTutorialPop.ms_Instance, "Exit"));
+		DriverUnit unit = scene.viewPortRank.GetComponentInChildren<DriverUnit>();
+		Assert.True(unit.driverCheck[0].isChecked);
+		Assert.False(unit.costInfo[1].activeSelf);
+		Assert.True(unit.costInfo[2].activeSelf);
+
+		EngineHost.Press(unit.drivers[1]);
+		_WaitForReply("/user/character/select");
+		Assert.True(unit.driverCheck[1].isChecked);
+		Assert.Equal(2, (int)m_Server.RequestsTo("/user/character/select")[0].body["characterReq"]["characterNo"]);
+		Assert.False(unit.driverCheck[0].isChecked);
+		Assert.Equal("PTDriverPc1", scene.mainMenu.driverIcon.spriteName);
+		Assert.Equal(CRSystem.eDriverType.Driver_2, Player.instance.driverType);
+
+		EngineHost.Press(unit.drivers[2]);
+		PressPopup(PopUp.eButtonType.Ok);
+		_WaitForReply("/shop/character/buy");
+		Assert.True(unit.driverCheck[2].isChecked);
+		Assert.Equal(3, (int)m_Server.RequestsTo("/shop/character/buy")[0].body["shopReq"]["characterNo"]);
+		Assert.Equal(30 - 20, CRSystem.instance.myTrophy);
+		Assert.False(unit.costInfo[2].activeSelf);
+		Assert.True(m_Server.FindAccount(1001).FindCharacter(3) != null);
+
+		EngineHost.Press(_Find(driverMain, "RecordBoard/ViewRecord"));
+		MyRecord record = GameObject.FindGameObjectWithTag("Popup").GetComponentInChildren<MyRecord>();
+		Assert.Equal("15200", _Label(record, "6_Value_Label"));
+		Assert.Equal("12", _Label(record, "10_Value_Label"));
+		EngineHost.Press(_Find(record, "Exit"));
+		Assert.True(record == null);
+	}
+
+	void _WaitForReply(string path)
+	{
+		RunUntil(() => m_Server.RequestsTo(path).Count == 1 && Loading.currentLoading == null);
+	}
+
 	static int _HeldToolBoxItem()
 	{
 		for (int code = 8; code <= 12; ++code)
