@@ -179,6 +179,53 @@ public class ShopScene
 		return shop;
 	}
 
+	/// <summary>
+	/// The garage's part that its event-car button and the event sale use (the garage panel itself
+	/// is the garage's own): the object named MyCarHouseMain with the fields its Awake and Update
+	/// read, wired as SettingMyCarHouseMain does.
+	/// </summary>
+	public MyCarHouseMain BuildGarage()
+	{
+		GameObject garageObject = new GameObject("MyCarHouseMain");
+		garageObject.SetActive(false);
+		garageObject.transform.parent = panel.transform;
+		garageObject.AddComponent<LocalizePool>();
+		_Add<UILabel>(garageObject, "ItemName_Label");
+		_Add<UILabel>(garageObject, "TireCount_Label");
+		MyCarHouseMain garage = garageObject.AddComponent<MyCarHouseMain>();
+		garage.viewPortCar = viewPortCar;
+		garage.viewPortRank = viewPortRank;
+		garage.titleMenu = titleMenu;
+		garage.moneyInfo = moneyInfo;
+		garage.tireBoard = tireBoard;
+		garage.mainMenu = mainMenu;
+		garage.tuneMax = new TuneMax[0];
+		garage.saleMark = _Child(garageObject, "SaleMark");
+		garage.saleMark.AddComponent<MyCarHouseSaleMark>();
+		garage.tradeCarBtn = _Add<UIImageButton>(garageObject, "TradeCar");
+		garage.eventCarBtn = _Add<UIImageButton>(garageObject, "EventCar");
+		UIButtonMessage message = garage.eventCarBtn.gameObject.AddComponent<UIButtonMessage>();
+		message.target = garageObject;
+		message.functionName = "OnEventCarList";
+		garage.newMark = _Add<UISprite>(garageObject, "NewMark");
+		garage.classUpGuide = _Add<ClassUpGuide>(garageObject, "ClassUpGuide");
+		garage.classUpGuide.sprite = new UISprite[0];
+		garage.classUpGuide.goodCarLabel = _Add<UILabel>(garage.classUpGuide.gameObject, "GoodCar_Label");
+		garage.m_premiumMent = _Child(garageObject, "PremiumMent");
+		garage.m_LeftTouchMent = _Child(garageObject, "LeftTouchMent");
+		garage.slider = new UISlider[4];
+		garage.nextSlider = new UISlider[4];
+		for (int i = 0; i < 4; ++i)
+		{
+			garage.slider[i] = _Add<UISlider>(garageObject, "Gauge_" + i);
+			garage.nextSlider[i] = _Add<UISlider>(garageObject, "NextGauge_" + i);
+		}
+		garage.leftArrowButton = _Add<UIButton>(garageObject, "LeftArrow");
+		garage.leftArrowButton.gameObject.SetActive(false);
+		garageObject.SetActive(true);
+		return garage;
+	}
+
 	/// <summary>The Character tab: SettingDriver's wiring, then VisibleMenu's show.</summary>
 	public DriverMain OpenDrivers()
 	{

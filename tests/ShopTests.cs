@@ -131,6 +131,50 @@ public class ShopTests : GameTest
 		Assert.NotNull(GoldMain.getThis);
 	}
 
+	// The garage's event sale sells a tire package for gold; the lobby's first-buy and rebuy offers
+	// go to the store, which answers unpaid: nothing is granted and each offer closes.
+	[Fact]
+	public void EventSalePackageAndTheFirstBuyAndRebuyOffers()
+	{
+		ShopScene scene = ShopScene.SignInAndBuild();
+		MyCarHouseMain garage = scene.BuildGarage();
+		GameObject popupRoot = GameObject.FindGameObjectWithTag("Popup");
+
+		EngineHost.Press(garage.eventCarBtn.gameObject);
+		EventSale sale = popupRoot.GetComponentInChildren<EventSale>();
+		EngineHost.Frame();
+		EngineHost.Press(_Find(sale, "RightArrow"));
+		EngineHost.Press(_Find(sale, "Page_1/Package7"));
+		PressPopup(PopUp.eButtonType.Ok);
+		_WaitForReply("/shop/package/buy");
+		Assert.Equal(7, (int)m_Server.RequestsTo("/shop/package/buy")[0].body["shopReq"]["packageNo"]);
+		Assert.Equal(12000 - 5000, CRSystem.instance.myMoney);
+		Assert.Equal("7000", scene.moneyInfo.label[0].text);
+		Assert.Equal(5 + 5, m_Server.FindAccount(1001).tires);
+		Assert.Equal("BuyComplete", PopUp.GetCurrentPopUp().key);
+		RunUntil(() => sale == null);
+		PressPopup(PopUp.eButtonType.Done);
+
+		// The lobby's notify stage opens the offers this way.
+		NoneBuyUser.Create(null);
+		EngineHost.Press(_Find(popupRoot.GetComponentInChildren<NoneBuyUser>(), "Buy"));
+		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().mOkMethod == "Done");
+		Assert.Equal("chacha_CN_008", AndroidPlugins.Last("purchaseIAP").args[2]);
+		Assert.Equal("BilingPlatform_ER_1003", PopUp.GetCurrentPopUp().key);
+		PressPopup(PopUp.eButtonType.Done);
+		RunUntil(() => popupRoot.GetComponentInChildren<NoneBuyUser>() == null);
+
+		BuyUserRebuy.Create(null);
+		EngineHost.Press(_Find(popupRoot.GetComponentInChildren<BuyUserRebuy>(), "Buy"));
+		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().mOkMethod == "Done");
+		Assert.Equal("chacha_CN_009", AndroidPlugins.Last("purchaseIAP").args[2]);
+		PressPopup(PopUp.eButtonType.Done);
+		RunUntil(() => popupRoot.GetComponentInChildren<BuyUserRebuy>() == null);
+		Assert.Null(Loading.currentLoading);
+		Assert.Equal(30, CRSystem.instance.myTrophy);
+		Assert.Equal(30, m_Server.FindAccount(1001).trophies);
+	}
+
 	// The Character tab lists the drivers the title loaded; the player picks an owned one, buys
 	// another with trophies and looks at the lifetime record.
 	[Fact]
