@@ -155,6 +155,23 @@ public class ShopTests : GameTest
 		RunUntil(() => sale == null);
 		PressPopup(PopUp.eButtonType.Done);
 
+		// A class-up sale costs more trophies than the player holds: the server refuses and the
+		// sale offers the trophy shop instead.
+		EngineHost.Press(garage.eventCarBtn.gameObject);
+		sale = popupRoot.GetComponentInChildren<EventSale>();
+		EngineHost.Frame();
+		EngineHost.Press(_Find(sale, "LeftArrow"));
+		EngineHost.Press(_Find(sale, "Page_2/Package9"));
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().key == "TrophyEmpty");
+		System.Text.Json.Nodes.JsonNode classUp = m_Server.RequestsTo("/shop/car/buyClass")[0].body["shopReq"];
+		Assert.Equal(23, (int)classUp["carNo"]);
+		Assert.Equal("S", (string)classUp["carClass"]);
+		PressPopup(PopUp.eButtonType.Ok);
+		Assert.NotNull(ShopTrophy.getThis);
+		Assert.True(sale == null);
+		EngineHost.Press(_Find(ShopTrophy.getThis, "Exit"));
+
 		// The lobby's notify stage opens the offers this way.
 		NoneBuyUser.Create(null);
 		EngineHost.Press(_Find(popupRoot.GetComponentInChildren<NoneBuyUser>(), "Buy"));
