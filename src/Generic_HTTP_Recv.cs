@@ -2631,8 +2631,8 @@ public class Generic_HTTP_Recv : MonoBehaviour {
                         pop.SetLabelSize(24, 24);
 					} else {
 						// OkCancel lets the user retry. The buttons call RetryGiveEventCarServer
-						// or FailGiveEventCarServer on this object, not on sender.
-						PopUp pop = PopUp.Create(PopUp.eStyle.OkCancel, gameObject, "RetryGiveEventCarServer", "FailGiveEventCarServer", "NetworkError", packet.errorCode);
+						// or FailGiveEventCarServer on sender.
+						PopUp pop = PopUp.Create(PopUp.eStyle.OkCancel, sender, "RetryGiveEventCarServer", "FailGiveEventCarServer", "NetworkError", packet.errorCode);
 						pop.SetLabelSize(24, 24);
                     }
 				}

@@ -1,0 +1,57 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Versus, grand prix, the global ranking (ladder), the event data, the come-back user, the game
+/// log and NGUI's inventory example scripts, each from the lobby after the title's sign-in.
+/// </summary>
+public class ModesTests : GameTest
+{
+	public ModesTests(ServerFixture fixture) : base(fixture)
+	{
+	}
+
+	[Fact]
+	public void EventDataTakesTheLocalDefaultsAndTheServerSwitches()
+	{
+		m_Server.Settings.chanceFirstTrophy = 25;
+		m_Server.Settings.features[0].isEnable = false;
+		ModesScene.SignIn();
+
+		EventDataBase events = EventDataBase.instance;
+		Assert.Equal(10, events.carGotyaSaleDataBase.retryTrophyCost);
+		Assert.Equal(25, events.carGotyaSaleDataBase.trophyCost);
+		Assert.Equal(20, events.tireGiftDataBase.eventCarID);
+		Assert.False(ContentsEnableController.IsEanble(ContentsEnableController.eContentsType.SendTire));
+		Assert.True(ContentsEnableController.IsEanble(ContentsEnableController.eContentsType.SendPresent));
+		Assert.Equal(9000, events.eventDummyUserDataBase.GetContainer()[0].driveData.score);
+
+		// The review reward replaces the gold with the server's total.
+		MainMenu menu = ModesScene.Menu(ModesScene.Lobby());
+		menu.SendMessage("OpenReview");
+		RunUntil(() => EngineHost.openedUrl != null);
+		Assert.Single(m_Server.RequestsTo("/event/review/complete"));
+		Assert.Equal(m_Server.FindAccount(1001L).gold, CRSystem.instance.myMoney);
+
+		// The turbo-charter query (no caller in the game) reads the server's first dummy.
+		NetQuery.EventFriendInfo turbo = new NetQuery.EventFriendInfo();
+		turbo.Build();
+		NetDispatcherResult turboResult = new NetDispatcherResult();
+		NetDispatcher.instance.StartCoroutine(NetDispatcher.instance.DispatchSync(turbo, turboResult, true));
+		RunUntil(() => turboResult.GetReciveData<NetRecive.EventFriendInfo>() != null);
+		Assert.Equal("Rival", turboResult.GetReciveData<NetRecive.EventFriendInfo>().carName);
+
+		// A refused event car offers a retry, which the title (the sender) sends again.
+		GameObject titlePanel = ModesScene.Child(null, "TitlePanel");
+		titlePanel.AddComponent<UIPanel>();
+		GameObject titleObject = ModesScene.Child(titlePanel, "Title");
+		titleObject.SetActive(false);
+		Title_cn title = titleObject.AddComponent<Title_cn>();
+		title.m_TestIDInputModule = ModesScene.Add<TestIDInput>(titleObject, "TestIDInput");
+		title.version = ModesScene.Add<UILabel>(titleObject, "Version");
+		titleObject.SetActive(true);
+		Generic_HTTP.GiveEventCar(titleObject, HTTP_Recv.instance.WaitForGiveEventCar, 23);
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => m_Server.RequestsTo("/event/car/give").Count == 2);
+	}
+}
