@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -53,5 +56,43 @@ public class ModesTests : GameTest
 		Generic_HTTP.GiveEventCar(titleObject, HTTP_Recv.instance.WaitForGiveEventCar, 23);
 		PressPopup(PopUp.eButtonType.Ok);
 		RunUntil(() => m_Server.RequestsTo("/event/car/give").Count == 2);
+	}
+
+	// The records the game log posted to the settings' log address, by their form field "body".
+	List<JsonNode> _GameLogs(int logId)
+	{
+		List<JsonNode> found = new List<JsonNode>();
+		foreach (var request in m_Server.RequestsTo("/log"))
+		{
+			foreach (string field in request.json.Split('&'))
+			{
+				string[] pair = field.Split('=', 2);
+				if (pair[0] != "body")
+				{
+					continue;
+				}
+				JsonNode body = JsonNode.Parse(Uri.UnescapeDataString(pair[1].Replace('+', ' ')));
+				if ((int)body["I_LogId"] == logId)
+				{
+					found.Add(body);
+				}
+			}
+		}
+		return found;
+	}
+
+	[Fact]
+	public void GameLogPostsItsRecordsToTheLogAddress()
+	{
+		ModesScene.SignIn();
+		RunUntil(() => _GameLogs(1).Count == 1);
+
+		string form = m_Server.RequestsTo("/log")[0].json;
+		Assert.Contains("destination=fenreto.mobile.gameLog", form);
+		Assert.Contains("gamecode=001", form);
+		JsonNode login = _GameLogs(1)[0];
+		Assert.Equal(1, (int)login["I_LogDetailId"]);
+		Assert.Equal(1001L, (long)login["I_PCSeq"]);
+		Assert.Equal(12000L, (long)login["I_LogDes"]["Gold"]);
 	}
 }
