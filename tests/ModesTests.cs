@@ -95,4 +95,45 @@ public class ModesTests : GameTest
 		Assert.Equal(1001L, (long)login["I_PCSeq"]);
 		Assert.Equal(12000L, (long)login["I_LogDes"]["Gold"]);
 	}
+
+	[Fact]
+	public void InventoryExampleEquipsItemsAndMovesThemBetweenSlots()
+	{
+		InvDatabase database = ModesScene.Add<InvDatabase>(null, "ItemDatabase");
+		InvBaseItem shield = new InvBaseItem { id16 = 0, name = "Shield", slot = InvBaseItem.Slot.Shield };
+		InvBaseItem sword = new InvBaseItem { id16 = 1, name = "Sword", slot = InvBaseItem.Slot.Weapon };
+		database.items.Add(shield);
+		database.items.Add(sword);
+		GameObject hero = ModesScene.Child(null, "Hero");
+		hero.AddComponent<EquipItems>().itemIDs = new int[] { 1 };
+		EngineHost.Frame();
+		InvEquipment equipment = hero.GetComponent<InvEquipment>();
+		Assert.Equal("Sword", equipment.GetItem(InvBaseItem.Slot.Weapon).baseItem.name);
+		Assert.Null(hero.GetComponent<EquipItems>());
+
+		// A click on the random-item button equips the only item left in the database.
+		database.items.Remove(sword);
+		EquipRandomItem random = ModesScene.Add<EquipRandomItem>(null, "RandomItem");
+		random.equipment = equipment;
+		EngineHost.Press(random.gameObject);
+		InvGameItem equipped = equipment.GetItem(InvBaseItem.Slot.Shield);
+		Assert.Equal("Shield", equipped.baseItem.name);
+
+		// A click on the shield's slot picks the item up, one on a storage slot puts it there.
+		UIEquipmentSlot shieldSlot = ModesScene.Add<UIEquipmentSlot>(null, "ShieldSlot");
+		shieldSlot.equipment = equipment;
+		shieldSlot.slot = InvBaseItem.Slot.Shield;
+		UIStorageSlot storageSlot = ModesScene.Add<UIStorageSlot>(null, "StorageSlot");
+		storageSlot.storage = storageSlot.gameObject.AddComponent<UIItemStorage>();
+		storageSlot.slot = 2;
+		EngineHost.Press(shieldSlot.gameObject);
+		EngineHost.Press(storageSlot.gameObject);
+		Assert.Null(equipment.GetItem(InvBaseItem.Slot.Shield));
+		Assert.Same(equipped, storageSlot.storage.GetItem(2));
+
+		// The attachment point carries a copy of the item's model.
+		InvAttachmentPoint hand = ModesScene.Add<InvAttachmentPoint>(hero, "Hand");
+		GameObject model = hand.Attach(new GameObject("ShieldModel"));
+		Assert.Same(hand.transform, model.transform.parent);
+	}
 }
