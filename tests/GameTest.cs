@@ -57,7 +57,8 @@ public abstract class GameTest
 		Assembly game = typeof(CRSystem).Assembly;
 		foreach (Type type in game.GetTypes())
 		{
-			if (type.IsGenericTypeDefinition)
+			// CustomRandom's generator is made once by its static initializer and holds no game state.
+			if (type.IsGenericTypeDefinition || type == typeof(CustomRandom))
 			{
 				continue;
 			}

@@ -136,4 +136,62 @@ public class ModesTests : GameTest
 		GameObject model = hand.Attach(new GameObject("ShieldModel"));
 		Assert.Same(hand.transform, model.transform.parent);
 	}
+
+	[Fact]
+	public void GrandPrixShowsItsInfoAndRegistersABetterScore()
+	{
+		m_Server.Settings.grandPrix.status = "001";
+		m_Server.Settings.grandPrix.grandprixTitle = "Spring Cup";
+		ModesScene.SignIn();
+		GameObject panel = ModesScene.Lobby();
+
+		// The lobby's grand prix button, driven by the present buttons, and the garage's rate view.
+		GameObject presents = ModesScene.Child(panel, "PresentButton");
+		presents.SetActive(false);
+		PresentButton present = presents.AddComponent<PresentButton>();
+		present.presentLabel1 = ModesScene.Add<UILabel>(presents, "PresentLabel1");
+		present.presentLabel2 = ModesScene.Add<UILabel>(presents, "PresentLabel2");
+		present.presentButton = ModesScene.Child(presents, "Present");
+		present.globalRankingButton = ModesScene.Child(presents, "GlobalRanking");
+		present.presentInfoBox = ModesScene.Child(presents, "PresentInfoBox");
+		present.granprixBtn = ModesScene.Add<LobbyGrandPrixButton>(presents, "GrandPrix");
+		present.granprixBtn.m_GrandPrixTitleLabel = ModesScene.Add<UILabel>(present.granprixBtn.gameObject, "Title_Label");
+		present.granprixBtn.m_StatusLabel = ModesScene.Add<UILabel>(present.granprixBtn.gameObject, "Status_Label");
+		presents.SetActive(true);
+		present.UpdateVisibleUI();
+		Assert.Equal("GrandPrixIng", present.granprixBtn.m_StatusLabel.text);
+		GrandPrixRateView rate = ModesScene.Add<GrandPrixRateView>(panel, "GrandPrixRate");
+		rate.myRateLabel = ModesScene.Add<UILabel>(rate.gameObject, "MyRate_Label");
+		rate.UpdateRateLabel();
+		Assert.True(rate.gameObject.activeSelf);
+		Assert.Equal(Localization.instance.Get("GrandPrixEventNullUser").Replace("{0}", "Spring Cup"), rate.myRateLabel.text);
+
+		// The result screen's register button: a first entry with the event car.
+		Player.instance.resultScore = 14000;
+		GameObject addObject = ModesScene.Child(panel, "GrandPrixAdd");
+		addObject.SetActive(false);
+		GrandPrixAdd add = addObject.AddComponent<GrandPrixAdd>();
+		add.m_TitleLabel = ModesScene.Add<UILabel>(addObject, "Title_Label");
+		add.m_PRMessageLable = ModesScene.Add<UILabel>(addObject, "PRMessage_Label");
+		add.grandPrixAddButton = ModesScene.Add<UIButton>(addObject, "AddButton");
+		UIButtonMessage message = add.grandPrixAddButton.gameObject.AddComponent<UIButtonMessage>();
+		message.target = addObject;
+		message.functionName = "OnGrandPrixAdd";
+		addObject.SetActive(true);
+		EngineHost.Frame();
+		EngineHost.Press(add.grandPrixAddButton.gameObject);
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => m_Server.RequestsTo("/event/grandprix/regist").Count == 1);
+		PressPopup(PopUp.eButtonType.Done);
+		RunUntil(() => EventDataBase.instance.grandPrixDataBase.hasMyRecord);
+
+		JsonNode regist = m_Server.RequestsTo("/event/grandprix/regist")[0].body["grandprixReq"];
+		Assert.Equal(14000, (int)regist["score"]);
+		Assert.Equal(1, (int)regist["carNo"]);
+		Assert.Equal(14000, EventDataBase.instance.grandPrixDataBase.myBestScore);
+		Assert.False(add.grandPrixAddButton.isEnabled);
+		Assert.Equal(35, m_Server.FindAccount(1001L).trophies);
+		Assert.NotNull(AndroidPlugins.Last("createWebView"));
+		Assert.Equal(14000L, (long)_GameLogs(11)[0]["I_LogDes"]["Point"]);
+	}
 }
