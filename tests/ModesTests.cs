@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Versus, grand prix, the global ranking (ladder), the event data, the come-back user, the game
+/// log and NGUI's inventory example scripts, each from the lobby after the title's sign-in.
+/// </summary>
+public class ModesTests : GameTest
+{
+	public ModesTests(ServerFixture fixture) : base(fixture)
+	{
+	}
+
+	[Fact]
+	public void EventDataTakesTheLocalDefaultsAndTheServerSwitches()
+	{
+		m_Server.Settings.chanceFirstTrophy = 25;
+		m_Server.Settings.features[0].isEnable = false;
+		ModesScene.SignIn();
+
+		EventDataBase events = EventDataBase.instance;
+		Assert.Equal(10, events.carGotyaSaleDataBase.retryTrophyCost);
+		Assert.Equal(25, events.carGotyaSaleDataBase.trophyCost);
+		Assert.Equal(20, events.tireGiftDataBase.eventCarID);
+		Assert.False(ContentsEnableController.IsEanble(ContentsEnableController.eContentsType.SendTire));
+		Assert.True(ContentsEnableController.IsEanble(ContentsEnableController.eContentsType.SendPresent));
+		Assert.Equal(9000, events.eventDummyUserDataBase.GetContainer()[0].driveData.score);
+
+		// The review reward replaces the gold with the server's total.
+		MainMenu menu = ModesScene.Menu(ModesScene.Lobby());
+		menu.SendMessage("OpenReview");
+		RunUntil(() => EngineHost.openedUrl != null);
+		Assert.Single(m_Server.RequestsTo("/event/review/complete"));
+		Assert.Equal(m_Server.FindAccount(1001L).gold, CRSystem.instance.myMoney);
+
+		// The turbo-charter query (no caller in the game) reads the server's first dummy.
+		NetQuery.EventFriendInfo turbo = new NetQuery.EventFriendInfo();
+		turbo.Build();
+		NetDispatcherResult turboResult = new NetDispatcherResult();
+		NetDispatcher.instance.StartCoroutine(NetDispatcher.instance.DispatchSync(turbo, turboResult, true));
+		RunUntil(() => turboResult.GetReciveData<NetRecive.EventFriendInfo>() != null);
+		Assert.Equal("Rival", turboResult.GetReciveData<NetRecive.EventFriendInfo>().carName);
+
+		// A refused event car offers a retry, which the title (the sender) sends again.
+		GameObject titlePanel = ModesScene.Child(null, "TitlePanel");
+		titlePanel.AddComponent<UIPanel>();
+		GameObject titleObject = ModesScene.Child(titlePanel, "Title");
+		titleObject.SetActive(false);
+		Title_cn title = titleObject.AddComponent<Title_cn>();
+		title.m_TestIDInputModule = ModesScene.Add<TestIDInput>(titleObject, "TestIDInput");
+		title.version = ModesScene.Add<UILabel>(titleObject, "Version");
+		titleObject.SetActive(true);
+		Generic_HTTP.GiveEventCar(titleObject, HTTP_Recv.instance.WaitForGiveEventCar, 23);
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => m_Server.RequestsTo("/event/car/give").Count == 2);
+	}
+
+	// The records the game log posted to the settings' log address, by their form field "body".
+	List<JsonNode> _GameLogs(int logId)
+	{
+		List<JsonNode> found = new List<JsonNode>();
+		foreach (var request in m_Server.RequestsTo("/log"))
+		{
+			foreach (string field in request.json.Split('&'))
+			{
+				string[] pair = field.Split('=', 2);
+				if (pair[0] != "body")
+				{
+					continue;
+				}
+				JsonNode body = JsonNode.Parse(Uri.UnescapeDataString(pair[1].Replace('+', ' ')));
+				if ((int)body["I_LogId"] == logId)
+				{
+					found.Add(body);
+				}
+			}
+		}
+		return found;
+	}
+
+	[Fact]
+	public void GameLogPostsItsRecordsToTheLogAddress()
+	{
+		ModesScene.SignIn();
+		RunUntil(() => _GameLogs(1).Count == 1);
+
+		string form = m_Server.RequestsTo("/log")[0].json;
+		Assert.Contains("destination=fenreto.mobile.gameLog", form);
+		Assert.Contains("gamecode=001", form);
+		JsonNode login = _GameLogs(1)[0];
+		Assert.Equal(1, (int)login["I_LogDetailId"]);
+		Assert.Equal(1001L, (long)login["I_PCSeq"]);
+		Assert.Equal(12000L, (long)login["I_LogDes"]["Gold"]);
+	}
+
+	[Fact]
+	public void InventoryExampleEquipsItemsAndMovesThemBetweenSlots()
+	{
+		InvDatabase database = ModesScene.Add<InvDatabase>(null, "ItemDatabase");
+		InvBaseItem shield = new InvBaseItem { id16 = 0, name = "Shield", slot = InvBaseItem.Slot.Shield };
+		InvBaseItem sword = new InvBaseItem { id16 = 1, name = "Sword", slot = InvBaseItem.Slot.Weapon };
+		database.items.Add(shield);
+		database.items.Add(sword);
+		GameObject hero = ModesScene.Child(null, "Hero");
+		hero.AddComponent<EquipItems>().itemIDs = new int[] { 1 };
+		EngineHost.Frame();
+		InvEquipment equipment = hero.GetComponent<InvEquipment>();
+		Assert.Equal("Sword", equipment.GetItem(InvBaseItem.Slot.Weapon).baseItem.name);
+		Assert.Null(hero.GetComponent<EquipItems>());
+
+		// A click on the random-item button equips the only item left in the database.
+		database.items.Remove(sword);
+		EquipRandomItem random = ModesScene.Add<EquipRandomItem>(null, "RandomItem");
+		random.equipment = equipment;
+		EngineHost.Press(random.gameObject);
+		InvGameItem equipped = equipment.GetItem(InvBaseItem.Slot.Shield);
+		Assert.Equal("Shield", equipped.baseItem.name);
+
+		// A click on the shield's slot picks the item up, one on a storage slot puts it there.
+		UIEquipmentSlot shieldSlot = ModesScene.Add<UIEquipmentSlot>(null, "ShieldSlot");
+		shieldSlot.equipment = equipment;
+		shieldSlot.slot = InvBaseItem.Slot.Shield;
+		UIStorageSlot storageSlot = ModesScene.Add<UIStorageSlot>(null, "StorageSlot");
+		storageSlot.storage = storageSlot.gameObject.AddComponent<UIItemStorage>();
+		storageSlot.slot = 2;
+		EngineHost.Press(shieldSlot.gameObject);
+		EngineHost.Press(storageSlot.gameObject);
+		Assert.Null(equipment.GetItem(InvBaseItem.Slot.Shield));
+		Assert.Same(equipped, storageSlot.storage.GetItem(2));
+
+		// The attachment point carries a copy of the item's model.
+		InvAttachmentPoint hand = ModesScene.Add<InvAttachmentPoint>(hero, "Hand");
+		GameObject model = hand.Attach(new GameObject("ShieldModel"));
+		Assert.Same(hand.transform, model.transform.parent);
+	}
+
+	[Fact]
+	public void GrandPrixShowsItsInfoAndRegistersABetterScore()
+	{
+		m_Server.Settings.grandPrix.status = "001";
+		m_Server.Settings.grandPrix.grandprixTitle = "Spring Cup";
+		ModesScene.SignIn();
+		GameObject panel = ModesScene.Lobby();
+
+		// The lobby's grand prix button, driven by the present buttons, and the garage's rate view.
+		GameObject presents = ModesScene.Child(panel, "PresentButton");
+		presents.SetActive(false);
+		PresentButton present = presents.AddComponent<PresentButton>();
+		present.presentLabel1 = ModesScene.Add<UILabel>(presents, "PresentLabel1");
+		present.presentLabel2 = ModesScene.Add<UILabel>(presents, "PresentLabel2");
+		present.presentButton = ModesScene.Child(presents, "Present");
+		present.globalRankingButton = ModesScene.Child(presents, "GlobalRanking");
+		present.presentInfoBox = ModesScene.Child(presents, "PresentInfoBox");
+		present.granprixBtn = ModesScene.Add<LobbyGrandPrixButton>(presents, "GrandPrix");
+		present.granprixBtn.m_GrandPrixTitleLabel = ModesScene.Add<UILabel>(present.granprixBtn.gameObject, "Title_Label");
+		present.granprixBtn.m_StatusLabel = ModesScene.Add<UILabel>(present.granprixBtn.gameObject, "Status_Label");
+		presents.SetActive(true);
+		present.UpdateVisibleUI();
+		Assert.Equal("GrandPrixIng", present.granprixBtn.m_StatusLabel.text);
+		GrandPrixRateView rate = ModesScene.Add<GrandPrixRateView>(panel, "GrandPrixRate");
+		rate.myRateLabel = ModesScene.Add<UILabel>(rate.gameObject, "MyRate_Label");
+		rate.UpdateRateLabel();
+		Assert.True(rate.gameObject.activeSelf);
+		Assert.Equal(Localization.instance.Get("GrandPrixEventNullUser").Replace("{0}", "Spring Cup"), rate.myRateLabel.text);
+
+		// The result screen's register button: a first entry with the event car.
+		Player.instance.resultScore = 14000;
+		GameObject addObject = ModesScene.Child(panel, "GrandPrixAdd");
+		addObject.SetActive(false);
+		GrandPrixAdd add = addObject.AddComponent<GrandPrixAdd>();
+		add.m_TitleLabel = ModesScene.Add<UILabel>(addObject, "Title_Label");
+		add.m_PRMessageLable = ModesScene.Add<UILabel>(addObject, "PRMessage_Label");
+		add.grandPrixAddButton = ModesScene.Add<UIButton>(addObject, "AddButton");
+		UIButtonMessage message = add.grandPrixAddButton.gameObject.AddComponent<UIButtonMessage>();
+		message.target = addObject;
+		message.functionName = "OnGrandPrixAdd";
+		addObject.SetActive(true);
+		EngineHost.Frame();
+		EngineHost.Press(add.grandPrixAddButton.gameObject);
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => m_Server.RequestsTo("/event/grandprix/regist").Count == 1);
+		PressPopup(PopUp.eButtonType.Done);
+		RunUntil(() => EventDataBase.instance.grandPrixDataBase.hasMyRecord);
+
+		JsonNode regist = m_Server.RequestsTo("/event/grandprix/regist")[0].body["grandprixReq"];
+		Assert.Equal(14000, (int)regist["score"]);
+		Assert.Equal(1, (int)regist["carNo"]);
+		Assert.Equal(14000, EventDataBase.instance.grandPrixDataBase.myBestScore);
+		Assert.False(add.grandPrixAddButton.isEnabled);
+		Assert.Equal(35, m_Server.FindAccount(1001L).trophies);
+		Assert.NotNull(AndroidPlugins.Last("createWebView"));
+		Assert.Equal(14000L, (long)_GameLogs(11)[0]["I_LogDes"]["Point"]);
+	}
+}
