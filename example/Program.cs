@@ -8,7 +8,9 @@ using UnityEngine;
 /// The start: the engine's part. Starts the game-server stand-in unless one answers at the address
 /// of the settings, builds the first scene, runs frames and prints the game's log until the game
 /// loads its next level ("Lobby", or "Game" for a guest) or the frame limit is reached. It
-/// taps the sign-in button when the title shows it, as the player does.
+/// taps the sign-in button when the title shows it, as the player does. With the argument "cn" it
+/// runs the Chinese build: the settings System/Glocalization_cn (FenretoS360 sign-in and billing)
+/// and the title scene with Title_cn.
 /// </summary>
 public static class Program
 {
@@ -34,6 +36,11 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		EngineHost.echoLog = true;
+		bool cn = args.Length > 0 && args[0] == "cn";
+		if (cn)
+		{
+			EngineHost.OverrideResource("System/Glocalization", "System/Glocalization_cn");
+		}
 
 		string url = Glocalization.instance.server.httpServerIP;
 		server::GameServer gameServer = null;
@@ -43,8 +50,12 @@ public static class Program
 			gameServer.Start();
 		}
 
-		Title title = TitleScene.Build();
-		// The player taps the sign-in button when the title shows it.
+		// Title_cn signs in by itself; the title of the default build waits for the sign-in button.
+		Title title = cn ? null : TitleScene.Build();
+		if (cn)
+		{
+			TitleCnScene.Build();
+		}
 		bool loaded = EngineHost.RunUntil(() =>
 		{
 			if (title != null && title.m_SocialLoginButton.gameObject.activeInHierarchy)

@@ -176,6 +176,7 @@ public class Title_cn : TitlePhase {
 		touchScreenObject.NextPhase();				// title anim end		
 
 		m_CurState	=  eState.Title_SocialLogin;	// do touch screen
+		SocialPlatform.instance.Login(m_SocialResponse_Login);
 	}
 
 	void SuccessSocialLogin()
@@ -307,7 +308,7 @@ public class Title_cn : TitlePhase {
 
 		bg.alpha	= 0;
 		// White overlay fading from alpha 1 to 0 over 1 second. Update waits for it in Title_Fade.
-		fade		= FadeEffect.Shot(panel.gameObject, Color.white, 1.0f, 0.0f, 1.0f);
+		fade		= FadeEffect.Shot(panel.gameObject, Color.white, 1.0f, 0.0f, 1.0f, false);
 		m_CurState	= eState.Title_Fade;
 	}
 
@@ -371,7 +372,7 @@ public class Title_cn : TitlePhase {
 		Login();
 	}
 
-	void FailedLoginServer()
+	void FailLogin()
 	{
 		// 팝업
 		PopUp.Create(PopUp.eStyle.None, gameObject, string.Empty, string.Empty, "Reboot");
@@ -410,7 +411,7 @@ public class Title_cn : TitlePhase {
 		Generic_HTTP.GetUserInfo(gameObject, HTTP_Recv.instance.WaitForUserInfo);
 	}
 
-	void UpdateUserInfoFailedServer()
+	void UpdateUserInfoFailServer()
 	{
 		// 팝업
 		PopUp.Create(PopUp.eStyle.Done, gameObject, "QuitOk", string.Empty, "Reboot");
@@ -526,14 +527,14 @@ public class Title_cn : TitlePhase {
 		Generic_HTTP.GiveEventCar(gameObject, HTTP_Recv.instance.WaitForGiveEventCar, 23);	// 광복절 태혁이
 	}
 
-	void CarListRecvFailServer()
+	void CarListFailServer()
 	{
 		Debug.Log("[CarListRecvFailServer]");
 		Loading.ReleaseObject();
 		PopUp.Create(PopUp.eStyle.Done, gameObject, "QuitOk", string.Empty, "Reboot");
 	}
 
-	void GetDriverListCompleteServer()
+	void GetCharacterListCompleteServer()
 	{
 		Debug.Log("[GetDriverListCompleteServet]");
 
@@ -544,11 +545,17 @@ public class Title_cn : TitlePhase {
 	}
 
 	/// <summary>
-	/// Returns after one frame. The state stays Title_LoadTradeCarValueDB.
+	/// Leaves Title_LoadTradeCarValueDB at once, loads the server event settings and the skill list,
+	/// then goes to the lobby.
 	/// </summary>
 	IEnumerator CoroutineNetReciveData()
 	{
-		yield return null;
+		m_CurState	= eState.Title_CoroutineNetReciveData;
+
+		yield return StartCoroutine(RequestServerEventControl());
+		yield return StartCoroutine(RequestSkillList());
+
+		LoadLobby();
 	}
 
 	IEnumerator RequestSkillList()
@@ -643,7 +650,7 @@ public class Title_cn : TitlePhase {
 		}
 	}
 
-	void GetDriverListFailServer()
+	void GetCharacterListFailServer()
 	{
 		Loading.ReleaseObject();
 		PopUp.Create(PopUp.eStyle.Done, gameObject, "QuitOk", string.Empty, "Reboot");
@@ -702,7 +709,7 @@ public class Title_cn : TitlePhase {
 		Generic_HTTP.GiftList(gameObject, HTTP_Recv.instance.WaitForGiftList);
 	}
 
-	void InviteListFailServer()
+	void InviteListFailerver()
 	{
 		Loading.ReleaseObject();
 
@@ -728,10 +735,11 @@ public class Title_cn : TitlePhase {
 		{
 			Loading.Create(string.Empty);
 			m_CurState	= eState.Title_LoadTradeCarValueDB;
+			Generic_HTTP.TradeTrophyList(gameObject, HTTP_Recv.instance.WaitForTradeTrophyList);
 		}
 	}
 
-	public void GiftListFail()
+	public void GiftListFailServer()
 	{
 		Debug.Log("[GiftListFail]");
 		Loading.ReleaseObject();
@@ -758,6 +766,12 @@ public class Title_cn : TitlePhase {
 		}
 
 		m_CurState = eState.Title_LoadTradeCarValueDB;
+		Generic_HTTP.TradeTrophyList(gameObject, HTTP_Recv.instance.WaitForTradeTrophyList);
+	}
+
+	void CompleteTradeTrophyList()
+	{
+		TradeCarValueDB.instance.Create((HTTP_TradeBuyValueList)HTTP_Recv.instance.GetRecvData("HTTP_TradeBuyValueList"));
 	}
 
 	public void FailGrandPrixInfoServer()
@@ -789,7 +803,7 @@ public class Title_cn : TitlePhase {
 		version.alpha = 0;
 		Loading.ReleaseObject();
 		// Black overlay fading from alpha 0 to 1 over 0.3 seconds, on the parent object.
-		fade = FadeEffect.Shot(transform.parent.gameObject, Color.black, 0.0f, 1.0f, 0.3f);
+		fade = FadeEffect.Shot(transform.parent.gameObject, Color.black, 0.0f, 1.0f, 0.3f, false);
 
 		UICamera.selectedObject	= null;
 
@@ -811,8 +825,16 @@ public class Title_cn : TitlePhase {
 	void CompleteCheckService()
 	{
 		Loading.ReleaseObject();
-		m_CurState = eState.TItle_CheckInputLoginID;
-		m_TestIDInputModule.SetVisible(true);
+		// The test-account picker is for the custom mode only; the other platforms sign in at once.
+		if (SocialPlatform.instance is SocialPlatform_Editor_Custom)
+		{
+			m_CurState = eState.TItle_CheckInputLoginID;
+			m_TestIDInputModule.SetVisible(true);
+		}
+		else
+		{
+			m_CurState = eState.Title;
+		}
 	}
 
 	protected void	OnIDSelectedResponseHandle			(string ID)

@@ -18,6 +18,7 @@ namespace UnityEngine
 
 		static readonly List<QueuedMessage> ms_Messages = new List<QueuedMessage>();
 		static string ms_ResourcesRoot;
+		static readonly Dictionary<string, string> ms_ResourceOverrides = new Dictionary<string, string>();
 
 		// Every Debug line, prefixed "[Log] ", "[Warning] " or "[Error] ".
 		public static readonly List<string> logs = new List<string>();
@@ -49,11 +50,22 @@ namespace UnityEngine
 			}
 		}
 
+		// Resources.Load(path) reads otherPath instead (a build's own settings prefab, as the start's
+		// "cn" runs the Chinese build); Reset forgets it.
+		public static void OverrideResource(string path, string otherPath)
+		{
+			ms_ResourceOverrides[path] = otherPath;
+			Resources.ClearCache();
+		}
+
+		internal static string ResourcePath(string path) => ms_ResourceOverrides.TryGetValue(path, out string other) ? other : path;
+
 		// Destroys every object (DontDestroyOnLoad ones too) and clears prefs, time, input,
-		// queued messages, loaded assets, the recorded level, URL and quit, and the log.
+		// queued messages, loaded assets and resource overrides, the recorded level, URL and quit, and the log.
 		public static void Reset()
 		{
 			EngineCore.Clear();
+			ms_ResourceOverrides.Clear();
 			Resources.ClearCache();
 			PlayerPrefs.DeleteAll();
 			Time.ms_Time = 0f;

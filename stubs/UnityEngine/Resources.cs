@@ -58,6 +58,7 @@ namespace UnityEngine
 
 		static Object Find(string path, Type type)
 		{
+			path = EngineHost.ResourcePath(path);
 			string file = Path.Combine(EngineHost.resourcesRoot, path);
 			string name = path.Substring(path.LastIndexOf('/') + 1);
 			bool wantsObject = type == null || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
