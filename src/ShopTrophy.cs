@@ -213,7 +213,7 @@ public class ShopTrophy : PopupBase
                 var popupReciver = ResponseSyncReciver.MakeInstance();
                 Vector3 popupPos = transform.localPosition;
                 popupPos.z -= 100;
-                PopUp.Create(popupPos, PopUp.eStyle.Ok, gameObject, "Done", string.Empty, errorData.errorCode);
+                PopUp.CreateByHandle(popupPos, PopUp.eStyle.Ok, popupReciver.responseHandle, "Done", string.Empty, errorData.errorCode);
 
                 yield return StartCoroutine(popupReciver.WaitForRecive());
                 popupReciver.DestroyInstance();
