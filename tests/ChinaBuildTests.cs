@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -12,11 +13,12 @@ public class ChinaBuildTests : GameTest
 		EngineHost.OverrideResource("System/Glocalization", "System/Glocalization_cn");
 	}
 
-	// Signs in through Title_cn as job 1 does, then the lobby's panel with the object tagged Popup.
+	// Signs in through Title_cn as job 1 does (a frame limit for a dozen real HTTP round trips),
+	// then the lobby's panel with the object tagged Popup.
 	static void _SignInToLobby()
 	{
 		TitleCnScene.Build();
-		RunUntil(() => EngineHost.loadedLevel == "Lobby");
+		RunUntil(() => EngineHost.loadedLevel == "Lobby", 30000);
 		EngineHost.Frame();
 		GameObject panel = new GameObject("Panel");
 		panel.AddComponent<UIPanel>();
@@ -31,7 +33,7 @@ public class ChinaBuildTests : GameTest
 		AndroidPlugins.signInUserId = "10000002";
 		TitleCnScene.Build();
 
-		RunUntil(() => EngineHost.loadedLevel != null);
+		RunUntil(() => EngineHost.loadedLevel != null, 30000);
 
 		Assert.Equal("Lobby", EngineHost.loadedLevel);
 		Assert.NotNull(AndroidPlugins.Last("Login"));
@@ -74,5 +76,37 @@ public class ChinaBuildTests : GameTest
 		Assert.Equal(AndroidPlugins.Last("PurchaseSendPresent").args[10], cancel[1].body["purchaseReq"]["nonce"].ToString());
 		Assert.Empty(m_Server.RequestsTo("/shop/billing/raven/confirm"));
 		Assert.Equal(30, CRSystem.instance.myTrophy);
+	}
+
+	[Fact]
+	public void SocialActionsGoThroughFenretoS()
+	{
+		_SignInToLobby();
+		List<ResponseResult> results = new List<ResponseResult>();
+		ResponseHandle.Handle handle = result => results.Add(result);
+		SocialPlatformData.SocialPlatformFriendDataList friends = SocialPlatformDataBase.instance.friendDataList;
+
+		// A gift message to the app friend Joon, as the shop and the rank rows send it.
+		SocialPlatformData.SocialPlatformFriendData joon = friends.GetAppFriendDataForGameServerID("10000002");
+		SocialPlatform.instance.SendMessage(handle, SocialPlatformFactory.instance.CreateSendMessageData("trophies for you", joon, SocialPlatformDefines.eSendMessageType.Gift));
+		RunUntil(() => results.Count == 1);
+		// An invitation to the first phone-book friend, as the invite list sends it.
+		SocialPlatform.instance.GetNoneAppFriends(handle);
+		RunUntil(() => results.Count == 2);
+		SocialPlatform.instance.InviteFriend(handle, SocialPlatformFactory.instance.CreateInviteFriendData("come race", friends.noneAppFriendList[0]));
+		RunUntil(() => results.Count == 3);
+		// The race's score (no answer), then log out and unregister as the options do.
+		SocialPlatform.instance.SendGameScore(handle, 15200L);
+		SocialPlatform.instance.Logout(handle);
+		RunUntil(() => results.Count == 4);
+		SocialPlatform.instance.Unregister(handle);
+		RunUntil(() => results.Count == 5);
+
+		Assert.All(results, result => Assert.True(result.isSuccess));
+		Assert.Equal(new object[] { "10000002", "trophies for you", SocialPlatformDefines.eSendMessageType.Gift }, AndroidPlugins.Last("SendMessage").args);
+		Assert.Equal(new object[] { "20000001", "13820000001", "come race" }, AndroidPlugins.Last("InviteFriend").args);
+		Assert.Equal(15200L, AndroidPlugins.Last("SendGameScore").args[0]);
+		Assert.NotNull(AndroidPlugins.Last("Logout"));
+		Assert.NotNull(AndroidPlugins.Last("unregister"));
 	}
 }
