@@ -64,6 +64,7 @@ public class ChinaBuildTests : GameTest
 		EngineHost.Press(ShopTrophy.getThis.transform.Find("Trophy0").gameObject);
 		PressPopup(PopUp.eButtonType.Ok);
 		RunUntil(() => m_Server.RequestsTo("/shop/billing/raven/cancel").Count == 2);
+		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().key == "BilingPlatform_ER_1003");
 		PressPopup(PopUp.eButtonType.Done);
 		RunUntil(() => ShopTrophy.getThis == null);
 
@@ -75,7 +76,7 @@ public class ChinaBuildTests : GameTest
 		Assert.Equal(AndroidPlugins.Last("Purchase").args[9], cancel[0].body["purchaseReq"]["nonce"].ToString());
 		Assert.Equal(AndroidPlugins.Last("PurchaseSendPresent").args[10], cancel[1].body["purchaseReq"]["nonce"].ToString());
 		Assert.Empty(m_Server.RequestsTo("/shop/billing/raven/confirm"));
-		Assert.Equal(30, CRSystem.instance.myTrophy);
+		Assert.Equal("1200", AndroidPlugins.Last("Purchase").args[2]);
 	}
 
 	[Fact]
