@@ -63,7 +63,8 @@ public abstract class GameTest
 			}
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
-				if (field.IsLiteral || field.IsInitOnly || field.FieldType.IsValueType)
+				// CustomRandom's generator is made once by its static initializer, never again.
+				if (field.IsLiteral || field.IsInitOnly || field.FieldType.IsValueType || type == typeof(CustomRandom))
 				{
 					continue;
 				}

@@ -224,4 +224,27 @@ public class GarageTests : GameTest
 		Assert.Equal("McLaren", garage.viewPortCar.currentCarName);
 		Assert.False(garage.viewPortCar.HasCar("Falcon"));
 	}
+
+	[Fact]
+	public void StartingARaceStoresTheRaceValuesAndLoadsTheGame()
+	{
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+		GarageScene.Open(garage);
+		EngineHost.Press(_Child(garage, "RightArrow"));
+		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Falcon");
+
+		EngineHost.Press(_Child(garage, "GameStart"));
+		DriveModeInfo driveMode = (DriveModeInfo)Object.FindObjectOfType(typeof(DriveModeInfo));
+		EngineHost.Press(driveMode.transform.Find("DriveMode").gameObject);
+		RunUntil(() => EngineHost.loadedLevel == "Game");
+
+		server::GameServer.Account mina = m_Server.FindAccount(1001);
+		Assert.Equal(2L, m_Server.RequestsTo("/play/game/start")[0].body["gameStartReq"]["carSeq"].GetValue<long>());
+		Assert.Equal(mina.raceValue, CRSystem.instance.raceValue);
+		Assert.Equal(4, CRSystem.instance.tireCount);
+		Assert.Equal("Falcon", CRSystem.instance.carName);
+		Assert.Equal(CRSystem.ePlayLevel.Normal, CRSystem.instance.playLevel);
+		Assert.Equal(CRSystem.eMode.Game, CRSystem.instance.mode);
+	}
 }
