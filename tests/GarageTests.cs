@@ -247,4 +247,55 @@ public class GarageTests : GameTest
 		Assert.Equal(CRSystem.ePlayLevel.Normal, CRSystem.instance.playLevel);
 		Assert.Equal(CRSystem.eMode.Game, CRSystem.instance.mode);
 	}
+
+	static XClassSkillUnit _SkillUnit(string name)
+	{
+		foreach (XClassSkillUnit unit in XClassPop.instance.GetComponentsInChildren<XClassSkillUnit>())
+		{
+			if (unit.m_InvenLabels[(int)XClassSkillUnit.eInvenLabel.SkillName].text == name)
+			{
+				return unit;
+			}
+		}
+		return null;
+	}
+
+	[Fact]
+	public void TheRClassSkillPopupBuysEquipsUnequipsAndUpgradesSkills()
+	{
+		server::GameServer.Account mina = m_Server.FindAccount(1001);
+		mina.cars[0].carClass = "R";
+		mina.skills.Add(new server::GameServer.Skill { skillNo = 1, carNo = 1, skillLevel = 1, equipFlag = "Y", skillType = 1 });
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+		GarageScene.Open(garage);
+		CarSkillData skills = CarInfoManager.instance.GetCarDataByName("AVEO").skillData;
+
+		EngineHost.Press(_Child(garage, "Upgrade"));
+		Assert.NotNull(_SkillUnit("SkillName_2"));
+		EngineHost.Press(_SkillUnit("SkillName_3_NoneLv").gameObject);
+		Assert.Equal("HaveNotLevel", ((Rclass_DescPop)Object.FindObjectOfType(typeof(Rclass_DescPop))).m_DescLabels[2].text);
+
+		EngineHost.Press(_SkillUnit("SkillName_3_NoneLv").transform.Find("BtnBuy").gameObject);
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => skills.GetInventorySkillData(3) != null);
+		Assert.Equal(20, CRSystem.instance.myTrophy);
+		XClassSkillUnit bought = _SkillUnit("SkillName_3");
+
+		_SkillUnit("SkillName_2").gameObject.SendMessage("OnDoubleClick");
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => skills.GetAddtionEquipSkillCount() == 0);
+		bought.gameObject.SendMessage("OnDoubleClick");
+		RunUntil(() => skills.GetAddtionEquipSkillCount() == 1);
+		Assert.True(skills.GetInventorySkillData(3).isEquipSkill);
+		System.Collections.Generic.List<server::GameServer.ReceivedRequest> equips = m_Server.RequestsTo("/skill/equip");
+		Assert.Equal("N", equips[0].body["skillReq"]["equipFlag"].GetValue<string>());
+		Assert.Equal("Y", equips[1].body["skillReq"]["equipFlag"].GetValue<string>());
+
+		EngineHost.Press(bought.transform.Find("BtnUpgrade").gameObject);
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => skills.GetInventorySkillData(3).level == 2);
+		Assert.Equal(12000 - 1500, CRSystem.instance.myMoney);
+		Assert.Equal(2, mina.skills.Find(x => x.skillNo == 3).skillLevel);
+	}
 }

@@ -137,6 +137,14 @@ public class UIButtonMessage : MonoBehaviour
 		}
 	}
 
+	void OnDoubleClick()
+	{
+		if (trigger == Trigger.OnDoubleClick)
+		{
+			Send();
+		}
+	}
+
 	// Sends functionName with this button's object as the argument, to the target (this object
 	// when none is set), or to the target and all its children.
 	void Send()
