@@ -171,10 +171,11 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void ClassUpOfAFullyTunedCarRaisesItsClassForGold()
+	public void ClassUpRaisesAFullyTunedCarsClassForGoldAndTheEventSaleBuysClassS()
 	{
 		server::GameServer.Car falconRecord = m_Server.FindAccount(1001).cars[1];
 		falconRecord.carAccel = falconRecord.carSpeed = falconRecord.carFuleCost = 4;
+		m_Server.FindAccount(1001).trophies = 120;
 		_SignIn();
 		MyCarHouseMain garage = GarageScene.Build();
 		GarageScene.Open(garage);
@@ -192,6 +193,16 @@ public class GarageTests : GameTest
 		Assert.Equal(2000, CRSystem.instance.myMoney);
 		Assert.Equal("Tuning", _Label(garage, "Upgrade_Label"));
 		Assert.Equal("A", m_Server.FindAccount(1001).cars[1].carClass);
+
+		// The event sale's class package buys class S for trophies.
+		EngineHost.Press(_Child(garage, "EventCar"));
+		EngineHost.Frame();
+		EngineHost.Press(((EventSale)Object.FindObjectOfType(typeof(EventSale))).transform.Find("Page1/Package10").gameObject);
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => falcon.userCarClassType == CRSystem.eCarClassType.S);
+		Assert.Equal("S", m_Server.RequestsTo("/shop/car/buyClass")[0].body["shopReq"]["carClass"].GetValue<string>());
+		Assert.Equal(20, CRSystem.instance.myTrophy);
+		Assert.Equal("S", m_Server.FindAccount(1001).cars[1].carClass);
 	}
 
 	[Fact]
