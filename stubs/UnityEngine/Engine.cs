@@ -318,6 +318,8 @@ namespace UnityEngine
 
 		internal static void RunFrame()
 		{
+			// A frame is 1/30 s: a request in flight gets that much real time to be answered.
+			WWW.WaitForReplies(33);
 			Time.ms_FrameCount++;
 			Time.ms_DeltaTime = Time.Step * Time.ms_TimeScale;
 			Time.ms_Time += Time.ms_DeltaTime;

@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -27,6 +28,10 @@ namespace UnityEngine
 		{
 			Timeout = TimeSpan.FromSeconds(30),
 		};
+
+		// The requests not yet answered: a frame lasts its real time while one is in flight.
+		static readonly object ms_InFlightLock = new object();
+		static int ms_InFlight;
 
 		readonly string m_Url;
 		byte[] m_Bytes = new byte[0];
@@ -94,7 +99,23 @@ namespace UnityEngine
 				m_IsDone = true;
 				return;
 			}
+			lock (ms_InFlightLock)
+			{
+				ms_InFlight++;
+			}
 			Task.Run(() => Send(request));
+		}
+
+		// Waits up to the given time for the requests in flight to be answered.
+		internal static void WaitForReplies(int milliseconds)
+		{
+			lock (ms_InFlightLock)
+			{
+				if (ms_InFlight > 0)
+				{
+					Monitor.Wait(ms_InFlightLock, milliseconds);
+				}
+			}
 		}
 
 		// Headers are passed on as given (no validation), content headers on the content.
@@ -130,7 +151,12 @@ namespace UnityEngine
 			finally
 			{
 				request.Dispose();
-				m_IsDone = true;
+				lock (ms_InFlightLock)
+				{
+					m_IsDone = true;
+					ms_InFlight--;
+					Monitor.PulseAll(ms_InFlightLock);
+				}
 			}
 		}
 	}
