@@ -60,6 +60,10 @@ public class GarageTests : GameTest
 		MyCarHouseMain garage = GarageScene.Build();
 
 		GarageScene.Open(garage);
+		// The first entry of the day shows the garage tutorial.
+		RunUntil(() => MyCarHouseTutorialPop.ms_Instance != null);
+		EngineHost.Press(MyCarHouseTutorialPop.ms_Instance.transform.Find("Exit").gameObject);
+		Assert.Null(MyCarHouseTutorialPop.ms_Instance);
 		Assert.Equal("AVEO", garage.viewPortCar.currentCarName);
 		Assert.True(garage.viewPortCar.HasCar("Falcon"));
 		Assert.False(garage.viewPortCar.HasCar("Mustang"));
