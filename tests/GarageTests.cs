@@ -222,8 +222,8 @@ public class GarageTests : GameTest
 		TradeCarPop trade = (TradeCarPop)Object.FindObjectOfType(typeof(TradeCarPop));
 		Assert.Equal("CarName_Falcon", trade.carNameLabel_Sell.text);
 		Assert.Equal("CarName_McLaren", trade.carNameLabel_Buy.text);
-		int price = int.Parse(trade.tradeSaleTrophyLabel.text);
-		Assert.Equal(120 - TradeCarValueDB.instance.GetDiscountTrophy(CarInfoManager.instance.GetCarDataByName("Falcon")), price);
+		// Class S is 120 trophies, less the trade-in value of a class B car at speed level 2: 2 + 1.
+		Assert.Equal("117", trade.tradeSaleTrophyLabel.text);
 		EngineHost.Press(trade.transform.Find("BuyTradeCar").gameObject);
 		PressPopup(PopUp.eButtonType.Ok);
 		CarDynamicData mclaren = CarInfoManager.instance.GetCarDataByName("McLaren");
@@ -235,7 +235,7 @@ public class GarageTests : GameTest
 		Assert.Equal("S", body["compensateClass"].GetValue<string>());
 		Assert.Equal(CRSystem.eCarClassType.S, mclaren.userCarClassType);
 		Assert.False(CarInfoManager.instance.GetCarDataByName("Falcon").isHaveCar);
-		Assert.Equal(200 - price, CRSystem.instance.myTrophy);
+		Assert.Equal(83, CRSystem.instance.myTrophy);
 		Assert.Equal("McLaren", garage.viewPortCar.currentCarName);
 		Assert.False(garage.viewPortCar.HasCar("Falcon"));
 	}
