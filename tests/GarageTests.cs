@@ -60,6 +60,10 @@ public class GarageTests : GameTest
 		MyCarHouseMain garage = GarageScene.Build();
 
 		GarageScene.Open(garage);
+		// The first entry of the day shows the garage tutorial.
+		RunUntil(() => MyCarHouseTutorialPop.ms_Instance != null);
+		EngineHost.Press(MyCarHouseTutorialPop.ms_Instance.transform.Find("Exit").gameObject);
+		Assert.Null(MyCarHouseTutorialPop.ms_Instance);
 		Assert.Equal("AVEO", garage.viewPortCar.currentCarName);
 		Assert.True(garage.viewPortCar.HasCar("Falcon"));
 		Assert.False(garage.viewPortCar.HasCar("Mustang"));
@@ -171,10 +175,11 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void ClassUpOfAFullyTunedCarRaisesItsClassForGold()
+	public void ClassUpRaisesAFullyTunedCarsClassForGoldAndTheEventSaleBuysClassS()
 	{
 		server::GameServer.Car falconRecord = m_Server.FindAccount(1001).cars[1];
 		falconRecord.carAccel = falconRecord.carSpeed = falconRecord.carFuleCost = 4;
+		m_Server.FindAccount(1001).trophies = 120;
 		_SignIn();
 		MyCarHouseMain garage = GarageScene.Build();
 		GarageScene.Open(garage);
@@ -192,6 +197,16 @@ public class GarageTests : GameTest
 		Assert.Equal(2000, CRSystem.instance.myMoney);
 		Assert.Equal("Tuning", _Label(garage, "Upgrade_Label"));
 		Assert.Equal("A", m_Server.FindAccount(1001).cars[1].carClass);
+
+		// The event sale's class package buys class S for trophies.
+		EngineHost.Press(_Child(garage, "EventCar"));
+		EngineHost.Frame();
+		EngineHost.Press(((EventSale)Object.FindObjectOfType(typeof(EventSale))).transform.Find("Page_0/Package10").gameObject);
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => falcon.userCarClassType == CRSystem.eCarClassType.S);
+		Assert.Equal("S", m_Server.RequestsTo("/shop/car/buyClass")[0].body["shopReq"]["carClass"].GetValue<string>());
+		Assert.Equal(20, CRSystem.instance.myTrophy);
+		Assert.Equal("S", m_Server.FindAccount(1001).cars[1].carClass);
 	}
 
 	[Fact]
@@ -207,8 +222,8 @@ public class GarageTests : GameTest
 		TradeCarPop trade = (TradeCarPop)Object.FindObjectOfType(typeof(TradeCarPop));
 		Assert.Equal("CarName_Falcon", trade.carNameLabel_Sell.text);
 		Assert.Equal("CarName_McLaren", trade.carNameLabel_Buy.text);
-		int price = int.Parse(trade.tradeSaleTrophyLabel.text);
-		Assert.Equal(120 - TradeCarValueDB.instance.GetDiscountTrophy(CarInfoManager.instance.GetCarDataByName("Falcon")), price);
+		// Class S is 120 trophies, less the trade-in value of a class B car at speed level 2: 2 + 1.
+		Assert.Equal("117", trade.tradeSaleTrophyLabel.text);
 		EngineHost.Press(trade.transform.Find("BuyTradeCar").gameObject);
 		PressPopup(PopUp.eButtonType.Ok);
 		CarDynamicData mclaren = CarInfoManager.instance.GetCarDataByName("McLaren");
@@ -220,8 +235,82 @@ public class GarageTests : GameTest
 		Assert.Equal("S", body["compensateClass"].GetValue<string>());
 		Assert.Equal(CRSystem.eCarClassType.S, mclaren.userCarClassType);
 		Assert.False(CarInfoManager.instance.GetCarDataByName("Falcon").isHaveCar);
-		Assert.Equal(200 - price, CRSystem.instance.myTrophy);
+		Assert.Equal(83, CRSystem.instance.myTrophy);
 		Assert.Equal("McLaren", garage.viewPortCar.currentCarName);
 		Assert.False(garage.viewPortCar.HasCar("Falcon"));
+	}
+
+	[Fact]
+	public void StartingARaceStoresTheRaceValuesAndLoadsTheGame()
+	{
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+		GarageScene.Open(garage);
+		EngineHost.Press(_Child(garage, "RightArrow"));
+		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Falcon");
+
+		EngineHost.Press(_Child(garage, "GameStart"));
+		DriveModeInfo driveMode = (DriveModeInfo)Object.FindObjectOfType(typeof(DriveModeInfo));
+		EngineHost.Press(driveMode.transform.Find("DriveMode").gameObject);
+		RunUntil(() => EngineHost.loadedLevel == "Game");
+
+		server::GameServer.Account mina = m_Server.FindAccount(1001);
+		Assert.Equal(2L, m_Server.RequestsTo("/play/game/start")[0].body["gameStartReq"]["carSeq"].GetValue<long>());
+		Assert.Equal(mina.raceValue, CRSystem.instance.raceValue);
+		Assert.Equal(4, CRSystem.instance.tireCount);
+		Assert.Equal("Falcon", CRSystem.instance.carName);
+		Assert.Equal(CRSystem.ePlayLevel.Normal, CRSystem.instance.playLevel);
+		Assert.Equal(CRSystem.eMode.Game, CRSystem.instance.mode);
+	}
+
+	static XClassSkillUnit _SkillUnit(string name)
+	{
+		foreach (XClassSkillUnit unit in XClassPop.instance.GetComponentsInChildren<XClassSkillUnit>())
+		{
+			if (unit.m_InvenLabels[(int)XClassSkillUnit.eInvenLabel.SkillName].text == name)
+			{
+				return unit;
+			}
+		}
+		return null;
+	}
+
+	[Fact]
+	public void TheRClassSkillPopupBuysEquipsUnequipsAndUpgradesSkills()
+	{
+		server::GameServer.Account mina = m_Server.FindAccount(1001);
+		mina.cars[0].carClass = "R";
+		mina.skills.Add(new server::GameServer.Skill { skillNo = 1, carNo = 1, skillLevel = 1, equipFlag = "Y", skillType = 1 });
+		_SignIn();
+		MyCarHouseMain garage = GarageScene.Build();
+		GarageScene.Open(garage);
+		CarSkillData skills = CarInfoManager.instance.GetCarDataByName("AVEO").skillData;
+
+		EngineHost.Press(_Child(garage, "Upgrade"));
+		Assert.NotNull(_SkillUnit("SkillName_2"));
+		EngineHost.Press(_SkillUnit("SkillName_3_NoneLv").gameObject);
+		Assert.Equal("HaveNotLevel", ((Rclass_DescPop)Object.FindObjectOfType(typeof(Rclass_DescPop))).m_DescLabels[2].text);
+
+		EngineHost.Press(_SkillUnit("SkillName_3_NoneLv").transform.Find("BtnBuy").gameObject);
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => skills.GetInventorySkillData(3) != null);
+		Assert.Equal(20, CRSystem.instance.myTrophy);
+		XClassSkillUnit bought = _SkillUnit("SkillName_3");
+
+		_SkillUnit("SkillName_2").gameObject.SendMessage("OnDoubleClick");
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => skills.GetAddtionEquipSkillCount() == 0);
+		bought.gameObject.SendMessage("OnDoubleClick");
+		RunUntil(() => skills.GetAddtionEquipSkillCount() == 1);
+		Assert.True(skills.GetInventorySkillData(3).isEquipSkill);
+		System.Collections.Generic.List<server::GameServer.ReceivedRequest> equips = m_Server.RequestsTo("/skill/equip");
+		Assert.Equal("N", equips[0].body["skillReq"]["equipFlag"].GetValue<string>());
+		Assert.Equal("Y", equips[1].body["skillReq"]["equipFlag"].GetValue<string>());
+
+		EngineHost.Press(bought.transform.Find("BtnUpgrade").gameObject);
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => skills.GetInventorySkillData(3).level == 2);
+		Assert.Equal(12000 - 1500, CRSystem.instance.myMoney);
+		Assert.Equal(2, mina.skills.Find(x => x.skillNo == 3).skillLevel);
 	}
 }
