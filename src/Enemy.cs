@@ -234,7 +234,7 @@ public class Enemy : Car
 		if(player.isGameStart == true){
 			// The score check runs once per car: isCheckScore latches, and exploded or bubbled
 			// cars never score.
-			if(mTrans.localPosition.z < player.mTrans.localRotation.z) {
+			if(mTrans.localPosition.z < player.mTrans.localPosition.z) {
 				if(isExplosion == false && isBubble == false && isCheckScore == false) {
 					isCheckScore = true;
 					

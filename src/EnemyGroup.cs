@@ -124,7 +124,7 @@ public class EnemyGroup : MonoBehaviour
 		if(player.stagePhase >= 1 && CustomRandom.Range(0,100) < (10 + player.stagePhase*2)) 
 		{
 			// Moves the extra car one line left, wrapping -2 round to 2.
-			_line = ((_line + 4) % 5) - 2;
+			_line = ((_line + 6) % 5) - 2;
 				
 			// Indexes 5 and up pick the heavier types: Bus, Taxi, Sports, Trailer.
 			MakeEnemy(5 + CustomRandom.Range(0,Mathf.Min(player.stagePhase, 4) ), _line);

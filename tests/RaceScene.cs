@@ -55,6 +55,16 @@ public static class RaceScene
 		return numeric;
 	}
 
+	// A steering handle: its sprite shows whether it is held.
+	static GameObject _Handle(GameObject parent, string name)
+	{
+		UIImageButton handle = _Add<UIImageButton>(parent, name);
+		handle.target = handle.gameObject.AddComponent<UISprite>();
+		handle.normalSprite = name;
+		handle.pressedSprite = name + "_Pressed";
+		return handle.gameObject;
+	}
+
 	// An item button: the UIButton whose tween target is its main sprite, pressed with OnPressed.
 	static T _ItemButton<T>(GameObject parent, string name) where T : ActiveItemButton
 	{
@@ -133,8 +143,8 @@ public static class RaceScene
 		_Message(changeCamera.gameObject, changeCamera.gameObject, "OnPressCamera");
 		o.cameraButton = changeCamera.gameObject;
 
-		o.leftHandle = _Add<UISprite>(hud, "LeftHandle").gameObject;
-		o.rightHandle = _Add<UISprite>(hud, "RightHandle").gameObject;
+		o.leftHandle = _Handle(hud, "LeftHandle");
+		o.rightHandle = _Handle(hud, "RightHandle");
 		_Message(_Child(hud, "PTJumpButton"), null, "PressedJumpButton");
 		_Add<UISprite>(_Child(hud, "GetItemIcon"), "ItemIcon");
 		_Add<UILabel>(hud, "RivalNicknameLabel");
@@ -183,7 +193,9 @@ public static class RaceScene
 
 		InGameNumeric numeric = _Add<InGameNumeric>(panel, "InGameNumeric");
 		numeric.inGameNemericUnit = Resources.Load("UI/Prefabs/InGame/InGameNumericUnit") as GameObject;
-		_Add<ChaEffect>(panel, "ChaEffect");
+		ChaEffect chaEffect = _Add<ChaEffect>(panel, "ChaEffect");
+		chaEffect.leftPrefab = Resources.Load("UI/Prefabs/InGame/ChaEffectLeft") as GameObject;
+		chaEffect.rightPrefab = Resources.Load("UI/Prefabs/InGame/ChaEffectRight") as GameObject;
 
 		Cutin cutin = _Add<Cutin>(panel, "Cutin");
 		cutin.gameObject.AddComponent<Animation>();

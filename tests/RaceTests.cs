@@ -28,8 +28,9 @@ public class RaceTests : GameTest
 
 	// Signs in to the lobby as the title does, then starts a race as the garage's start button
 	// does (the level, /play/game/start and its reply applied), loads "Game" and builds its objects.
-	static RaceScene.Objects _EnterRace(CRSystem.ePlayLevel level)
+	static RaceScene.Objects _EnterRace(CRSystem.ePlayLevel level, string userId = null)
 	{
+		AndroidPlugins.signInUserId = userId;
 		Title title = TitleScene.Build();
 		RunUntil(() => title.m_SocialLoginButton.gameObject.activeInHierarchy, 30000);
 		EngineHost.Press(title.m_SocialLoginButton.gameObject);
@@ -57,11 +58,37 @@ public class RaceTests : GameTest
 	}
 
 	// The race set up, the countdown run to the start.
-	static RaceScene.Objects _StartRace(CRSystem.ePlayLevel level)
+	static RaceScene.Objects _StartRace(CRSystem.ePlayLevel level, string userId = null)
 	{
-		RaceScene.Objects scene = _EnterRace(level);
+		RaceScene.Objects scene = _EnterRace(level, userId);
 		RunUntil(() => Player.instance.isGameStart, 120);
 		return scene;
+	}
+
+	// Takes the cars off the road as a car leaving the road is taken off, for a road of only the
+	// cars a test places.
+	static void _ClearTraffic()
+	{
+		foreach (Car car in Car.carList.ToArray())
+		{
+			Car.carList.Remove(car);
+			NGUITools.SetActive(car.gameObject, false);
+		}
+	}
+
+	// A pooled car of the type put on a lane at z, as the traffic group and the hurdles do.
+	static Enemy _PlaceEnemy(Enemy.eEnemyType type, int line, float z)
+	{
+		foreach (Enemy enemy in GameObject.Find("EnemyGroup").GetComponentsInChildren<Enemy>(true))
+		{
+			if (enemy.enemyType == type && !enemy.gameObject.activeSelf)
+			{
+				NGUITools.SetActive(enemy.gameObject, true);
+				enemy.Init(line, z);
+				return enemy;
+			}
+		}
+		return null;
 	}
 
 	[Fact]
@@ -140,10 +167,38 @@ public class RaceTests : GameTest
 		EngineHost.Frame();
 		Assert.True(scrape.isPlaying);
 
+		Assert.Equal("RightHandle_Pressed", GameObject.Find("RightHandle").GetComponent<UISprite>().spriteName);
+
 		// Then the left half.
 		EngineHost.SetTouches(new Touch { fingerId = 2, position = new Vector2(Screen.width * 0.25f, 100f) });
 		RunUntil(() => player.targetLine == 1, 30);
 		EngineHost.SetTouches();
 		RunUntil(() => player.currentLine == 1, 60);
+	}
+
+	[Fact]
+	public void TrafficSpawnsAheadANearMissScoresAndAClashCostsSpeed()
+	{
+		// Joon holds no nitro, so the race starts without one.
+		_StartRace(CRSystem.ePlayLevel.Normal, "10000002");
+		Player player = Player.instance;
+		_ClearTraffic();
+
+		// A slow truck ahead on the next lane, passed close: a near miss.
+		_PlaceEnemy(Enemy.eEnemyType.Truck, 1, 4f);
+		RunUntil(() => player.slashCombo == 1, 150);
+		Assert.True(player.chachaScore > 0);
+		Assert.Equal(player.chachaScore, player.totalScore);
+
+		// A truck right ahead on the player's lane: a head-on clash.
+		float speed = player.speed;
+		_PlaceEnemy(Enemy.eEnemyType.Truck, 0, player.transform.localPosition.z + 2.5f);
+		EngineHost.Frame();
+		Assert.True(player.speed < speed);
+		Assert.True(player.damageElapsedTime > 0f);
+		Assert.Equal(0, player.slashCombo);
+
+		// Meanwhile the traffic group has put new cars far ahead, by distance.
+		Assert.Contains(Car.carList.ToArray(), car => ((Car)car).transform.localPosition.z > 50f);
 	}
 }

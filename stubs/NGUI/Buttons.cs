@@ -94,12 +94,22 @@ public class UIImageButton : MonoBehaviour
 {
 	public UISprite target;
 	public string normalSprite;
+	public string pressedSprite;
 
 	void OnEnable()
 	{
 		if (target != null && !string.IsNullOrEmpty(normalSprite))
 		{
 			target.spriteName = normalSprite;
+		}
+	}
+
+	// The pressed sprite while held, the normal one when let go (the race's steering handles).
+	void OnPress(bool pressed)
+	{
+		if (target != null)
+		{
+			target.spriteName = pressed ? pressedSprite : normalSprite;
 		}
 	}
 }
