@@ -91,6 +91,21 @@ public class RaceTests : GameTest
 		return null;
 	}
 
+	// A pooled roadside item of the type put on a lane at a slot ahead, as the item group does.
+	static Item _PlaceItem(Item.eItemType type, int line, int index)
+	{
+		foreach (Item item in GameObject.Find("ItemGroup").GetComponentsInChildren<Item>(true))
+		{
+			if (item.itemType == type && !item.gameObject.activeSelf)
+			{
+				NGUITools.SetActive(item.gameObject, true);
+				item.Init(line, index);
+				return item;
+			}
+		}
+		return null;
+	}
+
 	[Fact]
 	public void SetUpPutsTheSelectedCarOnTheRoad()
 	{
@@ -200,5 +215,46 @@ public class RaceTests : GameTest
 
 		// Meanwhile the traffic group has put new cars far ahead, by distance.
 		Assert.Contains(Car.carList.ToArray(), car => ((Car)car).transform.localPosition.z > 50f);
+	}
+
+	[Fact]
+	public void ItemsApplyAndTheFuelStopRefillsAndScores()
+	{
+		_EnterRace(CRSystem.ePlayLevel.Normal, "10000002");
+		EngineHost.Frame();
+		Player player = Player.instance;
+		_ClearTraffic();
+		int bumpers = player.Ability.m_BumperCount;
+		float magnet = player.Ability.m_MagnetLength;
+
+		// A row of items on the player's lane, set out during the countdown so that they are met
+		// before the item group's own first special item (at 100 of distance).
+		ItemCoin gold = (ItemCoin)_PlaceItem(Item.eItemType.Gold50, 0, 0);
+		_PlaceItem(Item.eItemType.Nitro, 0, 0);
+		_PlaceItem(Item.eItemType.Bumper, 0, 1);
+		_PlaceItem(Item.eItemType.Magnet, 0, 1);
+		Item shadow = _PlaceItem(Item.eItemType.Shadow, 0, 2);
+		int coin = 0;
+		RunUntil(() => { if (gold.isDestroy) return true; coin = player.coin; return false; }, 250);
+		Assert.Equal(coin + (int)(50 * player.Ability.m_GoldGainFactor), player.coin);
+		RunUntil(() => shadow.isDestroy, 200);
+
+		Assert.True(player.IsNitroState());
+		Assert.Equal(bumpers + 1, player.Ability.m_BumperCount);
+		Assert.Equal(magnet + 5f, player.Ability.m_MagnetLength);
+		Assert.True(player.shadowDuration > 0f);
+
+		// The first fuel stop, brought near (it comes at 1035 of distance): the item group puts
+		// it on the road and it is passed.
+		ItemGroup items = GameObject.Find("ItemGroup").GetComponent<ItemGroup>();
+		typeof(ItemGroup).GetProperty("nextGenerationOil", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(items, player.totalMoveLength + 1f);
+		RunUntil(() => items.checkPoint == 5000, 5);
+		float oil = 0f;
+		RunUntil(() => { if (player.stagePhase == 1) return true; oil = player.curOil; return false; }, 200);
+
+		Assert.InRange(player.curOil, oil + 15.5f, oil + 16f);
+		Assert.Equal(5000, player.checkScore);
+		Assert.True(player.totalScore >= 5000);
+		Assert.True(GameObject.Find("Background").GetComponent<Background>().isTunnel);
 	}
 }
