@@ -71,6 +71,10 @@ public class RaceTests : GameTest
 	{
 		foreach (Car car in Car.carList.ToArray())
 		{
+			if (!(car is Enemy))
+			{
+				continue;
+			}
 			Car.carList.Remove(car);
 			NGUITools.SetActive(car.gameObject, false);
 		}
@@ -256,5 +260,33 @@ public class RaceTests : GameTest
 		Assert.Equal(5000, player.checkScore);
 		Assert.True(player.totalScore >= 5000);
 		Assert.True(GameObject.Find("Background").GetComponent<Background>().isTunnel);
+	}
+
+	[Fact]
+	public void HardLevelPutsTheHurdleTablesJewelAndCone()
+	{
+		_EnterRace(CRSystem.ePlayLevel.Hard, "10000002");
+		EngineHost.Frame();
+		_ClearTraffic();
+
+		// The table's first section, one hurdle a frame: a jewel at 30 and a cone at 50, both on
+		// lane 0, put 2 behind as the car stands at -2.
+		Transform hurdles = GameObject.Find("HurdleGroup").transform;
+		HurdleJewel jewel = hurdles.GetComponentInChildren<HurdleJewel>();
+		Assert.Equal(new Vector3(0f, 0f, 28f), jewel.transform.localPosition);
+		EngineHost.Frame();
+		HurdleHone cone = hurdles.GetComponentInChildren<HurdleHone>();
+		Assert.Equal(new Vector3(0f, 0f, 48f), cone.transform.localPosition);
+
+		Player player = Player.instance;
+		RunUntil(() => player.isGameStart, 120);
+		RunUntil(() => cone.isDestroy, 200);
+
+		Assert.True(jewel.isDestroy);
+		Assert.Equal(500, player.jewelScore);
+		Assert.Equal(500, player.totalScore);
+		EngineHost.RunFrames(5);
+		// The cone is thrown up.
+		Assert.True(cone.transform.localPosition.y > 0f);
 	}
 }
