@@ -289,4 +289,23 @@ public class RaceTests : GameTest
 		// The cone is thrown up.
 		Assert.True(cone.transform.localPosition.y > 0f);
 	}
+
+	[Fact]
+	public void EmptyTankOffersEmergencyOilBoughtAndUsedOnTheServer()
+	{
+		RaceScene.Objects scene = _StartRace(CRSystem.ePlayLevel.Normal, "10000002");
+		Player player = Player.instance;
+		long gold = PlayerDataBase.instance.gold;
+
+		// Fast-forward to a nearly empty tank; Joon holds no emergency oil, so it is offered.
+		player.curOil = 0.1f;
+		RunUntil(() => scene.centerButton.GetComponent<UIButton>().isEnabled, 10);
+		EngineHost.Press(scene.centerButton);
+		Assert.True(player.isPause);
+		RunUntil(() => !player.isPause, 3000);
+
+		Assert.Equal(6, (int)m_Server.RequestsTo("/play/item/buyuse")[0].body["useItemReq"]["itemCode"]);
+		Assert.InRange(player.curOil, 15.9f, 16f);
+		Assert.Equal(gold - 1500, PlayerDataBase.instance.gold);
+	}
 }
