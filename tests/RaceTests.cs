@@ -308,4 +308,32 @@ public class RaceTests : GameTest
 		Assert.InRange(player.curOil, 15.9f, 16f);
 		Assert.Equal(gold - 1500, PlayerDataBase.instance.gold);
 	}
+
+	[Fact]
+	public void OutOfOilTheRaceEndsIsReportedAndTheResultShows()
+	{
+		RaceScene.Objects scene = _StartRace(CRSystem.ePlayLevel.Normal, "10000002");
+		Player player = Player.instance;
+		EngineHost.RunFrames(30);
+
+		// Fast-forward to a nearly empty tank; the emergency oil offer is let go.
+		player.curOil = 0.1f;
+		RunUntil(() => scene.result.gameObject.activeSelf, 600);
+
+		Assert.False(player.isGameStart);
+		Assert.Empty(Car.carList);
+		System.Text.Json.Nodes.JsonNode report = m_Server.RequestsTo("/play/game/finish")[0].body["gameFinishReq"];
+		Assert.Equal("001", (string)report["gameMode"]);
+		Assert.Equal(CRSystem.instance.raceValue, (long)report["raceValue"]);
+		Assert.Equal((long)(player.totalMoveLength * 2), (long)report["distance"]);
+		Assert.Equal(player.resultScore, (int)report["score"]);
+		Assert.True(player.resultScore > 0);
+		// The reply: the race's gold added to the account, the tires left.
+		Assert.Equal(3000 + player.coin, CRSystem.instance.myMoney);
+		Assert.Equal(5, CRSystem.instance.tireCount);
+		// The result screen, filled from the race.
+		Assert.Equal(((int)(player.totalMoveLength * 2f)).ToString(), scene.result.lbMoveLength.text);
+		Assert.Equal(player.coin.ToString(), scene.result.lbCoin.text);
+		Assert.True(GameObject.Find("ResultBackground") != null);
+	}
 }
