@@ -336,4 +336,47 @@ public class RaceTests : GameTest
 		Assert.Equal(player.coin.ToString(), scene.result.lbCoin.text);
 		Assert.True(GameObject.Find("ResultBackground") != null);
 	}
+
+	[Fact]
+	public void PauseTutorialAndCameraFreezeResumeAndSwitch()
+	{
+		RaceScene.Objects scene = _EnterRace(CRSystem.ePlayLevel.Normal, "10000002");
+		EngineHost.Frame();
+		_ClearTraffic();
+		// The bumper's tutorial not seen yet; a bumper ahead.
+		PlayerPrefs.DeleteKey("PTTutorial5");
+		Item bumper = _PlaceItem(Item.eItemType.Bumper, 0, 0);
+		Player player = Player.instance;
+		RunUntil(() => player.isGameStart, 120);
+
+		// Pause: the race stands still until continued.
+		EngineHost.Press(scene.pauseButton);
+		Assert.True(player.isPause);
+		Assert.True(GameObject.Find("Pause") != null);
+		float distance = player.totalMoveLength;
+		EngineHost.RunFrames(10);
+		Assert.Equal(distance, player.totalMoveLength);
+		EngineHost.Press(scene.continueButton);
+		Assert.False(player.isPause);
+		EngineHost.RunFrames(2);
+		Assert.True(player.totalMoveLength > distance);
+
+		// The camera button switches to view B and keeps the choice.
+		EngineHost.Press(scene.cameraButton);
+		Assert.Equal((int)ChangeCamera.eType.B, PlayerPrefs.GetInt("CameraType"));
+		Assert.Equal(new Vector3(0.1625485f, 3.33953f, -4.6f), Camera.mainCamera.transform.localPosition);
+
+		// The first bumper freezes the race on its tutorial until it is tapped, once.
+		RunUntil(() => bumper.isDestroy, 250);
+		Assert.True(player.isTutorial);
+		distance = player.totalMoveLength;
+		EngineHost.RunFrames(10);
+		Assert.Equal(distance, player.totalMoveLength);
+		UICamera.selectedObject = scene.tutorial.gameObject;
+		EngineHost.Frame();
+		Assert.False(player.isTutorial);
+		Assert.Equal(1, PlayerPrefs.GetInt("PTTutorial5"));
+		EngineHost.RunFrames(2);
+		Assert.True(player.totalMoveLength > distance);
+	}
 }
