@@ -310,9 +310,10 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void OutOfOilTheRaceEndsIsReportedAndTheResultShows()
+	public void OutOfOilTheRaceEndsIsReportedAndTheResultShowsANewRecord()
 	{
-		RaceScene.Objects scene = _StartRace(CRSystem.ePlayLevel.Normal, "10000002");
+		// Joon has no hurdle score this week: any score is a new record.
+		RaceScene.Objects scene = _StartRace(CRSystem.ePlayLevel.Hard, "10000002");
 		Player player = Player.instance;
 		EngineHost.RunFrames(30);
 
@@ -323,7 +324,7 @@ public class RaceTests : GameTest
 		Assert.False(player.isGameStart);
 		Assert.Empty(Car.carList);
 		System.Text.Json.Nodes.JsonNode report = m_Server.RequestsTo("/play/game/finish")[0].body["gameFinishReq"];
-		Assert.Equal("001", (string)report["gameMode"]);
+		Assert.Equal("002", (string)report["gameMode"]);
 		Assert.Equal(CRSystem.instance.raceValue, (long)report["raceValue"]);
 		Assert.Equal((long)(player.totalMoveLength * 2), (long)report["distance"]);
 		Assert.Equal(player.resultScore, (int)report["score"]);
@@ -331,10 +332,12 @@ public class RaceTests : GameTest
 		// The reply: the race's gold added to the account, the tires left.
 		Assert.Equal(3000 + player.coin, CRSystem.instance.myMoney);
 		Assert.Equal(5, CRSystem.instance.tireCount);
-		// The result screen, filled from the race.
+		// The result screen, filled from the race, with the new record.
 		Assert.Equal(((int)(player.totalMoveLength * 2f)).ToString(), scene.result.lbMoveLength.text);
 		Assert.Equal(player.coin.ToString(), scene.result.lbCoin.text);
-		Assert.True(GameObject.Find("ResultBackground") != null);
+		Assert.NotNull(scene.result.GetComponentInChildren<NewRecord>());
+		Assert.True(CRSystem.instance.isSyncRank);
+		Assert.Equal(player.resultScore, CRSystem.instance.GetMyInfo(CRSystem.ePlayLevel.Hard).score);
 	}
 
 	[Fact]
