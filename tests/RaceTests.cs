@@ -28,7 +28,7 @@ public class RaceTests : GameTest
 
 	// Signs in to the lobby as the title does, then starts a race as the garage's start button
 	// does (the level, /play/game/start and its reply applied), loads "Game" and builds its objects.
-	static RaceScene.Objects _EnterRace(CRSystem.ePlayLevel level, string userId = null)
+	static RaceScene.Objects _EnterRace(CRSystem.ePlayLevel level, string userId = null, params CRSystem.eItemType[] buy)
 	{
 		AndroidPlugins.signInUserId = userId;
 		Title title = TitleScene.Build();
@@ -36,6 +36,17 @@ public class RaceTests : GameTest
 		EngineHost.Press(title.m_SocialLoginButton.gameObject);
 		// The sign-in waits on the server's replies: a cold first run takes more frames.
 		RunUntil(() => EngineHost.loadedLevel == "Lobby", 30000);
+
+		// Items bought in the shop first, as its buy button does.
+		foreach (CRSystem.eItemType item in buy)
+		{
+			ODBuyItemCommand purchase = OANetCommand.MakeInstance<ODBuyItemCommand>();
+			purchase.Init(item);
+			ODNetCommandDispatcher.instance.StartCoroutine(ODNetCommandDispatcher.instance.DispatchSync(purchase));
+			RunUntil(() => purchase.responseResult != null, 30000);
+			Assert.True(purchase.responseResult.isSuccess);
+			purchase.DestroyInstance();
+		}
 
 		CRSystem.instance.playLevel = level;
 		CarDynamicData car = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.carName);
@@ -58,9 +69,9 @@ public class RaceTests : GameTest
 	}
 
 	// The race set up, the countdown run to the start.
-	static RaceScene.Objects _StartRace(CRSystem.ePlayLevel level, string userId = null)
+	static RaceScene.Objects _StartRace(CRSystem.ePlayLevel level, string userId = null, params CRSystem.eItemType[] buy)
 	{
-		RaceScene.Objects scene = _EnterRace(level, userId);
+		RaceScene.Objects scene = _EnterRace(level, userId, buy);
 		RunUntil(() => Player.instance.isGameStart, 120);
 		return scene;
 	}
@@ -291,22 +302,44 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void EmptyTankOffersEmergencyOilBoughtAndUsedOnTheServer()
+	public void BoostersTurboAndEmergencyOilGoToTheServerAndAFailedUseIsResent()
 	{
-		RaceScene.Objects scene = _StartRace(CRSystem.ePlayLevel.Normal, "10000002");
+		// Joon buys a turbo in the shop before the race.
+		RaceScene.Objects scene = _StartRace(CRSystem.ePlayLevel.Normal, "10000002", CRSystem.eItemType.Turbo);
 		Player player = Player.instance;
 		long gold = PlayerDataBase.instance.gold;
+		Assert.Equal(1, player.turboCount);
 
-		// Fast-forward to a nearly empty tank; Joon holds no emergency oil, so it is offered.
+		// The turbo, pressed while the server cannot be reached: its use is kept for later.
+		RunUntil(() => scene.turboButton.GetComponent<UIButton>().isEnabled, 5);
+		m_Server.Stop();
+		try
+		{
+			EngineHost.Press(scene.turboButton);
+			Assert.Equal(0, player.turboCount);
+			EngineHost.RunFrames(30);
+		}
+		finally
+		{
+			m_Server.Start();
+		}
+		Assert.Empty(m_Server.RequestsTo("/play/item/use"));
+
+		// Fast-forward to a nearly empty tank; Joon holds no emergency oil, so it is offered,
+		// bought and used at once.
 		player.curOil = 0.1f;
 		RunUntil(() => scene.centerButton.GetComponent<UIButton>().isEnabled, 10);
 		EngineHost.Press(scene.centerButton);
 		Assert.True(player.isPause);
 		RunUntil(() => !player.isPause, 3000);
-
 		Assert.Equal(6, (int)m_Server.RequestsTo("/play/item/buyuse")[0].body["useItemReq"]["itemCode"]);
 		Assert.InRange(player.curOil, 15.9f, 16f);
 		Assert.Equal(gold - 1500, PlayerDataBase.instance.gold);
+
+		// Empty again, with nothing more offered: the race ends, the turbo's use is sent first.
+		player.curOil = 0.1f;
+		RunUntil(() => m_Server.RequestsTo("/play/game/finish").Count == 1, 600);
+		Assert.Equal(7, (int)m_Server.RequestsTo("/play/item/use")[0].body["useItemReq"]["itemCode"]);
 	}
 
 	[Fact]
