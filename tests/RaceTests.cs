@@ -122,22 +122,33 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void SetUpPutsTheSelectedCarOnTheRoad()
+	public void GuestFromTheTitleGetsItsCarOnTheRoad()
 	{
-		RaceScene.Objects scene = _EnterRace(CRSystem.ePlayLevel.Normal);
+		// A guest plays from the title: confirmed, the race level loads with the guest's car.
+		Title title = TitleScene.Build();
+		RunUntil(() => title.m_GuestPlayButton.gameObject.activeInHierarchy, 30000);
+		EngineHost.Press(title.m_GuestPlayButton.gameObject);
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => EngineHost.loadedLevel == "Game", 100);
+		EngineHost.Frame();
+		Assert.True(CRSystem.instance.isGuestLogin);
+		RaceScene.Build();
 		EngineHost.Frame();
 
 		Player player = Player.instance;
 		Assert.Equal("AVEO", player.carName);
+		Assert.Equal(CRSystem.eDriverType.Driver_1, player.driverType);
 		Assert.Equal(300, player.baseData.maxSpeed);
 		Assert.Equal(75f, player.speed);
 		Assert.Equal(40f, player.curOil);
 		Assert.Equal(new Vector3(0f, 0f, -2f), player.transform.localPosition);
 		Assert.False(player.isGameStart);
+		// The traffic before the start: ahead, off the player's lane.
 		Assert.NotEmpty(Car.carList);
 		foreach (Car car in Car.carList)
 		{
 			Assert.NotEqual(0, car.currentLine);
+			Assert.InRange(car.transform.localPosition.z, 0f, 65f);
 		}
 	}
 
