@@ -76,7 +76,8 @@ public abstract class GameTest
 		}
 	}
 
-	protected static void RunUntil(Func<bool> condition, int maxFrames = 3000)
+	// Frames do not wait for the network: a reply may take many frames to arrive.
+	protected static void RunUntil(Func<bool> condition, int maxFrames = 100000)
 	{
 		Assert.True(EngineHost.RunUntil(condition, maxFrames), "condition not met after " + maxFrames + " frames");
 	}

@@ -27,9 +27,9 @@ public static class ModesScene
 	public static void SignIn()
 	{
 		Title title = TitleScene.Build();
-		EngineHost.RunUntil(() => title.m_SocialLoginButton.gameObject.activeInHierarchy, 3000);
+		Xunit.Assert.True(EngineHost.RunUntil(() => title.m_SocialLoginButton.gameObject.activeInHierarchy, 100000), "no sign-in button");
 		EngineHost.Press(title.m_SocialLoginButton.gameObject);
-		EngineHost.RunUntil(() => EngineHost.loadedLevel == "Lobby", 3000);
+		Xunit.Assert.True(EngineHost.RunUntil(() => EngineHost.loadedLevel == "Lobby", 100000), "the lobby did not load");
 	}
 
 	// The lobby's UI root: the camera panel with the object tagged Popup, the parent of every popup.

@@ -168,6 +168,10 @@ public class ModesTests : GameTest
 
 		// The result screen's register button: a first entry with the event car.
 		Player.instance.resultScore = 14000;
+		// The race left its item list and camera switch (the game scene's "Camera_Checkbox") with the player.
+		Player.instance.itemUseList = new System.Text.StringBuilder();
+		typeof(Player).GetField("changeCamera", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+			.SetValue(Player.instance, ModesScene.Add<ChangeCamera>(panel, "Camera_Checkbox"));
 		GameObject addObject = ModesScene.Child(panel, "GrandPrixAdd");
 		addObject.SetActive(false);
 		GrandPrixAdd add = addObject.AddComponent<GrandPrixAdd>();
@@ -181,7 +185,8 @@ public class ModesTests : GameTest
 		EngineHost.Frame();
 		EngineHost.Press(add.grandPrixAddButton.gameObject);
 		PressPopup(PopUp.eButtonType.Ok);
-		RunUntil(() => m_Server.RequestsTo("/event/grandprix/regist").Count == 1);
+		PopUp ask = PopUp.GetCurrentPopUp();
+		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp() != ask);
 		PressPopup(PopUp.eButtonType.Done);
 		RunUntil(() => EventDataBase.instance.grandPrixDataBase.hasMyRecord);
 
@@ -191,7 +196,8 @@ public class ModesTests : GameTest
 		Assert.Equal(14000, EventDataBase.instance.grandPrixDataBase.myBestScore);
 		Assert.False(add.grandPrixAddButton.isEnabled);
 		Assert.Equal(35, m_Server.FindAccount(1001L).trophies);
-		Assert.NotNull(AndroidPlugins.Last("createWebView"));
+		Assert.Contains("/event/grandprix/registForm", (string)AndroidPlugins.Last("createWebView").args[4]);
+		RunUntil(() => _GameLogs(11).Count == 1);
 		Assert.Equal(14000L, (long)_GameLogs(11)[0]["I_LogDes"]["Point"]);
 	}
 }
