@@ -200,4 +200,40 @@ public class ModesTests : GameTest
 		RunUntil(() => _GameLogs(11).Count == 1);
 		Assert.Equal(14000L, (long)_GameLogs(11)[0]["I_LogDes"]["Point"]);
 	}
+
+	[Fact]
+	public void ComeBackUserIsGreetedAndTakesTheGoldReward()
+	{
+		// Sora comes back after a long break (dormant on the server); the reward cars are on sale.
+		AndroidPlugins.signInUserId = "10000003";
+		m_Server.Settings.openCars.AddRange(new int[] { 7, 16 });
+		ModesScene.SignIn();
+		GameObject panel = ModesScene.Lobby();
+		Assert.True(CRSystem.instance.isDormancyRewardUser);
+
+		// The lobby's notice, then the garage's reward choice, as their notify stages run them.
+		NotifyPopupStageLobby lobby = NotifyPopupStageLobby.MakeInstance();
+		lobby.StartCoroutine("PopDormancyRewardUserEventNotify");
+		GameObject popups = GameObject.FindGameObjectWithTag("Popup");
+		RunUntil(() => popups.GetComponentInChildren<ComeBackUserEventNotify>() != null);
+		EngineHost.Press(popups.GetComponentInChildren<ComeBackUserEventNotify>().transform.Find("Ok").gameObject);
+		RunUntil(() => popups.GetComponentInChildren<ComeBackUserEventNotify>() == null);
+		// The garage offers the reward once a race has been played since the sign-in.
+		CRSystem.instance.PlayCountIncrement();
+		ModesScene.Child(panel, "MyCarHouseMain");
+		NotifyPopupStageMyCarHouse garage = NotifyPopupStageMyCarHouse.MakeInstance();
+		garage.StartCoroutine("PopDormancyRewardUserEvent");
+		RunUntil(() => popups.GetComponentInChildren<ComeBackUserEvent>() != null);
+		EngineHost.Frame();
+		ComeBackUserEvent reward = popups.GetComponentInChildren<ComeBackUserEvent>();
+		Assert.True(reward.giftButton[0].isChecked);
+		EngineHost.Press(reward.giftButton[3].gameObject);
+		EngineHost.Press(reward.okButton.gameObject);
+		RunUntil(() => reward == null);
+
+		JsonNode sent = m_Server.RequestsTo("/tire/present/dormancyReward")[0].body["tireReq"];
+		Assert.Equal("002", (string)sent["returnUserRewardCode"]);
+		Assert.Equal(55000L, m_Server.FindAccount(1003L).gold);
+		Assert.False(m_Server.FindAccount(1003L).isDormancy);
+	}
 }

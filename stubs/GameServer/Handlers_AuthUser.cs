@@ -152,7 +152,7 @@ public partial class GameServer
 		}
 		info["dormancyTireSendCnt"] = account.dormancyTireSendCnt;
 		info["dormancyScore"] = account.dormancyScore;
-		info["isDormancyRewardPopup"] = false;
+		info["isDormancyRewardPopup"] = account.isDormancy;
 		info["friendInviteCnt"] = account.friendInviteCnt;
 		info["rivalWinCount"] = account.rivalWinCount;
 		// Global ranking (ladder): an account in a group has last week's reward to claim.
