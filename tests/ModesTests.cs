@@ -236,4 +236,44 @@ public class ModesTests : GameTest
 		Assert.Equal(55000L, m_Server.FindAccount(1003L).gold);
 		Assert.False(m_Server.FindAccount(1003L).isDormancy);
 	}
+
+	[Fact]
+	public void GlobalRankingShowsTheGroupTheTiersAndPaysLastWeeksReward()
+	{
+		ModesScene.SignIn();
+		MainMenu menu = ModesScene.Menu(ModesScene.Lobby());
+		GameObject popups = GameObject.FindGameObjectWithTag("Popup");
+
+		menu.SendMessage("OnGlobalRankingPopup");
+		RunUntil(() => popups.GetComponentsInChildren<UIGlobalRankUserUnit>().Length == 3);
+		UIGlobalRankCommon common = popups.GetComponentInChildren<UIGlobalRankCommon>();
+		Assert.Single(m_Server.RequestsTo("/ladder/reward/resource/get"));
+		Assert.Single(m_Server.RequestsTo("/ladder/get/myInfo"));
+		Assert.Equal("GlobalRanking_Grade_Legend_S", common.m_Labels[(int)UIGlobalRankCommon.eLabels.MyGrade].text);
+		Assert.Equal(60, GlobalRankingDataBase.instance.GetCommonData().m_MyCurrentPoint);
+		// The nicknames come encrypted with the ladder's own key; best score first, Sora's name private.
+		UIGlobalRankUserUnit[] rows = popups.GetComponentsInChildren<UIGlobalRankUserUnit>();
+		Assert.Equal("GlobalRanking_InfoPrivateUser", rows[0].LabelArray[0].text);
+		Assert.Equal("Mina", rows[1].LabelArray[0].text);
+		Assert.Contains(GlobalRankingDataBase.instance.GetUserDataList(), x => x.m_IsMe && x.m_UserName == "Mina" && x.m_Rank == 2);
+
+		// The tier guide lists the twenty classes with their bands and rewards.
+		EngineHost.Press(common.transform.Find("Info").gameObject);
+		UIGlobalRankingInfoMain info = popups.GetComponentInChildren<UIGlobalRankingInfoMain>();
+		Assert.Equal("GlobalRanking_Grade_Iron", info.classLabel[19].text);
+		Assert.Equal("GlobalRanking_PointValuePoint", info.weeklyRewardLabel[0].text);
+		Assert.Equal(200, GlobalRankingDataBase.instance.GetClassData(GlobalRankingDefine.eClassType.Legend_S).m_RewardQuantity);
+		EngineHost.Press(info.transform.Find("Exit").gameObject);
+
+		// Last week's reward: claimed once, the points follow the server.
+		EngineHost.Press(common.transform.Find("Reward").gameObject);
+		RunUntil(() => CRSystem.instance.isGlobalRankRewardCompleteFlag);
+		Assert.Single(m_Server.RequestsTo("/ladder/reward"));
+		Assert.Equal(260, GlobalRankingDataBase.instance.GetCommonData().m_MyCurrentPoint);
+		RunUntil(() => _GameLogs(13).Count == 1);
+		UIGlobalRankResultMain result = popups.GetComponentInChildren<UIGlobalRankResultMain>();
+		EngineHost.Press(result.transform.Find("Ok").gameObject);
+		Assert.Null(popups.GetComponentInChildren<UIGlobalRankResultMain>());
+		Assert.Equal("GlobalRanking_PrevWeekResult", common.m_Labels[(int)UIGlobalRankCommon.eLabels.RewardBtn].text);
+	}
 }
