@@ -276,4 +276,46 @@ public class ModesTests : GameTest
 		Assert.Null(popups.GetComponentInChildren<UIGlobalRankResultMain>());
 		Assert.Equal("GlobalRanking_PrevWeekResult", common.m_Labels[(int)UIGlobalRankCommon.eLabels.RewardBtn].text);
 	}
+
+	[Fact]
+	public void LadderRouletteSpinsForPointsAndListsThePrizeWon()
+	{
+		// The point roulette is on; of its prizes only the model car is left in stock.
+		m_Server.Settings.isPointUseStart = true;
+		m_Server.Settings.roulette.products.ForEach(x => x.remainProductCount = x.productName == "Model car" ? 1 : 0);
+		ModesScene.SignIn();
+		MainMenu menu = ModesScene.Menu(ModesScene.Lobby());
+		GameObject popups = GameObject.FindGameObjectWithTag("Popup");
+		menu.SendMessage("OnGlobalRankingPopup");
+		RunUntil(() => popups.GetComponentsInChildren<UIGlobalRankUserUnit>().Length == 3);
+
+		EngineHost.Press(popups.GetComponentInChildren<UIGlobalRankCommon>().transform.Find("PointGotya").gameObject);
+		RunUntil(() => popups.GetComponentInChildren<GlobalRankingGotyaMain>() != null && popups.GetComponentInChildren<GlobalRankingGotyaMain>().labelObj[1].text == "20");
+		GlobalRankingGotyaMain gotya = popups.GetComponentInChildren<GlobalRankingGotyaMain>();
+		GlobalRankingGotyaRullet wheel = gotya.m_GotyaRullet;
+		Assert.Equal("60", gotya.labelObj[0].text);
+		Assert.Equal("Gold 1000", wheel.prizeNameLabel[0].text);
+
+		// The player pulls the lever all the way down and lets go: one spin for 20 points.
+		wheel.leverHead.transform.localPosition = new Vector3(0, -140, 0);
+		EngineHost.Frame();
+		wheel.leverHead.SendMessage("OnPress", false);
+		RunUntil(() => wheel.getPrizeMiniPopup.activeSelf);
+		JsonNode spin = m_Server.RequestsTo("/ladder/roulette/result/get")[0].body["ladderResultReq"];
+		Assert.Equal(2, (int)spin["rouletteType"]);
+		Assert.Equal("40", gotya.labelObj[0].text);
+		Assert.Equal(40, GlobalRankingDataBase.instance.GetCommonData().m_MyCurrentPoint);
+		Assert.Equal("Model car", wheel.miniPop_Name.text);
+		Assert.True(wheel.realProductWebviewBtn.activeSelf);
+		RunUntil(() => _GameLogs(13).Count == 1);
+
+		// The prizes won wait in the list until their delivery form is filled in (the buttons come
+		// back on the frame after the wheel stops).
+		EngineHost.Frame();
+		EngineHost.Press(wheel.myPrizeWebviewBtn);
+		RunUntil(() => popups.GetComponentsInChildren<GlobalRankingProductListUnit>().Length == 2);
+		GlobalRankingProductListUnit won = popups.GetComponentInChildren<GlobalRankingProductList>().GetComponentInChildren<GlobalRankingProductListUnit>();
+		Assert.Equal("Model car", won.unitLabel[0].text);
+		Assert.Equal("GlobalRanking_Gotya_ProductReceive", won.unitLabel[1].text);
+	}
 }

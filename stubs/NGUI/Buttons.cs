@@ -131,17 +131,27 @@ public class UIButtonMessage : MonoBehaviour
 
 	void OnPress(bool isPressed)
 	{
-		if ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease))
+		if (isPressed && trigger == Trigger.OnPress)
 		{
-			Send();
+			Send(true);
 		}
+		// The release goes to the object that was pressed, even if its collider went off meanwhile.
+		else if (!isPressed && trigger == Trigger.OnRelease)
+		{
+			Send(false);
+		}
+	}
+
+	void Send()
+	{
+		Send(true);
 	}
 
 	// Sends functionName with this button's object as the argument, to the target (this object
 	// when none is set), or to the target and all its children.
-	void Send()
+	void Send(bool mustBePressable)
 	{
-		if (!enabled || string.IsNullOrEmpty(functionName) || !UICamera.IsPressable(gameObject))
+		if (!enabled || string.IsNullOrEmpty(functionName) || (mustBePressable && !UICamera.IsPressable(gameObject)))
 		{
 			return;
 		}
