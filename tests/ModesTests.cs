@@ -168,6 +168,10 @@ public class ModesTests : GameTest
 
 		// The result screen's register button: a first entry with the event car.
 		Player.instance.resultScore = 14000;
+		// The race left its item list and camera switch (the game scene's "Camera_Checkbox") with the player.
+		Player.instance.itemUseList = new System.Text.StringBuilder();
+		typeof(Player).GetField("changeCamera", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+			.SetValue(Player.instance, ModesScene.Add<ChangeCamera>(panel, "Camera_Checkbox"));
 		GameObject addObject = ModesScene.Child(panel, "GrandPrixAdd");
 		addObject.SetActive(false);
 		GrandPrixAdd add = addObject.AddComponent<GrandPrixAdd>();
@@ -181,7 +185,8 @@ public class ModesTests : GameTest
 		EngineHost.Frame();
 		EngineHost.Press(add.grandPrixAddButton.gameObject);
 		PressPopup(PopUp.eButtonType.Ok);
-		RunUntil(() => m_Server.RequestsTo("/event/grandprix/regist").Count == 1);
+		PopUp ask = PopUp.GetCurrentPopUp();
+		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp() != ask);
 		PressPopup(PopUp.eButtonType.Done);
 		RunUntil(() => EventDataBase.instance.grandPrixDataBase.hasMyRecord);
 
@@ -191,7 +196,126 @@ public class ModesTests : GameTest
 		Assert.Equal(14000, EventDataBase.instance.grandPrixDataBase.myBestScore);
 		Assert.False(add.grandPrixAddButton.isEnabled);
 		Assert.Equal(35, m_Server.FindAccount(1001L).trophies);
-		Assert.NotNull(AndroidPlugins.Last("createWebView"));
+		Assert.Contains("/event/grandprix/registForm", (string)AndroidPlugins.Last("createWebView").args[4]);
+		RunUntil(() => _GameLogs(11).Count == 1);
 		Assert.Equal(14000L, (long)_GameLogs(11)[0]["I_LogDes"]["Point"]);
+	}
+
+	[Fact]
+	public void ComeBackUserIsGreetedAndTakesTheGoldReward()
+	{
+		// Sora comes back after a long break (dormant on the server); the reward cars are on sale.
+		AndroidPlugins.signInUserId = "10000003";
+		m_Server.Settings.openCars.AddRange(new int[] { 7, 16 });
+		ModesScene.SignIn();
+		GameObject panel = ModesScene.Lobby();
+		Assert.True(CRSystem.instance.isDormancyRewardUser);
+
+		// The lobby's notice, then the garage's reward choice, as their notify stages run them.
+		NotifyPopupStageLobby lobby = NotifyPopupStageLobby.MakeInstance();
+		lobby.StartCoroutine("PopDormancyRewardUserEventNotify");
+		GameObject popups = GameObject.FindGameObjectWithTag("Popup");
+		RunUntil(() => popups.GetComponentInChildren<ComeBackUserEventNotify>() != null);
+		EngineHost.Press(popups.GetComponentInChildren<ComeBackUserEventNotify>().transform.Find("Ok").gameObject);
+		RunUntil(() => popups.GetComponentInChildren<ComeBackUserEventNotify>() == null);
+		// The garage offers the reward once a race has been played since the sign-in.
+		CRSystem.instance.PlayCountIncrement();
+		ModesScene.Child(panel, "MyCarHouseMain");
+		NotifyPopupStageMyCarHouse garage = NotifyPopupStageMyCarHouse.MakeInstance();
+		garage.StartCoroutine("PopDormancyRewardUserEvent");
+		RunUntil(() => popups.GetComponentInChildren<ComeBackUserEvent>() != null);
+		EngineHost.Frame();
+		ComeBackUserEvent reward = popups.GetComponentInChildren<ComeBackUserEvent>();
+		Assert.True(reward.giftButton[0].isChecked);
+		EngineHost.Press(reward.giftButton[3].gameObject);
+		EngineHost.Press(reward.okButton.gameObject);
+		RunUntil(() => reward == null);
+
+		JsonNode sent = m_Server.RequestsTo("/tire/present/dormancyReward")[0].body["tireReq"];
+		Assert.Equal("002", (string)sent["returnUserRewardCode"]);
+		Assert.Equal(55000L, m_Server.FindAccount(1003L).gold);
+		Assert.False(m_Server.FindAccount(1003L).isDormancy);
+	}
+
+	[Fact]
+	public void GlobalRankingShowsTheGroupTheTiersAndPaysLastWeeksReward()
+	{
+		ModesScene.SignIn();
+		MainMenu menu = ModesScene.Menu(ModesScene.Lobby());
+		GameObject popups = GameObject.FindGameObjectWithTag("Popup");
+
+		menu.SendMessage("OnGlobalRankingPopup");
+		RunUntil(() => popups.GetComponentsInChildren<UIGlobalRankUserUnit>().Length == 3);
+		UIGlobalRankCommon common = popups.GetComponentInChildren<UIGlobalRankCommon>();
+		Assert.Single(m_Server.RequestsTo("/ladder/reward/resource/get"));
+		Assert.Single(m_Server.RequestsTo("/ladder/get/myInfo"));
+		Assert.Equal("GlobalRanking_Grade_Legend_S", common.m_Labels[(int)UIGlobalRankCommon.eLabels.MyGrade].text);
+		Assert.Equal(60, GlobalRankingDataBase.instance.GetCommonData().m_MyCurrentPoint);
+		// The nicknames come encrypted with the ladder's own key; best score first, Sora's name private.
+		UIGlobalRankUserUnit[] rows = popups.GetComponentsInChildren<UIGlobalRankUserUnit>();
+		Assert.Equal("GlobalRanking_InfoPrivateUser", rows[0].LabelArray[0].text);
+		Assert.Equal("Mina", rows[1].LabelArray[0].text);
+		Assert.Contains(GlobalRankingDataBase.instance.GetUserDataList(), x => x.m_IsMe && x.m_UserName == "Mina" && x.m_Rank == 2);
+
+		// The tier guide lists the twenty classes with their bands and rewards.
+		EngineHost.Press(common.transform.Find("Info").gameObject);
+		UIGlobalRankingInfoMain info = popups.GetComponentInChildren<UIGlobalRankingInfoMain>();
+		Assert.Equal("GlobalRanking_Grade_Iron", info.classLabel[19].text);
+		Assert.Equal("GlobalRanking_PointValuePoint", info.weeklyRewardLabel[0].text);
+		Assert.Equal(200, GlobalRankingDataBase.instance.GetClassData(GlobalRankingDefine.eClassType.Legend_S).m_RewardQuantity);
+		EngineHost.Press(info.transform.Find("Exit").gameObject);
+
+		// Last week's reward: claimed once, the points follow the server.
+		EngineHost.Press(common.transform.Find("Reward").gameObject);
+		RunUntil(() => CRSystem.instance.isGlobalRankRewardCompleteFlag);
+		Assert.Single(m_Server.RequestsTo("/ladder/reward"));
+		Assert.Equal(260, GlobalRankingDataBase.instance.GetCommonData().m_MyCurrentPoint);
+		RunUntil(() => _GameLogs(13).Count == 1);
+		UIGlobalRankResultMain result = popups.GetComponentInChildren<UIGlobalRankResultMain>();
+		EngineHost.Press(result.transform.Find("Ok").gameObject);
+		Assert.Null(popups.GetComponentInChildren<UIGlobalRankResultMain>());
+		Assert.Equal("GlobalRanking_PrevWeekResult", common.m_Labels[(int)UIGlobalRankCommon.eLabels.RewardBtn].text);
+	}
+
+	[Fact]
+	public void LadderRouletteSpinsForPointsAndListsThePrizeWon()
+	{
+		// The point roulette is on; of its prizes only the model car is left in stock.
+		m_Server.Settings.isPointUseStart = true;
+		m_Server.Settings.roulette.products.ForEach(x => x.remainProductCount = x.productName == "Model car" ? 1 : 0);
+		ModesScene.SignIn();
+		MainMenu menu = ModesScene.Menu(ModesScene.Lobby());
+		GameObject popups = GameObject.FindGameObjectWithTag("Popup");
+		menu.SendMessage("OnGlobalRankingPopup");
+		RunUntil(() => popups.GetComponentsInChildren<UIGlobalRankUserUnit>().Length == 3);
+
+		EngineHost.Press(popups.GetComponentInChildren<UIGlobalRankCommon>().transform.Find("PointGotya").gameObject);
+		RunUntil(() => popups.GetComponentInChildren<GlobalRankingGotyaMain>() != null && popups.GetComponentInChildren<GlobalRankingGotyaMain>().labelObj[1].text == "20");
+		GlobalRankingGotyaMain gotya = popups.GetComponentInChildren<GlobalRankingGotyaMain>();
+		GlobalRankingGotyaRullet wheel = gotya.m_GotyaRullet;
+		Assert.Equal("60", gotya.labelObj[0].text);
+		Assert.Equal("Gold 1000", wheel.prizeNameLabel[0].text);
+
+		// The player pulls the lever all the way down and lets go: one spin for 20 points.
+		wheel.leverHead.transform.localPosition = new Vector3(0, -140, 0);
+		EngineHost.Frame();
+		wheel.leverHead.SendMessage("OnPress", false);
+		RunUntil(() => wheel.getPrizeMiniPopup.activeSelf);
+		JsonNode spin = m_Server.RequestsTo("/ladder/roulette/result/get")[0].body["ladderResultReq"];
+		Assert.Equal(2, (int)spin["rouletteType"]);
+		Assert.Equal("40", gotya.labelObj[0].text);
+		Assert.Equal(40, GlobalRankingDataBase.instance.GetCommonData().m_MyCurrentPoint);
+		Assert.Equal("Model car", wheel.miniPop_Name.text);
+		Assert.True(wheel.realProductWebviewBtn.activeSelf);
+		RunUntil(() => _GameLogs(13).Count == 1);
+
+		// The prizes won wait in the list until their delivery form is filled in (the buttons come
+		// back on the frame after the wheel stops).
+		EngineHost.Frame();
+		EngineHost.Press(wheel.myPrizeWebviewBtn);
+		RunUntil(() => popups.GetComponentsInChildren<GlobalRankingProductListUnit>().Length == 2);
+		GlobalRankingProductListUnit won = popups.GetComponentInChildren<GlobalRankingProductList>().GetComponentInChildren<GlobalRankingProductListUnit>();
+		Assert.Equal("Model car", won.unitLabel[0].text);
+		Assert.Equal("GlobalRanking_Gotya_ProductReceive", won.unitLabel[1].text);
 	}
 }
