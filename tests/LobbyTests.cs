@@ -355,7 +355,7 @@ public class LobbyTests : GameTest
 		Assert.Equal("SendPresentMent", PopUp.GetCurrentPopUp().key);
 		PressPopup(PopUp.eButtonType.Ok);
 		Assert.Equal(1002L, _GiftRecipient());
-		EngineHost.Press(ShopTrophy.getThis.transform.Find("ExitButton").gameObject);
+		EngineHost.Press(ShopTrophy.getThis.transform.Find("Exit").gameObject);
 
 		// Please mode: ask Joon for a trophy, once a day.
 		EngineHost.Press(presentButton.Find("InfoBox/PleaseButton").gameObject);
