@@ -292,8 +292,7 @@ public class Generic_HTTP_Recv : MonoBehaviour {
     }
 
     /// <summary>
-    /// Errors use the same network-error message names as the user-info handler, so a caller must
-    /// implement GetUserInfoNetError.
+    /// Errors are reported as NetworkError, which ODCancelWithdrawalCommand receives.
     /// </summary>
     public IEnumerator WaitForCancelWithdrawal(WWW www, GameObject sender)
     {
@@ -327,14 +326,14 @@ public class Generic_HTTP_Recv : MonoBehaviour {
             {
                 Debug.LogError(e);
 
-                sender.SendMessage("GetUserInfoNetError", SendMessageOptions.DontRequireReceiver);
+                sender.SendMessage("NetworkError", SendMessageOptions.DontRequireReceiver);
             }
         }
         else
         {
             Debug.LogError("WWW Error: " + www.error);
 
-            sender.SendMessage("GetUserInfoNetError", SendMessageOptions.DontRequireReceiver);
+            sender.SendMessage("NetworkError", SendMessageOptions.DontRequireReceiver);
         }
     }
 
@@ -1215,8 +1214,6 @@ public class Generic_HTTP_Recv : MonoBehaviour {
                 JSONObject reader = new JSONObject(decryptData);
 				HTTP_BuyUseItem buyUseItem = new HTTP_BuyUseItem();
 				
-				// Here failure is reported only when Parse succeeds with success false. When Parse
-				// returns false, nothing is sent.
 				if(buyUseItem.Parse(reader))
 				{
 					if(buyUseItem.success == true)
@@ -1226,12 +1223,12 @@ public class Generic_HTTP_Recv : MonoBehaviour {
 
 						sender.SendMessage("BuyUseItemCompleteServer", SendMessageOptions.DontRequireReceiver);
 					}
-					else
-					{
-						Debug.Log(buyUseItem.ToString() + "_Fail! Error_Code : " + buyUseItem.errorCode);
+				}
+				else
+				{
+					Debug.Log(buyUseItem.ToString() + "_Fail! Error_Code : " + buyUseItem.errorCode);
 
-						sender.SendMessage("BuyUseItemFailServer", buyUseItem.errorCode, SendMessageOptions.DontRequireReceiver);
-					}
+					sender.SendMessage("BuyUseItemFailServer", buyUseItem.errorCode, SendMessageOptions.DontRequireReceiver);
 				}
 			}
 			catch(System.Exception e)
@@ -2628,8 +2625,8 @@ public class Generic_HTTP_Recv : MonoBehaviour {
                         pop.SetLabelSize(24, 24);
 					} else {
 						// OkCancel lets the user retry. The buttons call RetryGiveEventCarServer
-						// or FailGiveEventCarServer on this object, not on sender.
-						PopUp pop = PopUp.Create(PopUp.eStyle.OkCancel, gameObject, "RetryGiveEventCarServer", "FailGiveEventCarServer", "NetworkError", packet.errorCode);
+						// or FailGiveEventCarServer on sender.
+						PopUp pop = PopUp.Create(PopUp.eStyle.OkCancel, sender, "RetryGiveEventCarServer", "FailGiveEventCarServer", "NetworkError", packet.errorCode);
 						pop.SetLabelSize(24, 24);
                     }
 				}

@@ -94,12 +94,22 @@ public class UIImageButton : MonoBehaviour
 {
 	public UISprite target;
 	public string normalSprite;
+	public string pressedSprite;
 
 	void OnEnable()
 	{
 		if (target != null && !string.IsNullOrEmpty(normalSprite))
 		{
 			target.spriteName = normalSprite;
+		}
+	}
+
+	// The pressed sprite while held, the normal one when let go (the race's steering handles).
+	void OnPress(bool pressed)
+	{
+		if (target != null)
+		{
+			target.spriteName = pressed ? pressedSprite : normalSprite;
 		}
 	}
 }
@@ -131,7 +141,25 @@ public class UIButtonMessage : MonoBehaviour
 
 	void OnPress(bool isPressed)
 	{
-		if ((isPressed && trigger == Trigger.OnPress) || (!isPressed && trigger == Trigger.OnRelease))
+		if (isPressed && trigger == Trigger.OnPress)
+		{
+			Send(true);
+		}
+		// The release goes to the object that was pressed, even if its collider went off meanwhile.
+		else if (!isPressed && trigger == Trigger.OnRelease)
+		{
+			Send(false);
+		}
+	}
+
+	void Send()
+	{
+		Send(true);
+	}
+
+	void OnDoubleClick()
+	{
+		if (trigger == Trigger.OnDoubleClick)
 		{
 			Send();
 		}
@@ -139,9 +167,9 @@ public class UIButtonMessage : MonoBehaviour
 
 	// Sends functionName with this button's object as the argument, to the target (this object
 	// when none is set), or to the target and all its children.
-	void Send()
+	void Send(bool mustBePressable)
 	{
-		if (!enabled || string.IsNullOrEmpty(functionName) || !UICamera.IsPressable(gameObject))
+		if (!enabled || string.IsNullOrEmpty(functionName) || (mustBePressable && !UICamera.IsPressable(gameObject)))
 		{
 			return;
 		}

@@ -18,6 +18,7 @@ namespace UnityEngine
 
 		static readonly List<QueuedMessage> ms_Messages = new List<QueuedMessage>();
 		static string ms_ResourcesRoot;
+		static readonly Dictionary<string, string> ms_ResourceOverrides = new Dictionary<string, string>();
 
 		// Every Debug line, prefixed "[Log] ", "[Warning] " or "[Error] ".
 		public static readonly List<string> logs = new List<string>();
@@ -35,7 +36,7 @@ namespace UnityEngine
 		public static bool quitRequested;
 
 		// Answers AndroidJavaObject.Call(method, args) on the plugins' Java object; the result is
-		// returned by Call<T> when it is a T. Null: every call does nothing and answers default(T).
+		// returned by Call<T> when it is a T. By default the stand-in of the plugins' Android side.
 		public static Func<string, object[], object> androidPlugin = AndroidPlugins.Answer;
 
 		// The folder Resources.Load reads; by default "Resources" beside the program.
@@ -49,11 +50,22 @@ namespace UnityEngine
 			}
 		}
 
+		// Resources.Load(path) reads otherPath instead (a build's own settings prefab, as the start's
+		// "cn" runs the Chinese build); Reset forgets it.
+		public static void OverrideResource(string path, string otherPath)
+		{
+			ms_ResourceOverrides[path] = otherPath;
+			Resources.ClearCache();
+		}
+
+		internal static string ResourcePath(string path) => ms_ResourceOverrides.TryGetValue(path, out string other) ? other : path;
+
 		// Destroys every object (DontDestroyOnLoad ones too) and clears prefs, time, input,
-		// queued messages, loaded assets, the recorded level, URL and quit, and the log.
+		// queued messages, loaded assets and resource overrides, the recorded level, URL and quit, and the log.
 		public static void Reset()
 		{
 			EngineCore.Clear();
+			ms_ResourceOverrides.Clear();
 			Resources.ClearCache();
 			PlayerPrefs.DeleteAll();
 			Time.ms_Time = 0f;
@@ -107,6 +119,12 @@ namespace UnityEngine
 
 		// A tap on an NGUI button: OnClick goes to its scripts (UIButtonMessage sends its message).
 		public static void Press(GameObject button) => button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		// The key is released during the next frame (the device's back key is Escape).
+		public static void KeyUp(KeyCode key)
+		{
+			Input.ms_KeyUp = key;
+			Input.ms_KeyUpFrame = Time.ms_FrameCount + 1;
+		}
 		public static void SetTouches(params Touch[] touches) => Input.ms_Touches = touches == null ? new Touch[0] : (Touch[])touches.Clone();
 
 		// As the native plugins' UnitySendMessage: delivered on a later frame to the active
