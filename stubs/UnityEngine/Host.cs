@@ -60,10 +60,12 @@ namespace UnityEngine
 
 		internal static string ResourcePath(string path) => ms_ResourceOverrides.TryGetValue(path, out string other) ? other : path;
 
-		// Destroys every object (DontDestroyOnLoad ones too) and clears prefs, time, input,
-		// queued messages, loaded assets and resource overrides, the recorded level, URL and quit, and the log.
+		// Lets the requests in flight finish, then destroys every object (DontDestroyOnLoad ones too)
+		// and clears prefs, time, input, queued messages, loaded assets and resource overrides, the
+		// recorded level, URL and quit, and the log.
 		public static void Reset()
 		{
+			WWW.WaitForRequests();
 			EngineCore.Clear();
 			ms_ResourceOverrides.Clear();
 			Resources.ClearCache();
@@ -73,6 +75,7 @@ namespace UnityEngine
 			Time.ms_TimeScale = 1f;
 			Time.ms_FrameCount = 0;
 			Input.ms_Touches = new Touch[0];
+			Input.ms_KeyUpFrame = -1;
 			Input.multiTouchEnabled = true;
 			AudioListener.pause = false;
 			AudioListener.volume = 1f;

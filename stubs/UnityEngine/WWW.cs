@@ -99,7 +99,17 @@ namespace UnityEngine
 				m_IsDone = true;
 				return;
 			}
+			System.Threading.Interlocked.Increment(ref ms_InFlight);
 			Task.Run(() => Send(request));
+		}
+
+		static int ms_InFlight;
+
+		// Waits until the requests sent so far have been answered (at most the client's timeout),
+		// so none of them reaches the server after a reset.
+		internal static void WaitForRequests()
+		{
+			System.Threading.SpinWait.SpinUntil(() => System.Threading.Volatile.Read(ref ms_InFlight) == 0, TimeSpan.FromSeconds(30));
 		}
 
 		// Headers are passed on as given (no validation), content headers on the content.
@@ -137,6 +147,7 @@ namespace UnityEngine
 				request.Dispose();
 				m_IsDone = true;
 				m_Done.Set();
+				System.Threading.Interlocked.Decrement(ref ms_InFlight);
 			}
 		}
 	}
