@@ -53,8 +53,8 @@ public abstract class GameTest
 		m_Server.ClearRequests();
 	}
 
-	// The game keeps its singletons and cached objects in static fields; each test puts them back
-	// to the values they had after the classes' own initialisation.
+	// The game keeps its singletons, cached objects and flags in static fields; each test puts them
+	// back to the values they had after the classes' own initialisation.
 	static Dictionary<FieldInfo, object> ms_InitialStatics;
 
 	protected static void _ResetSingletons()
@@ -72,11 +72,7 @@ public abstract class GameTest
 				RuntimeHelpers.RunClassConstructor(type.TypeHandle);
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (field.IsLiteral || field.IsInitOnly || field.FieldType.IsValueType)
-					{
-						continue;
-					}
-					if (typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) || field.FieldType.Assembly == game)
+					if (!field.IsLiteral && !field.IsInitOnly)
 					{
 						ms_InitialStatics[field] = field.GetValue(null);
 					}

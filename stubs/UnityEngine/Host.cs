@@ -73,6 +73,7 @@ namespace UnityEngine
 			Time.ms_TimeScale = 1f;
 			Time.ms_FrameCount = 0;
 			Input.ms_Touches = new Touch[0];
+			Input.ms_KeyUpFrame = -1;
 			Input.multiTouchEnabled = true;
 			AudioListener.pause = false;
 			AudioListener.volume = 1f;
