@@ -13,8 +13,7 @@ public class RaceTests : GameTest
 	{
 		// The cars on the road are a static list of the game's that outlives a scene.
 		Car.carList.Clear();
-		// The reset of the singletons also drops the game's random generator; a new one, with a
-		// fixed seed so that each run places the traffic alike.
+		// The game's random generator with a fixed seed, so that each run places the traffic alike.
 		FieldInfo instance = typeof(CustomRandom).GetField("mInst", BindingFlags.Static | BindingFlags.NonPublic);
 		object random = Activator.CreateInstance(typeof(CustomRandom), true);
 		uint[] state = (uint[])typeof(CustomRandom).GetField("STATE", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(random);
