@@ -126,7 +126,7 @@ public class StartTests : GameTest
 		RunUntil(() => EngineHost.quitRequested);
 
 		Assert.Equal("Exit game", AndroidPlugins.Last("systemAlertDialog").args[0]);
-		Assert.Single(m_Server.RequestsTo("/user/auth/logout"));
+		RunUntil(() => m_Server.RequestsTo("/user/auth/logout").Count == 1);
 
 		EngineHost.UnitySendMessage("OSPlatformBehaviour", "OnRequestRestart", "Please restart");
 		PressPopup(PopUp.eButtonType.Done);
