@@ -71,4 +71,87 @@ public static class ModesScene
 		go.SetActive(true);
 		return menu;
 	}
+
+	// The versus tab as the lobby holds it: MainMenu with its menu clones (keyed by name as its
+	// Create does), the rank view port with its RankManager, the car view port with the ready
+	// button, and the tab's own VersusMain wired by MainMenu.SettingVersusMain.
+	public static VersusMain Versus(GameObject panel)
+	{
+		MainMenu menu = Menu(panel);
+		menu.returnButton = Add<UIButton>(menu.gameObject, "ReturnButton");
+		menu.returnSprite = Add<UISprite>(menu.returnButton.gameObject, "ReturnSprite");
+		menu.checkBox = new UICheckbox[(int)CRSystem.eSelectMenu.MAX_COUNT_SELECT_MENU];
+		for (int i = 0; i < menu.checkBox.Length; ++i)
+		{
+			menu.checkBox[i] = Add<UICheckbox>(menu.gameObject, ((CRSystem.eSelectMenu)i).ToString() + "Check");
+		}
+
+		GameObject carObject = Child(panel, "ViewPortCar");
+		carObject.SetActive(false);
+		carObject.AddComponent<AudioSource>();
+		ViewPortCar car = carObject.AddComponent<ViewPortCar>();
+		car.gameStartButton = Add<UIButton>(carObject, "GameStart");
+		ViewPortCarGameReadyButton ready = car.gameStartButton.gameObject.AddComponent<ViewPortCarGameReadyButton>();
+		ready.m_ItemLabel = Add<UILabel>(car.gameStartButton.gameObject, "Item_Label");
+		ready.m_TireCountLabel = Add<UILabel>(car.gameStartButton.gameObject, "TireCount_Label");
+		ready.m_NormalModeMsgLabel = Add<UILabel>(car.gameStartButton.gameObject, "NormalMode_Label");
+		ready.m_VersusModeMsgLabel1 = Add<UILabel>(car.gameStartButton.gameObject, "VersusMode_Label1");
+		ready.m_VersusModeMsgLabel2 = Add<UILabel>(car.gameStartButton.gameObject, "VersusMode_Label2");
+		ready.m_VersusModeBg = Add<UISprite>(car.gameStartButton.gameObject, "VersusMode_Bg");
+		GameObject tires = Child(panel, "TireBoard");
+		tires.SetActive(false);
+		car.tireBoard = tires.AddComponent<TireBoard>();
+		car.tireBoard.sprite = new UISprite[6];
+		for (int i = 0; i < 6; ++i)
+		{
+			car.tireBoard.sprite[i] = Add<UISprite>(tires, "Tire_" + (i + 1));
+		}
+		car.tireBoard.timeLabel = Add<UILabel>(tires, "Time_Label");
+		car.mainMenu = menu;
+		car.panel = Add<UIPanel>(carObject, "CarPanel");
+		car.viewPortCamera = Child(carObject, "ViewPortCamera");
+		car.viewPort = car.viewPortCamera.AddComponent<UIViewport>();
+		car.viewPortPos = new Transform[] { Child(carObject, "Lobby_TopLeft").transform, Child(carObject, "Lobby_BottomRight").transform,
+			Child(carObject, "MyCarRoom_TopLeft").transform, Child(carObject, "MyCarRoom_BottomRight").transform };
+		car.classText = Add<UILabel>(carObject, "Class_Label");
+		car.classText_biggerTxt = Add<UILabel>(carObject, "ClassBig_Label");
+		car.lockSprite = Child(carObject, "Lock");
+		menu.tireBoard = car.tireBoard;
+		carObject.SetActive(true);
+
+		GameObject rankObject = Child(panel, "ViewPortRank");
+		rankObject.SetActive(false);
+		ViewPortRank rank = rankObject.AddComponent<ViewPortRank>();
+		rank.loadingMark = Add<Loading>(rankObject, "LoadingMark");
+		rank.loadingMark.sprite = Add<UISprite>(rank.loadingMark.gameObject, "Spinner");
+		GameObject managerObject = Child(rankObject, "RankManager");
+		managerObject.AddComponent<UIPanel>();
+		managerObject.AddComponent<UIDraggablePanel>();
+		rank.rankManager = managerObject.AddComponent<RankManager>();
+		rank.rankManager.scrollBar = Add<UIScrollBar>(rankObject, "ScrollBar");
+		rank.rankManager.scrollBar.foreground = Add<UISprite>(rank.rankManager.scrollBar.gameObject, "Foreground");
+		rank.rankManager.viewPortCar = car;
+		rankObject.SetActive(true);
+		menu.viewPortCar = car;
+		menu.viewPortRank = rank;
+
+		VersusMain versus = ((GameObject)Object.Instantiate(Resources.Load("UI/Prefabs/VersusMain"))).GetComponent<VersusMain>();
+		versus.name = "VersusMain";
+		versus.transform.parent = panel.transform;
+		GameObject garage = Child(panel, "MyCarHouseMain");
+		garage.SetActive(false);
+		System.Collections.Hashtable clones = (System.Collections.Hashtable)typeof(Generic_MainMenu)
+			.GetField("hashGameObject", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(menu);
+		clones["MainRankRoot"] = Child(panel, "MainRankRoot");
+		clones["VersusMain"] = versus.gameObject;
+		clones["MyCarHouseMain"] = garage;
+		menu.SendMessage("SettingVersusMain");
+		// The versus tab is open: MainMenu.VisibleMenu shows its clone, whose Visible shows the two
+		// view ports (and sends the list request, which the test makes).
+		menu.currentMenu = CRSystem.eSelectMenu.VersusMain;
+		versus.gameObject.SetActive(true);
+		NGUITools.SetActive(rankObject, true);
+		NGUITools.SetActive(carObject, true);
+		return versus;
+	}
 }

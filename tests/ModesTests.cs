@@ -318,4 +318,54 @@ public class ModesTests : GameTest
 		Assert.Equal("Model car", won.unitLabel[0].text);
 		Assert.Equal("GlobalRanking_Gotya_ProductReceive", won.unitLabel[1].text);
 	}
+
+	[Fact]
+	public void VersusListGiveUpRefusalAcceptIntroAndRace()
+	{
+		ModesScene.SignIn();
+		VersusMain versus = ModesScene.Versus(ModesScene.Lobby());
+		RankManager rows = versus.viewPortRank.rankManager;
+
+		// The versus tab asks for the list; the rows show each match's state.
+		Generic_HTTP.GetVersusList(versus.gameObject, new Generic_HTTP.OnRequest(HTTP_Recv.instance.WaitForGetVersusList));
+		RunUntil(() => rows.GetComponentsInChildren<RankUnit>().Length == 4);
+		RankUnit challenge = System.Array.Find(rows.GetComponentsInChildren<RankUnit>(), x => x.versusData.matchNo == 1);
+		Assert.Equal("VersusOk", challenge.matchResultLabel.text);
+		Assert.Equal("Joon", challenge.nameLabel.text);
+
+		// Sora's challenge is given up and further challenges are refused (no screen sends these).
+		Generic_HTTP.VersusGiveUp(versus.gameObject, HTTP_Recv.instance.WaitForVersusGiveUp, 4);
+		Generic_HTTP.VersusAble(versus.gameObject, HTTP_Recv.instance.WaitForVersusAble, false);
+		RunUntil(() => m_Server.RequestsTo("/setting/versus/allow").Count == 1 && m_Server.RequestsTo("/play/versus/giveup").Count == 1);
+		RunUntil(() => m_Server.FindAccount(1001L).versusAllow == false);
+		Generic_HTTP.GetVersusList(versus.gameObject, new Generic_HTTP.OnRequest(HTTP_Recv.instance.WaitForGetVersusList));
+		RunUntil(() => m_Server.RequestsTo("/play/versus/list").Count == 2 && CRSystem.instance.GetMatchVersusData(4).matchResult == "004");
+		RunUntil(() => System.Array.Exists(rows.GetComponentsInChildren<RankUnit>(), x => x.matchResultLabel.text == "VersusSelfGiveUp"));
+
+		// Accepting Joon's challenge sets up the match and goes to the garage.
+		challenge = System.Array.Find(rows.GetComponentsInChildren<RankUnit>(), x => x.versusData.matchNo == 1);
+		EngineHost.Press(challenge.versusMatchButton.gameObject);
+		Assert.Equal(CRSystem.ePlayMode.VersusPlay, CRSystem.instance.playMode);
+		Assert.Equal(1002L, CRSystem.instance.versusAccountSeq);
+		Assert.Equal(1L, CRSystem.instance.versusMatchNo);
+		Assert.Equal("BTVSModeMain", versus.mainMenu.returnSprite.spriteName);
+
+		// The garage (its Visible shows the car view port) starts: the versus intro, then the race.
+		NGUITools.SetActive(versus.viewPortCar.gameObject, true);
+		versus.viewPortCar.OnStart();
+		VersusResult intro = GameObject.FindGameObjectWithTag("Popup").GetComponentInChildren<VersusResult>();
+		Assert.Equal("VersusIntro", intro.label[0].text);
+		Assert.Equal("Joon", intro.otherInfo.nickNameLabel.text);
+		RunUntil(() => EngineHost.loadedLevel == "Game");
+
+		// The race's end reports the match's numbers.
+		Player.instance.itemUseList = new System.Text.StringBuilder();
+		typeof(Player).GetField("changeCamera", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+			.SetValue(Player.instance, ModesScene.Add<ChangeCamera>(null, "Camera_Checkbox"));
+		Player.instance.SendMessage("SendGameEnd");
+		RunUntil(() => m_Server.RequestsTo("/play/game/finish").Count == 1);
+		JsonNode finish = m_Server.RequestsTo("/play/game/finish")[0].body["gameFinishReq"];
+		Assert.Equal(1002L, (long)finish["versusAccountSeq"]);
+		Assert.Equal(1L, (long)finish["matchNo"]);
+	}
 }
