@@ -368,4 +368,44 @@ public class ModesTests : GameTest
 		Assert.Equal(1002L, (long)finish["versusAccountSeq"]);
 		Assert.Equal(1L, (long)finish["matchNo"]);
 	}
+
+	[Fact]
+	public void VersusResultRewardsTheWinnerAndTheLoser()
+	{
+		ModesScene.SignIn();
+		VersusMain versus = ModesScene.Versus(ModesScene.Lobby());
+		RankManager rows = versus.viewPortRank.rankManager;
+		GameObject popups = GameObject.FindGameObjectWithTag("Popup");
+		Generic_HTTP.GetVersusList(versus.gameObject, new Generic_HTTP.OnRequest(HTTP_Recv.instance.WaitForGetVersusList));
+		RunUntil(() => rows.GetComponentsInChildren<RankUnit>().Length == 4);
+
+		// Mina beat Sora: the result shows the win, the row goes, the reward is claimed by hand.
+		RankUnit won = System.Array.Find(rows.GetComponentsInChildren<RankUnit>(), x => x.versusData.matchNo == 2);
+		Assert.Equal("VersusResult", won.matchResultLabel.text);
+		EngineHost.Press(won.versusMatchButton.gameObject);
+		VersusResult result = popups.GetComponentInChildren<VersusResult>();
+		Assert.Equal("VSModeVictory", result.myInfo.resultSprite.spriteName);
+		Assert.Equal(3, rows.GetComponentsInChildren<RankUnit>().Length);
+		EngineHost.Press(result.button[(int)VersusResult.eButtonType.Reward].gameObject);
+		RunUntil(() => popups.GetComponentInChildren<VersusReward>() != null);
+		VersusReward reward = popups.GetComponentInChildren<VersusReward>();
+		Assert.Equal("12500", reward.myGold.text);
+		Assert.Equal(12500L, CRSystem.instance.myMoney);
+		Assert.Null(CRSystem.instance.GetMatchVersusData(2));
+		RunUntil(() => _GameLogs(9).Count == 1);
+		EngineHost.Press(reward.okButton.gameObject);
+		Assert.Null(popups.GetComponentInChildren<VersusReward>());
+
+		// Mina lost to Joon: the loser's share is asked for at once.
+		RankUnit lost = System.Array.Find(rows.GetComponentsInChildren<RankUnit>(), x => x.versusData.matchNo == 3);
+		EngineHost.Press(lost.versusMatchButton.gameObject);
+		result = popups.GetComponentInChildren<VersusResult>();
+		Assert.Equal("VersusLose", result.label[0].text);
+		RunUntil(() => CRSystem.instance.GetMatchVersusData(3) == null);
+		Assert.Equal(2, m_Server.RequestsTo("/play/versus/reward").Count);
+		Assert.Equal(3L, (long)m_Server.RequestsTo("/play/versus/reward")[1].body["versusReq"]["matchNo"]);
+		Assert.Equal(12500L, m_Server.FindAccount(1001L).gold);
+		EngineHost.Press(result.button[(int)VersusResult.eButtonType.Ok].gameObject);
+		Assert.Null(popups.GetComponentInChildren<VersusResult>());
+	}
 }
