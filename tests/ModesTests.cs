@@ -34,7 +34,8 @@ public class ModesTests : GameTest
 		menu.SendMessage("OpenReview");
 		RunUntil(() => EngineHost.openedUrl != null);
 		Assert.Single(m_Server.RequestsTo("/event/review/complete"));
-		Assert.Equal(m_Server.FindAccount(1001L).gold, CRSystem.instance.myMoney);
+		Assert.Equal(15000L, CRSystem.instance.myMoney);
+		Assert.StartsWith("market://", EngineHost.openedUrl);
 
 		// The turbo-charter query (no caller in the game) reads the server's first dummy.
 		NetQuery.EventFriendInfo turbo = new NetQuery.EventFriendInfo();
