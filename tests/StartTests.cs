@@ -126,7 +126,6 @@ public class StartTests : GameTest
 		RunUntil(() => EngineHost.quitRequested);
 
 		Assert.Equal("Exit game", AndroidPlugins.Last("systemAlertDialog").args[0]);
-		// The logout is on its way while the game quits.
 		RunUntil(() => m_Server.RequestsTo("/user/auth/logout").Count == 1);
 
 		EngineHost.UnitySendMessage("OSPlatformBehaviour", "OnRequestRestart", "Please restart");

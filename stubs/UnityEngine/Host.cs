@@ -60,12 +60,10 @@ namespace UnityEngine
 
 		internal static string ResourcePath(string path) => ms_ResourceOverrides.TryGetValue(path, out string other) ? other : path;
 
-		// Lets the requests in flight finish, then destroys every object (DontDestroyOnLoad ones too)
-		// and clears prefs, time, input, queued messages, loaded assets and resource overrides, the
-		// recorded level, URL and quit, and the log.
+		// Destroys every object (DontDestroyOnLoad ones too) and clears prefs, time, input,
+		// queued messages, loaded assets and resource overrides, the recorded level, URL and quit, and the log.
 		public static void Reset()
 		{
-			WWW.WaitForRequests();
 			EngineCore.Clear();
 			ms_ResourceOverrides.Clear();
 			Resources.ClearCache();
