@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -29,14 +28,11 @@ namespace UnityEngine
 			Timeout = TimeSpan.FromSeconds(30),
 		};
 
-		// The requests not yet answered: a frame lasts its real time while one is in flight.
-		static readonly object ms_InFlightLock = new object();
-		static int ms_InFlight;
-
 		readonly string m_Url;
 		byte[] m_Bytes = new byte[0];
 		string m_Error;
 		volatile bool m_IsDone;
+		readonly System.Threading.ManualResetEventSlim m_Done = new System.Threading.ManualResetEventSlim(false);
 		Texture2D m_Texture;
 
 		public WWW(string url)
@@ -58,6 +54,10 @@ namespace UnityEngine
 		}
 
 		public bool isDone => m_IsDone;
+
+		// A frame of the real engine lasts a while: a coroutine waiting on the request gives it up
+		// to one frame's real time (1/30 s) to finish before the frame goes on.
+		internal void WaitOneFrame() => m_Done.Wait(33);
 
 		// Null on a 2xx reply; the status ("404 Not Found") or the failure's message otherwise.
 		public string error => m_IsDone ? m_Error : null;
@@ -99,23 +99,7 @@ namespace UnityEngine
 				m_IsDone = true;
 				return;
 			}
-			lock (ms_InFlightLock)
-			{
-				ms_InFlight++;
-			}
 			Task.Run(() => Send(request));
-		}
-
-		// Waits up to the given time for the requests in flight to be answered.
-		internal static void WaitForReplies(int milliseconds)
-		{
-			lock (ms_InFlightLock)
-			{
-				if (ms_InFlight > 0)
-				{
-					Monitor.Wait(ms_InFlightLock, milliseconds);
-				}
-			}
 		}
 
 		// Headers are passed on as given (no validation), content headers on the content.
@@ -151,12 +135,8 @@ namespace UnityEngine
 			finally
 			{
 				request.Dispose();
-				lock (ms_InFlightLock)
-				{
-					m_IsDone = true;
-					ms_InFlight--;
-					Monitor.PulseAll(ms_InFlightLock);
-				}
+				m_IsDone = true;
+				m_Done.Set();
 			}
 		}
 	}
