@@ -198,19 +198,15 @@ public class GarageTests : GameTest
 		Assert.Equal("Tuning", _Label(garage, "Upgrade_Label"));
 		Assert.Equal("A", m_Server.FindAccount(1001).cars[1].carClass);
 
-		// The event sale's class package buys a car at class S for trophies.
+		// The event sale's class package buys class S for trophies.
 		EngineHost.Press(_Child(garage, "EventCar"));
 		EngineHost.Frame();
-		EventSale sale = (EventSale)Object.FindObjectOfType(typeof(EventSale));
-		EngineHost.Press(sale.transform.Find("LeftArrow").gameObject);
-		EngineHost.Press(sale.transform.Find("Page_2/Package9").gameObject);
+		EngineHost.Press(((EventSale)Object.FindObjectOfType(typeof(EventSale))).transform.Find("Page_0/Package10").gameObject);
 		PressPopup(PopUp.eButtonType.Ok);
-		CarDynamicData mclaren = CarInfoManager.instance.GetCarDataByName("McLaren");
-		RunUntil(() => mclaren.isHaveCar);
+		RunUntil(() => falcon.userCarClassType == CRSystem.eCarClassType.S);
 		Assert.Equal("S", m_Server.RequestsTo("/shop/car/buyClass")[0].body["shopReq"]["carClass"].GetValue<string>());
-		Assert.Equal(CRSystem.eCarClassType.S, mclaren.userCarClassType);
 		Assert.Equal(20, CRSystem.instance.myTrophy);
-		Assert.Equal("McLaren", garage.viewPortCar.currentCarName);
+		Assert.Equal("S", m_Server.FindAccount(1001).cars[1].carClass);
 	}
 
 	[Fact]
