@@ -58,14 +58,19 @@ public class RaceTests : GameTest
 		CRSystem.instance.UpdateServerData(HTTP_Recv.instance.GetRecvData("HTTP_GameStart") as HTTP_GameStart, car);
 		command.DestroyInstance();
 
-		// The tutorials each freeze the race once; these runs have seen them.
+		_SeenTutorials();
+		Application.LoadLevel("Game");
+		EngineHost.Frame();
+		return RaceScene.Build();
+	}
+
+	// The tutorials each freeze the race once; these runs have seen them.
+	static void _SeenTutorials()
+	{
 		foreach (string key in new[] { "PTTutorial1", "PTTutorial2", "PTTutorial3", "PTTutorial4", "PTTutorial5", "PTTutorial7", "PTTutorial8" })
 		{
 			PlayerPrefs.SetInt(key, 1);
 		}
-		Application.LoadLevel("Game");
-		EngineHost.Frame();
-		return RaceScene.Build();
 	}
 
 	// The race set up, the countdown run to the start.
@@ -122,7 +127,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void GuestFromTheTitleGetsItsCarOnTheRoad()
+	public void GuestRaceFromTheTitleSetsUpTheCarAndEndsWithTheJoinPopup()
 	{
 		// A guest plays from the title: confirmed, the race level loads with the guest's car.
 		Title title = TitleScene.Build();
@@ -132,6 +137,7 @@ public class RaceTests : GameTest
 		RunUntil(() => EngineHost.loadedLevel == "Game", 100);
 		EngineHost.Frame();
 		Assert.True(CRSystem.instance.isGuestLogin);
+		_SeenTutorials();
 		RaceScene.Build();
 		EngineHost.Frame();
 
@@ -150,6 +156,17 @@ public class RaceTests : GameTest
 			Assert.NotEqual(0, car.currentLine);
 			Assert.InRange(car.transform.localPosition.z, 0f, 65f);
 		}
+
+		// At the end a guest gets the join popup instead of a report; "later" offers another play
+		// or the title.
+		RunUntil(() => player.isGameStart, 120);
+		player.curOil = 0.1f;
+		RunUntil(() => GuestLoginEndGameMessagePopup.ms_Instance != null, 600);
+		Assert.Empty(m_Server.RequestsTo("/play/game/finish"));
+		EngineHost.Press(GuestLoginEndGameMessagePopup.ms_Instance.transform.Find("After").gameObject);
+		Assert.Equal("GuestLoginMessage", PopUp.GetCurrentPopUp().key);
+		PressPopup(PopUp.eButtonType.Cancel);
+		Assert.Equal("Title", EngineHost.loadedLevel);
 	}
 
 	[Fact]
