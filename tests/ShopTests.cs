@@ -131,35 +131,43 @@ public class ShopTests : GameTest
 		Assert.NotNull(GoldMain.getThis);
 	}
 
-	// The garage's event sale sells a tire package for gold; the lobby's first-buy and rebuy offers
-	// go to the store, which answers unpaid: nothing is granted and each offer closes.
+	// The garage's event sale: a tire package for gold, a gotya car for trophies, a class-up the
+	// trophies no longer cover (the server refuses, the trophy shop is offered). The lobby's
+	// first-buy and rebuy offers go to the store, which answers unpaid: nothing is granted. Played
+	// by the friend who holds enough trophies for the gotya.
 	[Fact]
-	public void EventSalePackageAndTheFirstBuyAndRebuyOffers()
+	public void EventSaleOffersAndTheFirstBuyAndRebuyOffers()
 	{
+		AndroidPlugins.signInUserId = "10000003";
 		ShopScene scene = ShopScene.SignInAndBuild();
 		MyCarHouseMain garage = scene.BuildGarage();
 		GameObject popupRoot = GameObject.FindGameObjectWithTag("Popup");
 
-		EngineHost.Press(garage.eventCarBtn.gameObject);
-		EventSale sale = popupRoot.GetComponentInChildren<EventSale>();
-		EngineHost.Frame();
+		EventSale sale = _OpenEventSale(garage);
 		EngineHost.Press(_Find(sale, "RightArrow"));
 		EngineHost.Press(_Find(sale, "Page_1/Package7"));
 		PressPopup(PopUp.eButtonType.Ok);
 		_WaitForReply("/shop/package/buy");
 		Assert.Equal(7, (int)m_Server.RequestsTo("/shop/package/buy")[0].body["shopReq"]["packageNo"]);
-		Assert.Equal(12000 - 5000, CRSystem.instance.myMoney);
-		Assert.Equal("7000", scene.moneyInfo.label[0].text);
-		Assert.Equal(5 + 5, m_Server.FindAccount(1001).tires);
+		Assert.Equal(45000 - 5000, CRSystem.instance.myMoney);
+		Assert.Equal("40000", scene.moneyInfo.label[0].text);
 		Assert.Equal("BuyComplete", PopUp.GetCurrentPopUp().key);
 		RunUntil(() => sale == null);
 		PressPopup(PopUp.eButtonType.Done);
 
-		// A class-up sale costs more trophies than the player holds: the server refuses and the
-		// sale offers the trophy shop instead.
-		EngineHost.Press(garage.eventCarBtn.gameObject);
-		sale = popupRoot.GetComponentInChildren<EventSale>();
-		EngineHost.Frame();
+		sale = _OpenEventSale(garage);
+		EngineHost.Press(_Find(sale, "LeftArrow"));
+		EngineHost.Press(_Find(sale, "Page_2/GotYaCyclone"));
+		PressPopup(PopUp.eButtonType.Ok);
+		_WaitForReply("/shop/car/gacha");
+		System.Text.Json.Nodes.JsonNode gotya = m_Server.RequestsTo("/shop/car/gacha")[0].body["shopReq"];
+		Assert.Equal(13, (int)gotya["carNo"]);
+		Assert.False((bool)gotya["retry"]);
+		Assert.Equal(80 - 60, CRSystem.instance.myTrophy);
+		Assert.True(CarInfoManager.instance.GetCarDataByName("Cyclone").isHaveCar);
+		Assert.Equal(m_Server.FindAccount(1003).FindCarByNo(13).carClass + " class", GotYaResult.get.m_lbCarClass.text);
+
+		sale = _OpenEventSale(garage);
 		EngineHost.Press(_Find(sale, "LeftArrow"));
 		EngineHost.Press(_Find(sale, "Page_2/Package9"));
 		PressPopup(PopUp.eButtonType.Ok);
@@ -188,8 +196,17 @@ public class ShopTests : GameTest
 		PressPopup(PopUp.eButtonType.Done);
 		RunUntil(() => popupRoot.GetComponentInChildren<BuyUserRebuy>() == null);
 		Assert.Null(Loading.currentLoading);
-		Assert.Equal(30, CRSystem.instance.myTrophy);
-		Assert.Equal(30, m_Server.FindAccount(1001).trophies);
+		Assert.Equal(20, CRSystem.instance.myTrophy);
+		Assert.Equal(20, m_Server.FindAccount(1003).trophies);
+	}
+
+	// The garage's event-car button opens the sale; its pages show on its first frame.
+	static EventSale _OpenEventSale(MyCarHouseMain garage)
+	{
+		EngineHost.Press(garage.eventCarBtn.gameObject);
+		EventSale sale = GameObject.FindGameObjectWithTag("Popup").GetComponentInChildren<EventSale>();
+		EngineHost.Frame();
+		return sale;
 	}
 
 	// The Character tab lists the drivers the title loaded; the player picks an owned one, buys
