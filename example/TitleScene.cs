@@ -1,4 +1,5 @@
 using UnityEngine;
+using static SceneObjects;
 
 /// <summary>
 /// The objects of the first scene, "Title", as the scene holds them: the UI root with its camera
@@ -8,26 +9,32 @@ using UnityEngine;
 /// </summary>
 public static class TitleScene
 {
-	static GameObject _Child(GameObject parent, string name)
+	/// <summary>
+	/// The title's "touch the screen" and copyright phases, each with its label, and the title
+	/// animation with its sound, under titleObject (Title and Title_cn hold them alike).
+	/// </summary>
+	public static void BuildTitleParts(GameObject titleObject, out TitlePhase touchScreen, out TitlePhase copyright, out TitleAnimSequence titleAnim)
 	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
+		touchScreen = Add<TitlePhase>(titleObject, "TouchScreen");
+		Add<UILabel>(touchScreen.gameObject, "TouchScreenLabel");
+		copyright = Add<TitlePhase>(titleObject, "Copyright");
+		Add<UILabel>(copyright.gameObject, "CopyrightLabel");
+		titleAnim = Add<TitleAnimSequence>(titleObject, "TitleAnim");
+		titleAnim.gameObject.AddComponent<Animation>();
+		titleAnim.bgmSound = titleAnim.gameObject.AddComponent<AudioSource>();
 	}
 
-	static T _Add<T>(GameObject parent, string name) where T : Component
+	/// <summary>The Logo phase under panel, shown at the start, that hands over to next.</summary>
+	public static Logo BuildLogo(GameObject panel, TitlePhase next)
 	{
-		return _Child(parent, name).AddComponent<T>();
-	}
-
-	static UIButton _Button(GameObject parent, string name, GameObject target, string functionName)
-	{
-		UIButton button = _Add<UIButton>(parent, name);
-		UIButtonMessage message = button.gameObject.AddComponent<UIButtonMessage>();
-		message.target = target;
-		message.functionName = functionName;
-		_Add<UILabel>(button.gameObject, name + "Label");
-		return button;
+		GameObject logoObject = Child(panel, "Logo");
+		Logo logo = logoObject.AddComponent<Logo>();
+		logo.isShowWhenStart = true;
+		logo.nextObject = next;
+		logo.bg = Add<UISprite>(logoObject, "LogoBg");
+		logo.logo_Character = Add<Logo_Character>(logoObject, "Logo_Character");
+		logo.logo_Character.logo_Sound = logo.logo_Character.gameObject.AddComponent<AudioSource>();
+		return logo;
 	}
 
 	public static Title Build()
@@ -35,81 +42,61 @@ public static class TitleScene
 		GameObject scene = new GameObject("Title Scene");
 		scene.SetActive(false);
 
-		GameObject startup = _Child(scene, "StartupGameObject");
+		GameObject startup = Child(scene, "StartupGameObject");
 		startup.AddComponent<StartupGameObject>();
 
-		GameObject uiRoot = _Child(scene, "UI Root");
-		uiRoot.AddComponent<UIRoot>();
-		GameObject cameraObject = _Child(uiRoot, "Camera");
-		cameraObject.AddComponent<Camera>();
-		GameObject panel = _Child(cameraObject, "Panel");
-		panel.AddComponent<UIPanel>();
+		GameObject panel = RootPanel(scene);
+		GameObject cameraObject = panel.transform.parent.gameObject;
 
-		GameObject popup = _Child(panel, "Popup");
-		popup.tag = "Popup";
-
-		GameObject titleObject = _Child(panel, "Title");
+		GameObject titleObject = Child(panel, "Title");
 		Title title = titleObject.AddComponent<Title>();
-		title.bg = _Add<UISprite>(titleObject, "Bg");
-		title.titleBg = _Add<UISprite>(titleObject, "TitleBg");
-		title.version = _Add<UILabel>(titleObject, "Version");
-		title.touchScreenObject = _Add<TitlePhase>(titleObject, "TouchScreen");
-		_Add<UILabel>(title.touchScreenObject.gameObject, "TouchScreenLabel");
-		title.copyrightLabel = _Add<TitlePhase>(titleObject, "Copyright");
-		_Add<UILabel>(title.copyrightLabel.gameObject, "CopyrightLabel");
+		title.bg = Add<UISprite>(titleObject, "Bg");
+		title.titleBg = Add<UISprite>(titleObject, "TitleBg");
+		title.version = Add<UILabel>(titleObject, "Version");
+		BuildTitleParts(titleObject, out title.touchScreenObject, out title.copyrightLabel, out title.titleAnimSeq);
 
-		title.titleAnimSeq = _Add<TitleAnimSequence>(titleObject, "TitleAnim");
-		title.titleAnimSeq.gameObject.AddComponent<Animation>();
-		title.titleAnimSeq.bgmSound = title.titleAnimSeq.gameObject.AddComponent<AudioSource>();
+		title.contentsGauge = Add<ContentsGauge>(titleObject, "ContentsGauge");
+		title.contentsGauge.increaseBar = Add<UIScrollBar>(title.contentsGauge.gameObject, "Bar");
+		title.contentsGauge.gaugeText = Add<UILabel>(title.contentsGauge.gameObject, "GaugeText");
 
-		title.contentsGauge = _Add<ContentsGauge>(titleObject, "ContentsGauge");
-		title.contentsGauge.increaseBar = _Add<UIScrollBar>(title.contentsGauge.gameObject, "Bar");
-		title.contentsGauge.gaugeText = _Add<UILabel>(title.contentsGauge.gameObject, "GaugeText");
-
-		title.m_GuestPlayButton = _Button(titleObject, "GuestPlay", titleObject, "OnClickGuestPlay");
-		title.m_SocialPlayButton = _Button(titleObject, "SocialPlay", titleObject, "OnClickSocialPlay");
-		title.m_SocialLoginButton = _Button(titleObject, "SocialLogin", titleObject, "OnClickSocialLoginButton");
+		title.m_GuestPlayButton = LabeledButton(titleObject, "GuestPlay", titleObject, "OnClickGuestPlay");
+		title.m_SocialPlayButton = LabeledButton(titleObject, "SocialPlay", titleObject, "OnClickSocialPlay");
+		title.m_SocialLoginButton = LabeledButton(titleObject, "SocialLogin", titleObject, "OnClickSocialLoginButton");
 		// The title shows the play and sign-in buttons when their step comes.
 		title.m_SocialPlayButton.gameObject.SetActive(false);
 		title.m_SocialLoginButton.gameObject.SetActive(false);
 
 		// The terms dialog sits right under the camera, which places its web views.
-		Terms terms = _Add<Terms>(cameraObject, "Terms");
-		terms.checkButton1 = _Add<UICheckbox>(terms.gameObject, "Check1");
+		Terms terms = Add<Terms>(cameraObject, "Terms");
+		terms.checkButton1 = Add<UICheckbox>(terms.gameObject, "Check1");
 		terms.checkButton1.eventReceiver = terms.gameObject;
 		terms.checkButton1.functionName = "OnCheck1";
-		terms.checkButton2 = _Add<UICheckbox>(terms.gameObject, "Check2");
+		terms.checkButton2 = Add<UICheckbox>(terms.gameObject, "Check2");
 		terms.checkButton2.eventReceiver = terms.gameObject;
 		terms.checkButton2.functionName = "OnCheck2";
-		terms.okButton = _Button(terms.gameObject, "TermsOk", terms.gameObject, "OnOkTerms");
-		terms.okMent1 = _Add<UILabel>(terms.gameObject, "OkMent1");
-		terms.okMent2 = _Add<UILabel>(terms.gameObject, "OkMent2");
-		terms.okButtonSprite = _Add<UISprite>(terms.gameObject, "OkSprite");
+		terms.okButton = LabeledButton(terms.gameObject, "TermsOk", terms.gameObject, "OnOkTerms");
+		terms.okMent1 = Add<UILabel>(terms.gameObject, "OkMent1");
+		terms.okMent2 = Add<UILabel>(terms.gameObject, "OkMent2");
+		terms.okButtonSprite = Add<UISprite>(terms.gameObject, "OkSprite");
 		terms.posObject = new GameObject[]
 		{
-			_Child(terms.gameObject, "Left"), _Child(terms.gameObject, "LeftBottom"),
-			_Child(terms.gameObject, "Right"), _Child(terms.gameObject, "RightBottom"),
+			Child(terms.gameObject, "Left"), Child(terms.gameObject, "LeftBottom"),
+			Child(terms.gameObject, "Right"), Child(terms.gameObject, "RightBottom"),
 		};
 		terms.gameObject.SetActive(false);
 		title.m_AcceptTermsDialog = terms;
 
-		NoticeUrl notice = _Add<NoticeUrl>(panel, "NoticeUrl");
+		NoticeUrl notice = Add<NoticeUrl>(panel, "NoticeUrl");
 		notice.title = title;
-		notice.testLabel = _Add<UILabel>(notice.gameObject, "NoticeLabel");
-		notice.checkBox = _Add<UICheckbox>(notice.gameObject, "NoticeCheck");
-		notice.checkSprite = _Add<UISprite>(notice.gameObject, "NoticeCheckSprite");
-		notice.topLeft = _Child(notice.gameObject, "TopLeft");
-		notice.bottomRight = _Child(notice.gameObject, "BottomRight");
-		_Button(notice.gameObject, "NoticeExit", notice.gameObject, "OnExit");
+		notice.testLabel = Add<UILabel>(notice.gameObject, "NoticeLabel");
+		notice.checkBox = Add<UICheckbox>(notice.gameObject, "NoticeCheck");
+		notice.checkSprite = Add<UISprite>(notice.gameObject, "NoticeCheckSprite");
+		notice.topLeft = Child(notice.gameObject, "TopLeft");
+		notice.bottomRight = Child(notice.gameObject, "BottomRight");
+		LabeledButton(notice.gameObject, "NoticeExit", notice.gameObject, "OnExit");
 		title.noticeUrl = notice;
 
-		GameObject logoObject = _Child(panel, "Logo");
-		Logo logo = logoObject.AddComponent<Logo>();
-		logo.isShowWhenStart = true;
-		logo.nextObject = title;
-		logo.bg = _Add<UISprite>(logoObject, "LogoBg");
-		logo.logo_Character = _Add<Logo_Character>(logoObject, "Logo_Character");
-		logo.logo_Character.logo_Sound = logo.logo_Character.gameObject.AddComponent<AudioSource>();
+		BuildLogo(panel, title);
 
 		scene.SetActive(true);
 		return title;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static SceneObjects;
 
 /// <summary>
 /// The objects of the Lobby scene that the garage panel uses, as the scene holds them: the UI
@@ -8,99 +9,65 @@ using UnityEngine;
 /// </summary>
 public static class GarageScene
 {
-	static GameObject _Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T _Add<T>(GameObject parent, string name) where T : Component
-	{
-		return _Child(parent, name).AddComponent<T>();
-	}
-
-	static UILabel _Label(GameObject parent, string name, bool localize)
-	{
-		UILabel label = _Add<UILabel>(parent, name);
-		if (localize)
-		{
-			label.gameObject.AddComponent<UILocalize>();
-		}
-		return label;
-	}
-
 	public static MyCarHouseMain Build()
 	{
 		GameObject scene = new GameObject("Lobby Scene");
 		scene.SetActive(false);
 
-		GameObject uiRoot = _Child(scene, "UI Root");
-		uiRoot.AddComponent<UIRoot>();
-		GameObject cameraObject = _Child(uiRoot, "Camera");
-		cameraObject.AddComponent<Camera>();
-		GameObject panel = _Child(cameraObject, "Panel");
-		panel.AddComponent<UIPanel>();
-
-		GameObject popup = _Child(panel, "Popup");
-		popup.tag = "Popup";
+		GameObject panel = RootPanel(scene);
 
 		// The main menu waits in its Process phase: the lobby's start is not the garage's job.
-		MainMenu mainMenu = _Add<MainMenu>(panel, "MainMenu");
+		MainMenu mainMenu = Add<MainMenu>(panel, "MainMenu");
 		mainMenu.phase = PhaseComponent.ePhase.Process;
 		mainMenu.menuButton = new UIButton[0];
-		mainMenu.returnButton = _Add<UIButton>(mainMenu.gameObject, "Return");
-		mainMenu.returnSprite = _Add<UISprite>(mainMenu.gameObject, "ReturnSprite");
+		mainMenu.returnButton = Add<UIButton>(mainMenu.gameObject, "Return");
+		mainMenu.returnSprite = Add<UISprite>(mainMenu.gameObject, "ReturnSprite");
 
-		TitleMenu titleMenu = _Add<TitleMenu>(panel, "TitleMenu");
-		titleMenu.label = titleMenu.gameObject.AddComponent<LocalizePool>();
-		_Label(titleMenu.gameObject, "Title_Label", true);
-		_Label(titleMenu.gameObject, "Comment_Label", true);
-		titleMenu.clockSprite = _Add<UISprite>(titleMenu.gameObject, "Clock");
+		TitleMenu titleMenu = LobbyScene.BuildTitleMenu(panel);
 		titleMenu.mainMenu = mainMenu;
 
-		MoneyInfo moneyInfo = _Add<MoneyInfo>(panel, "MoneyInfo");
-		moneyInfo.label = new UILabel[] { _Label(moneyInfo.gameObject, "Money_Label", false), _Label(moneyInfo.gameObject, "Trophy_Label", false) };
-		moneyInfo.sprite = new UISprite[] { _Add<UISprite>(moneyInfo.gameObject, "Money"), _Add<UISprite>(moneyInfo.gameObject, "Trophy") };
-		moneyInfo.btnGold = _Add<UIButton>(moneyInfo.gameObject, "BuyGold");
-		moneyInfo.btnTrophy = _Add<UIButton>(moneyInfo.gameObject, "BuyTrophy");
+		MoneyInfo moneyInfo = Add<MoneyInfo>(panel, "MoneyInfo");
+		moneyInfo.label = new UILabel[] { Add<UILabel>(moneyInfo.gameObject, "Money_Label"), Add<UILabel>(moneyInfo.gameObject, "Trophy_Label") };
+		moneyInfo.sprite = new UISprite[] { Add<UISprite>(moneyInfo.gameObject, "Money"), Add<UISprite>(moneyInfo.gameObject, "Trophy") };
+		moneyInfo.btnGold = Add<UIButton>(moneyInfo.gameObject, "BuyGold");
+		moneyInfo.btnTrophy = Add<UIButton>(moneyInfo.gameObject, "BuyTrophy");
 
-		ViewPortRank viewPortRank = _Add<ViewPortRank>(panel, "ViewPortRank");
-		_Add<Loading>(viewPortRank.gameObject, "LoadingMark");
+		ViewPortRank viewPortRank = Add<ViewPortRank>(panel, "ViewPortRank");
+		Add<Loading>(viewPortRank.gameObject, "LoadingMark");
 
-		GameObject viewPortObject = _Child(panel, "ViewPortCar");
+		GameObject viewPortObject = Child(panel, "ViewPortCar");
 		ViewPortCar viewPortCar = viewPortObject.AddComponent<ViewPortCar>();
 		viewPortObject.AddComponent<AudioSource>();
-		viewPortCar.viewPort = _Add<UIViewport>(viewPortObject, "Viewport");
+		viewPortCar.viewPort = Add<UIViewport>(viewPortObject, "Viewport");
 		viewPortCar.viewPortPos = new Transform[]
 		{
-			_Child(viewPortObject, "Lobby_TopLeft").transform, _Child(viewPortObject, "Lobby_BottomRight").transform,
-			_Child(viewPortObject, "MyCarRoom_TopLeft").transform, _Child(viewPortObject, "MyCarRoom_BottomRight").transform,
+			Child(viewPortObject, "Lobby_TopLeft").transform, Child(viewPortObject, "Lobby_BottomRight").transform,
+			Child(viewPortObject, "MyCarRoom_TopLeft").transform, Child(viewPortObject, "MyCarRoom_BottomRight").transform,
 		};
-		viewPortCar.viewPortCamera = _Child(viewPortObject, "ViewPortCamera");
+		viewPortCar.viewPortCamera = Child(viewPortObject, "ViewPortCamera");
 		viewPortCar.viewPortCamera.AddComponent<Camera>();
-		viewPortCar.panel = _Add<UIPanel>(viewPortCar.viewPortCamera, "CarPanel");
-		viewPortCar.lockSprite = _Child(viewPortObject, "Lock");
-		viewPortCar.classText = _Label(viewPortObject, "ClassText", false);
-		viewPortCar.classText_biggerTxt = _Label(viewPortObject, "ClassBigText", false);
-		viewPortCar.startButtonSprite = _Add<UISprite>(viewPortObject, "StartSprite");
+		viewPortCar.panel = Add<UIPanel>(viewPortCar.viewPortCamera, "CarPanel");
+		viewPortCar.lockSprite = Child(viewPortObject, "Lock");
+		viewPortCar.classText = Add<UILabel>(viewPortObject, "ClassText");
+		viewPortCar.classText_biggerTxt = Add<UILabel>(viewPortObject, "ClassBigText");
+		viewPortCar.startButtonSprite = Add<UISprite>(viewPortObject, "StartSprite");
 		viewPortCar.mainMenu = mainMenu;
-		viewPortCar.gameStartButton = _Add<UIButton>(viewPortObject, "Ready");
+		viewPortCar.gameStartButton = Add<UIButton>(viewPortObject, "Ready");
 		ViewPortCarGameReadyButton ready = viewPortCar.gameStartButton.gameObject.AddComponent<ViewPortCarGameReadyButton>();
-		ready.m_ItemLabel = _Label(ready.gameObject, "Item", false);
-		ready.m_TireCountLabel = _Label(ready.gameObject, "TireCount", false);
-		ready.m_NormalModeMsgLabel = _Label(ready.gameObject, "NormalMsg", false);
-		ready.m_VersusModeMsgLabel1 = _Label(ready.gameObject, "VersusMsg1", false);
-		ready.m_VersusModeMsgLabel2 = _Label(ready.gameObject, "VersusMsg2", false);
-		ready.m_VersusModeBg = _Add<UISprite>(ready.gameObject, "VersusBg");
+		ready.m_ItemLabel = Add<UILabel>(ready.gameObject, "Item");
+		ready.m_TireCountLabel = Add<UILabel>(ready.gameObject, "TireCount");
+		ready.m_NormalModeMsgLabel = Add<UILabel>(ready.gameObject, "NormalMsg");
+		ready.m_VersusModeMsgLabel1 = Add<UILabel>(ready.gameObject, "VersusMsg1");
+		ready.m_VersusModeMsgLabel2 = Add<UILabel>(ready.gameObject, "VersusMsg2");
+		ready.m_VersusModeBg = Add<UISprite>(ready.gameObject, "VersusBg");
 
-		TireBoard tireBoard = _Add<TireBoard>(panel, "TireBoard");
+		TireBoard tireBoard = Add<TireBoard>(panel, "TireBoard");
 		tireBoard.sprite = new UISprite[6];
 		for (int i = 0; i < 6; ++i)
 		{
-			tireBoard.sprite[i] = _Add<UISprite>(tireBoard.gameObject, "Tire_" + (i + 1));
+			tireBoard.sprite[i] = Add<UISprite>(tireBoard.gameObject, "Tire_" + (i + 1));
 		}
-		tireBoard.timeLabel = _Label(tireBoard.gameObject, "Time", false);
+		tireBoard.timeLabel = Add<UILabel>(tireBoard.gameObject, "Time");
 		tireBoard.viewPortCar = viewPortCar;
 		viewPortCar.tireBoard = tireBoard;
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static SceneObjects;
 
 /// <summary>
 /// The objects of the "Lobby" scene, as the scene holds them: the UI root with its camera and
@@ -23,32 +24,18 @@ public static class LobbyScene
 		{ "OptionButton", "OnOption" },
 	};
 
-	static GameObject _Child(GameObject parent, string name)
+	/// <summary>
+	/// The title bar under panel, "TitleMenu" with its LocalizePool, the localized title and comment
+	/// labels and the clock (the garage's scene builds it alike).
+	/// </summary>
+	public static TitleMenu BuildTitleMenu(GameObject panel)
 	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T _Add<T>(GameObject parent, string name) where T : Component
-	{
-		return _Child(parent, name).AddComponent<T>();
-	}
-
-	static UIButton _Button(GameObject parent, string name, GameObject target, string functionName)
-	{
-		UIButton button = _Add<UIButton>(parent, name);
-		UIButtonMessage message = button.gameObject.AddComponent<UIButtonMessage>();
-		message.target = target;
-		message.functionName = functionName;
-		return button;
-	}
-
-	static UILabel _LocalizedLabel(GameObject parent, string name)
-	{
-		UILabel label = _Add<UILabel>(parent, name);
-		label.gameObject.AddComponent<UILocalize>();
-		return label;
+		TitleMenu titleMenu = Add<TitleMenu>(panel, "TitleMenu");
+		titleMenu.label = titleMenu.gameObject.AddComponent<LocalizePool>();
+		LocalizedLabel(titleMenu.gameObject, "Title_Label");
+		LocalizedLabel(titleMenu.gameObject, "Comment_Label");
+		titleMenu.clockSprite = Add<UISprite>(titleMenu.gameObject, "Clock");
+		return titleMenu;
 	}
 
 	/// <summary>Builds the lobby; MainMenu runs Create → StartUpLobbyScene → Init in its frames.</summary>
@@ -57,120 +44,108 @@ public static class LobbyScene
 		GameObject scene = new GameObject("Lobby Scene");
 		scene.SetActive(false);
 
-		GameObject uiRoot = _Child(scene, "UI Root");
-		uiRoot.AddComponent<UIRoot>();
-		GameObject cameraObject = _Child(uiRoot, "Camera");
-		cameraObject.AddComponent<Camera>();
-		GameObject panel = _Child(cameraObject, "Panel");
-		panel.AddComponent<UIPanel>();
-
-		GameObject popup = _Child(panel, "Popup");
-		popup.tag = "Popup";
+		GameObject panel = RootPanel(scene);
 
 		// Title and comment of the page.
-		TitleMenu titleMenu = _Add<TitleMenu>(panel, "TitleMenu");
-		titleMenu.label = titleMenu.gameObject.AddComponent<LocalizePool>();
-		_LocalizedLabel(titleMenu.gameObject, "Title_Label");
-		_LocalizedLabel(titleMenu.gameObject, "Comment_Label");
-		titleMenu.clockSprite = _Add<UISprite>(titleMenu.gameObject, "Clock");
-		titleMenu.background = _Child(titleMenu.gameObject, "Background");
+		TitleMenu titleMenu = BuildTitleMenu(panel);
+		titleMenu.background = Child(titleMenu.gameObject, "Background");
 
 		// Gold and trophies.
-		MoneyInfo moneyInfo = _Add<MoneyInfo>(panel, "MoneyInfo");
+		MoneyInfo moneyInfo = Add<MoneyInfo>(panel, "MoneyInfo");
 		moneyInfo.gameObject.tag = "MoneyInfo";
-		moneyInfo.label = new UILabel[] { _Add<UILabel>(moneyInfo.gameObject, "MoneyLabel"), _Add<UILabel>(moneyInfo.gameObject, "TrophyLabel") };
-		moneyInfo.sprite = new UISprite[] { _Add<UISprite>(moneyInfo.gameObject, "MoneySprite"), _Add<UISprite>(moneyInfo.gameObject, "TrophySprite") };
-		moneyInfo.btnGold = _Button(moneyInfo.gameObject, "BuyGold", moneyInfo.gameObject, "OnBuyGold");
-		moneyInfo.btnTrophy = _Button(moneyInfo.gameObject, "BuyTrophy", moneyInfo.gameObject, "OnBuyTrophy");
+		moneyInfo.label = new UILabel[] { Add<UILabel>(moneyInfo.gameObject, "MoneyLabel"), Add<UILabel>(moneyInfo.gameObject, "TrophyLabel") };
+		moneyInfo.sprite = new UISprite[] { Add<UISprite>(moneyInfo.gameObject, "MoneySprite"), Add<UISprite>(moneyInfo.gameObject, "TrophySprite") };
+		moneyInfo.btnGold = Button(moneyInfo.gameObject, "BuyGold", moneyInfo.gameObject, "OnBuyGold");
+		moneyInfo.btnTrophy = Button(moneyInfo.gameObject, "BuyTrophy", moneyInfo.gameObject, "OnBuyTrophy");
 
 		// The car view and the rank list.
-		GameObject viewPort = _Child(panel, "ViewPort");
-		GameObject carRoot = _Child(viewPort, "ViewPortCar_Root");
+		GameObject viewPort = Child(panel, "ViewPort");
+		GameObject carRoot = Child(viewPort, "ViewPortCar_Root");
 		ViewPortCar viewPortCar = carRoot.AddComponent<ViewPortCar>();
 		carRoot.AddComponent<AudioSource>();
-		viewPortCar.viewPort = _Add<UIViewport>(carRoot, "ViewPortCamera");
+		viewPortCar.viewPort = Add<UIViewport>(carRoot, "ViewPortCamera");
 		viewPortCar.viewPortCamera = viewPortCar.viewPort.gameObject;
 		viewPortCar.viewPortCamera.AddComponent<Camera>();
 		viewPortCar.viewPortPos = new Transform[]
 		{
-			_Child(carRoot, "LobbyTopLeft").transform, _Child(carRoot, "LobbyBottomRight").transform,
-			_Child(carRoot, "MyCarRoomTopLeft").transform, _Child(carRoot, "MyCarRoomBottomRight").transform,
+			Child(carRoot, "LobbyTopLeft").transform, Child(carRoot, "LobbyBottomRight").transform,
+			Child(carRoot, "MyCarRoomTopLeft").transform, Child(carRoot, "MyCarRoomBottomRight").transform,
 		};
-		viewPortCar.panel = _Add<UIPanel>(carRoot, "CarPanel");
-		viewPortCar.lockSprite = _Child(carRoot, "Lock");
-		viewPortCar.classText = _Add<UILabel>(carRoot, "ClassText");
-		viewPortCar.classText_biggerTxt = _Add<UILabel>(carRoot, "ClassTextBig");
-		viewPortCar.gameStartButton = _Button(carRoot, "GameStart", carRoot, "OnStart");
-		viewPortCar.startButtonSprite = _Add<UISprite>(viewPortCar.gameStartButton.gameObject, "StartSprite");
+		viewPortCar.panel = Add<UIPanel>(carRoot, "CarPanel");
+		viewPortCar.lockSprite = Child(carRoot, "Lock");
+		viewPortCar.classText = Add<UILabel>(carRoot, "ClassText");
+		viewPortCar.classText_biggerTxt = Add<UILabel>(carRoot, "ClassTextBig");
+		viewPortCar.gameStartButton = Button(carRoot, "GameStart", carRoot, "OnStart");
+		viewPortCar.startButtonSprite = Add<UISprite>(viewPortCar.gameStartButton.gameObject, "StartSprite");
 		ViewPortCarGameReadyButton ready = viewPortCar.gameStartButton.gameObject.AddComponent<ViewPortCarGameReadyButton>();
-		ready.m_ItemLabel = _Add<UILabel>(ready.gameObject, "ItemLabel");
-		ready.m_TireCountLabel = _Add<UILabel>(ready.gameObject, "TireCountLabel");
-		ready.m_NormalModeMsgLabel = _Add<UILabel>(ready.gameObject, "NormalMsg");
-		ready.m_VersusModeMsgLabel1 = _Add<UILabel>(ready.gameObject, "VersusMsg1");
-		ready.m_VersusModeMsgLabel2 = _Add<UILabel>(ready.gameObject, "VersusMsg2");
-		ready.m_VersusModeBg = _Add<UISprite>(ready.gameObject, "VersusBg");
+		ready.m_ItemLabel = Add<UILabel>(ready.gameObject, "ItemLabel");
+		ready.m_TireCountLabel = Add<UILabel>(ready.gameObject, "TireCountLabel");
+		ready.m_NormalModeMsgLabel = Add<UILabel>(ready.gameObject, "NormalMsg");
+		ready.m_VersusModeMsgLabel1 = Add<UILabel>(ready.gameObject, "VersusMsg1");
+		ready.m_VersusModeMsgLabel2 = Add<UILabel>(ready.gameObject, "VersusMsg2");
+		ready.m_VersusModeBg = Add<UISprite>(ready.gameObject, "VersusBg");
 
-		GameObject rankRoot = _Child(viewPort, "ViewPortRank_Root");
+		GameObject rankRoot = Child(viewPort, "ViewPortRank_Root");
 		ViewPortRank viewPortRank = rankRoot.AddComponent<ViewPortRank>();
-		viewPortRank.loadingMark = _Add<Loading>(rankRoot, "LoadingMark");
-		viewPortRank.loadingMark.sprite = _Add<UISprite>(viewPortRank.loadingMark.gameObject, "LoadingSprite");
-		_Add<UILabel>(viewPortRank.loadingMark.gameObject, "LoadingLabel");
-		GameObject rankCamera = _Child(rankRoot, "RankCamera");
-		GameObject rankList = _Child(rankCamera, "RankList");
+		viewPortRank.loadingMark = Add<Loading>(rankRoot, "LoadingMark");
+		viewPortRank.loadingMark.sprite = Add<UISprite>(viewPortRank.loadingMark.gameObject, "LoadingSprite");
+		Add<UILabel>(viewPortRank.loadingMark.gameObject, "LoadingLabel");
+		GameObject rankCamera = Child(rankRoot, "RankCamera");
+		GameObject rankList = Child(rankCamera, "RankList");
 		rankList.AddComponent<UIPanel>();
 		rankList.AddComponent<UIDraggablePanel>();
 		RankManager rankManager = rankList.AddComponent<RankManager>();
 		rankManager.cam = rankCamera.AddComponent<Camera>();
 		rankManager.viewPortCar = viewPortCar;
-		rankManager.scrollBar = _Add<UIScrollBar>(rankRoot, "ScrollBar");
-		rankManager.scrollBar.foreground = _Add<UISprite>(rankManager.scrollBar.gameObject, "Foreground");
-		rankManager.rankCollider = _Add<BoxCollider>(rankRoot, "RankCollider");
-		rankManager.viewPortPostion = _Child(rankRoot, "ViewPortPosition");
-		_Child(rankManager.viewPortPostion, "ViewTopEdge");
-		_Child(rankManager.viewPortPostion, "ViewBottomEdge");
+		rankManager.scrollBar = Add<UIScrollBar>(rankRoot, "ScrollBar");
+		rankManager.scrollBar.foreground = Add<UISprite>(rankManager.scrollBar.gameObject, "Foreground");
+		rankManager.rankCollider = Add<BoxCollider>(rankRoot, "RankCollider");
+		rankManager.viewPortPostion = Child(rankRoot, "ViewPortPosition");
+		Child(rankManager.viewPortPostion, "ViewTopEdge");
+		Child(rankManager.viewPortPostion, "ViewBottomEdge");
 		viewPortRank.rankManager = rankManager;
 
 		// Tires and their recovery timer.
-		TireBoard tireBoard = _Add<TireBoard>(panel, "TireBoard");
+		TireBoard tireBoard = Add<TireBoard>(panel, "TireBoard");
 		tireBoard.sprite = new UISprite[6];
 		for (int i = 0; i < 6; i++)
 		{
-			tireBoard.sprite[i] = _Add<UISprite>(tireBoard.gameObject, "Tire" + (i + 1));
+			tireBoard.sprite[i] = Add<UISprite>(tireBoard.gameObject, "Tire" + (i + 1));
 		}
-		tireBoard.timeLabel = _Add<UILabel>(tireBoard.gameObject, "TimeLabel");
-		tireBoard.haveTireObject = _Child(tireBoard.gameObject, "HaveTire");
+		tireBoard.timeLabel = Add<UILabel>(tireBoard.gameObject, "TimeLabel");
+		tireBoard.haveTireObject = Child(tireBoard.gameObject, "HaveTire");
 		tireBoard.viewPortCar = viewPortCar;
-		_Button(tireBoard.gameObject, "BuyTire", tireBoard.gameObject, "OnBuyTire");
+		Button(tireBoard.gameObject, "BuyTire", tireBoard.gameObject, "OnBuyTire");
 		viewPortCar.tireBoard = tireBoard;
 
 		// The main menu: its buttons, their checkboxes (in eSelectMenu order), the return button.
-		GameObject mainMenuPanel = _Child(panel, "MainMenuPanel");
-		GameObject mainMenuObject = _Child(mainMenuPanel, "MainMenu");
+		GameObject mainMenuPanel = Child(panel, "MainMenuPanel");
+		GameObject mainMenuObject = Child(mainMenuPanel, "MainMenu");
 		MainMenu mainMenu = mainMenuObject.AddComponent<MainMenu>();
-		GameObject menuGroup = _Child(mainMenuObject, "Menu");
+		GameObject menuGroup = Child(mainMenuObject, "Menu");
 		mainMenu.checkBox = new UICheckbox[6];
 		for (int i = 0; i < ms_MenuButtons.GetLength(0); i++)
 		{
-			UIButton button = _Button(menuGroup, ms_MenuButtons[i, 0], mainMenuObject, ms_MenuButtons[i, 1]);
+			UIButton button = Button(menuGroup, ms_MenuButtons[i, 0], mainMenuObject, ms_MenuButtons[i, 1]);
 			if (i < mainMenu.checkBox.Length)
 			{
 				UICheckbox check = button.gameObject.AddComponent<UICheckbox>();
 				check.startsChecked = false;
 				check.radioButtonRoot = menuGroup.transform;
-				check.checkSprite = _Add<UISprite>(button.gameObject, "Checked");
+				check.checkSprite = Add<UISprite>(button.gameObject, "Checked");
 				mainMenu.checkBox[i] = check;
 			}
 		}
-		mainMenu.returnButton = _Button(mainMenuObject, "ReturnButton", null, "OnReturnButton");
+		mainMenu.returnButton = Button(mainMenuObject, "ReturnButton", null, "OnReturnButton");
 		mainMenu.returnButton.GetComponent<UIButtonMessage>().target = mainMenu.returnButton.gameObject;
 		mainMenu.returnButton.gameObject.AddComponent<ReturnButton>().mainMenu = mainMenu;
-		mainMenu.returnSprite = _Add<UISprite>(mainMenu.returnButton.gameObject, "ReturnSprite");
-		mainMenu.driverIcon = _Add<UISprite>(mainMenuObject, "DriverIcon");
-		mainMenu.m_NewMarkShop = _Child(menuGroup.transform.Find("StoreButton").gameObject, "New");
-		mainMenu.m_NewMarkMyCarHouse = _Child(menuGroup.transform.Find("MyCarButton").gameObject, "New");
-		mainMenu.m_NewMarkDriver = _Child(menuGroup.transform.Find("CharacterButton").gameObject, "New");
-		mainMenu.m_NewMarkMailBox = _Child(menuGroup.transform.Find("GiftButton").gameObject, "New");
-		mainMenu.m_NewMarkInvite = _Child(menuGroup.transform.Find("InviteButton").gameObject, "New");
+		mainMenu.returnSprite = Add<UISprite>(mainMenu.returnButton.gameObject, "ReturnSprite");
+		mainMenu.driverIcon = Add<UISprite>(mainMenuObject, "DriverIcon");
+		mainMenu.m_NewMarkShop = Child(menuGroup.transform.Find("StoreButton").gameObject, "New");
+		mainMenu.m_NewMarkMyCarHouse = Child(menuGroup.transform.Find("MyCarButton").gameObject, "New");
+		mainMenu.m_NewMarkDriver = Child(menuGroup.transform.Find("CharacterButton").gameObject, "New");
+		mainMenu.m_NewMarkMailBox = Child(menuGroup.transform.Find("GiftButton").gameObject, "New");
+		mainMenu.m_NewMarkInvite = Child(menuGroup.transform.Find("InviteButton").gameObject, "New");
 		mainMenu.viewPortCar = viewPortCar;
 		mainMenu.viewPortRank = viewPortRank;
 		mainMenu.titleMenu = titleMenu;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static SceneObjects;
 
 /// <summary>
 /// What the modes jobs need of the game: the title's sign-in to the lobby (as StartTests does it),
@@ -7,21 +8,6 @@ using UnityEngine;
 /// </summary>
 public static class ModesScene
 {
-	public static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null)
-		{
-			go.transform.parent = parent.transform;
-		}
-		return go;
-	}
-
-	public static T Add<T>(GameObject parent, string name) where T : Component
-	{
-		return Child(parent, name).AddComponent<T>();
-	}
-
 	// Signs in on the title as a player does and waits for the Lobby level; the data the title
 	// loads (user, cars, event data, grand prix, dummy users, ranks) stays in the game's singletons.
 	public static void SignIn()
@@ -35,15 +21,7 @@ public static class ModesScene
 	// The lobby's UI root: the camera panel with the object tagged Popup, the parent of every popup.
 	public static GameObject Lobby()
 	{
-		GameObject root = Child(null, "UI Root");
-		root.AddComponent<UIRoot>();
-		GameObject cameraObject = Child(root, "Camera");
-		cameraObject.AddComponent<Camera>();
-		GameObject panel = Child(cameraObject, "Panel");
-		panel.AddComponent<UIPanel>();
-		GameObject popup = Child(panel, "Popup");
-		popup.tag = "Popup";
-		return panel;
+		return RootPanel(null);
 	}
 
 	// The lobby's money board: gold and trophy labels and their buy buttons.
@@ -100,13 +78,7 @@ public static class ModesScene
 		ready.m_VersusModeBg = Add<UISprite>(car.gameStartButton.gameObject, "VersusMode_Bg");
 		GameObject tires = Child(panel, "TireBoard");
 		tires.SetActive(false);
-		car.tireBoard = tires.AddComponent<TireBoard>();
-		car.tireBoard.sprite = new UISprite[6];
-		for (int i = 0; i < 6; ++i)
-		{
-			car.tireBoard.sprite[i] = Add<UISprite>(tires, "Tire_" + (i + 1));
-		}
-		car.tireBoard.timeLabel = Add<UILabel>(tires, "Time_Label");
+		car.tireBoard = ShopScene.BuildTireBoard(tires);
 		car.mainMenu = menu;
 		car.panel = Add<UIPanel>(carObject, "CarPanel");
 		car.viewPortCamera = Child(carObject, "ViewPortCamera");

@@ -46,13 +46,13 @@ public class ModesTests : GameTest
 		Assert.Equal("Rival", turboResult.GetReciveData<NetRecive.EventFriendInfo>().carName);
 
 		// A refused event car offers a retry, which the title (the sender) sends again.
-		GameObject titlePanel = ModesScene.Child(null, "TitlePanel");
+		GameObject titlePanel = SceneObjects.Child(null, "TitlePanel");
 		titlePanel.AddComponent<UIPanel>();
-		GameObject titleObject = ModesScene.Child(titlePanel, "Title");
+		GameObject titleObject = SceneObjects.Child(titlePanel, "Title");
 		titleObject.SetActive(false);
 		Title_cn title = titleObject.AddComponent<Title_cn>();
-		title.m_TestIDInputModule = ModesScene.Add<TestIDInput>(titleObject, "TestIDInput");
-		title.version = ModesScene.Add<UILabel>(titleObject, "Version");
+		title.m_TestIDInputModule = SceneObjects.Add<TestIDInput>(titleObject, "TestIDInput");
+		title.version = SceneObjects.Add<UILabel>(titleObject, "Version");
 		titleObject.SetActive(true);
 		Generic_HTTP.GiveEventCar(titleObject, HTTP_Recv.instance.WaitForGiveEventCar, 23);
 		PressPopup(PopUp.eButtonType.Ok);
@@ -100,12 +100,12 @@ public class ModesTests : GameTest
 	[Fact]
 	public void InventoryExampleEquipsItemsAndMovesThemBetweenSlots()
 	{
-		InvDatabase database = ModesScene.Add<InvDatabase>(null, "ItemDatabase");
+		InvDatabase database = SceneObjects.Add<InvDatabase>(null, "ItemDatabase");
 		InvBaseItem shield = new InvBaseItem { id16 = 0, name = "Shield", slot = InvBaseItem.Slot.Shield };
 		InvBaseItem sword = new InvBaseItem { id16 = 1, name = "Sword", slot = InvBaseItem.Slot.Weapon };
 		database.items.Add(shield);
 		database.items.Add(sword);
-		GameObject hero = ModesScene.Child(null, "Hero");
+		GameObject hero = SceneObjects.Child(null, "Hero");
 		hero.AddComponent<EquipItems>().itemIDs = new int[] { 1 };
 		EngineHost.Frame();
 		InvEquipment equipment = hero.GetComponent<InvEquipment>();
@@ -114,17 +114,17 @@ public class ModesTests : GameTest
 
 		// A click on the random-item button equips the only item left in the database.
 		database.items.Remove(sword);
-		EquipRandomItem random = ModesScene.Add<EquipRandomItem>(null, "RandomItem");
+		EquipRandomItem random = SceneObjects.Add<EquipRandomItem>(null, "RandomItem");
 		random.equipment = equipment;
 		EngineHost.Press(random.gameObject);
 		InvGameItem equipped = equipment.GetItem(InvBaseItem.Slot.Shield);
 		Assert.Equal("Shield", equipped.baseItem.name);
 
 		// A click on the shield's slot picks the item up, one on a storage slot puts it there.
-		UIEquipmentSlot shieldSlot = ModesScene.Add<UIEquipmentSlot>(null, "ShieldSlot");
+		UIEquipmentSlot shieldSlot = SceneObjects.Add<UIEquipmentSlot>(null, "ShieldSlot");
 		shieldSlot.equipment = equipment;
 		shieldSlot.slot = InvBaseItem.Slot.Shield;
-		UIStorageSlot storageSlot = ModesScene.Add<UIStorageSlot>(null, "StorageSlot");
+		UIStorageSlot storageSlot = SceneObjects.Add<UIStorageSlot>(null, "StorageSlot");
 		storageSlot.storage = storageSlot.gameObject.AddComponent<UIItemStorage>();
 		storageSlot.slot = 2;
 		EngineHost.Press(shieldSlot.gameObject);
@@ -133,7 +133,7 @@ public class ModesTests : GameTest
 		Assert.Same(equipped, storageSlot.storage.GetItem(2));
 
 		// The attachment point carries a copy of the item's model.
-		InvAttachmentPoint hand = ModesScene.Add<InvAttachmentPoint>(hero, "Hand");
+		InvAttachmentPoint hand = SceneObjects.Add<InvAttachmentPoint>(hero, "Hand");
 		GameObject model = hand.Attach(new GameObject("ShieldModel"));
 		Assert.Same(hand.transform, model.transform.parent);
 	}
@@ -147,22 +147,22 @@ public class ModesTests : GameTest
 		GameObject panel = ModesScene.Lobby();
 
 		// The lobby's grand prix button, driven by the present buttons, and the garage's rate view.
-		GameObject presents = ModesScene.Child(panel, "PresentButton");
+		GameObject presents = SceneObjects.Child(panel, "PresentButton");
 		presents.SetActive(false);
 		PresentButton present = presents.AddComponent<PresentButton>();
-		present.presentLabel1 = ModesScene.Add<UILabel>(presents, "PresentLabel1");
-		present.presentLabel2 = ModesScene.Add<UILabel>(presents, "PresentLabel2");
-		present.presentButton = ModesScene.Child(presents, "Present");
-		present.globalRankingButton = ModesScene.Child(presents, "GlobalRanking");
-		present.presentInfoBox = ModesScene.Child(presents, "PresentInfoBox");
-		present.granprixBtn = ModesScene.Add<LobbyGrandPrixButton>(presents, "GrandPrix");
-		present.granprixBtn.m_GrandPrixTitleLabel = ModesScene.Add<UILabel>(present.granprixBtn.gameObject, "Title_Label");
-		present.granprixBtn.m_StatusLabel = ModesScene.Add<UILabel>(present.granprixBtn.gameObject, "Status_Label");
+		present.presentLabel1 = SceneObjects.Add<UILabel>(presents, "PresentLabel1");
+		present.presentLabel2 = SceneObjects.Add<UILabel>(presents, "PresentLabel2");
+		present.presentButton = SceneObjects.Child(presents, "Present");
+		present.globalRankingButton = SceneObjects.Child(presents, "GlobalRanking");
+		present.presentInfoBox = SceneObjects.Child(presents, "PresentInfoBox");
+		present.granprixBtn = SceneObjects.Add<LobbyGrandPrixButton>(presents, "GrandPrix");
+		present.granprixBtn.m_GrandPrixTitleLabel = SceneObjects.Add<UILabel>(present.granprixBtn.gameObject, "Title_Label");
+		present.granprixBtn.m_StatusLabel = SceneObjects.Add<UILabel>(present.granprixBtn.gameObject, "Status_Label");
 		presents.SetActive(true);
 		present.UpdateVisibleUI();
 		Assert.Equal("GrandPrixIng", present.granprixBtn.m_StatusLabel.text);
-		GrandPrixRateView rate = ModesScene.Add<GrandPrixRateView>(panel, "GrandPrixRate");
-		rate.myRateLabel = ModesScene.Add<UILabel>(rate.gameObject, "MyRate_Label");
+		GrandPrixRateView rate = SceneObjects.Add<GrandPrixRateView>(panel, "GrandPrixRate");
+		rate.myRateLabel = SceneObjects.Add<UILabel>(rate.gameObject, "MyRate_Label");
 		rate.UpdateRateLabel();
 		Assert.True(rate.gameObject.activeSelf);
 		Assert.Equal(Localization.instance.Get("GrandPrixEventNullUser").Replace("{0}", "Spring Cup"), rate.myRateLabel.text);
@@ -172,13 +172,13 @@ public class ModesTests : GameTest
 		// The race left its item list and camera switch (the game scene's "Camera_Checkbox") with the player.
 		Player.instance.itemUseList = new System.Text.StringBuilder();
 		typeof(Player).GetField("changeCamera", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-			.SetValue(Player.instance, ModesScene.Add<ChangeCamera>(panel, "Camera_Checkbox"));
-		GameObject addObject = ModesScene.Child(panel, "GrandPrixAdd");
+			.SetValue(Player.instance, SceneObjects.Add<ChangeCamera>(panel, "Camera_Checkbox"));
+		GameObject addObject = SceneObjects.Child(panel, "GrandPrixAdd");
 		addObject.SetActive(false);
 		GrandPrixAdd add = addObject.AddComponent<GrandPrixAdd>();
-		add.m_TitleLabel = ModesScene.Add<UILabel>(addObject, "Title_Label");
-		add.m_PRMessageLable = ModesScene.Add<UILabel>(addObject, "PRMessage_Label");
-		add.grandPrixAddButton = ModesScene.Add<UIButton>(addObject, "AddButton");
+		add.m_TitleLabel = SceneObjects.Add<UILabel>(addObject, "Title_Label");
+		add.m_PRMessageLable = SceneObjects.Add<UILabel>(addObject, "PRMessage_Label");
+		add.grandPrixAddButton = SceneObjects.Add<UIButton>(addObject, "AddButton");
 		UIButtonMessage message = add.grandPrixAddButton.gameObject.AddComponent<UIButtonMessage>();
 		message.target = addObject;
 		message.functionName = "OnGrandPrixAdd";
@@ -221,7 +221,7 @@ public class ModesTests : GameTest
 		RunUntil(() => popups.GetComponentInChildren<ComeBackUserEventNotify>() == null);
 		// The garage offers the reward once a race has been played since the sign-in.
 		CRSystem.instance.PlayCountIncrement();
-		ModesScene.Child(panel, "MyCarHouseMain");
+		SceneObjects.Child(panel, "MyCarHouseMain");
 		NotifyPopupStageMyCarHouse garage = NotifyPopupStageMyCarHouse.MakeInstance();
 		garage.StartCoroutine("PopDormancyRewardUserEvent");
 		RunUntil(() => popups.GetComponentInChildren<ComeBackUserEvent>() != null);
@@ -362,7 +362,7 @@ public class ModesTests : GameTest
 		// The race's end reports the match's numbers.
 		Player.instance.itemUseList = new System.Text.StringBuilder();
 		typeof(Player).GetField("changeCamera", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-			.SetValue(Player.instance, ModesScene.Add<ChangeCamera>(null, "Camera_Checkbox"));
+			.SetValue(Player.instance, SceneObjects.Add<ChangeCamera>(null, "Camera_Checkbox"));
 		Player.instance.SendMessage("SendGameEnd");
 		RunUntil(() => m_Server.RequestsTo("/play/game/finish").Count == 1);
 		JsonNode finish = m_Server.RequestsTo("/play/game/finish")[0].body["gameFinishReq"];
