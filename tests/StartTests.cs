@@ -66,6 +66,21 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
+	public void FailedDataStepShowsTheRebootPopupAndRebootsToTheTitle()
+	{
+		_SignIn();
+		RunUntil(() => HTTP.instance.accountSeq == 1001L);
+		// The server no longer knows the account, so the next data request fails.
+		m_Server.FindAccount("10000001").accountSeq = 9999;
+
+		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().key == "Reboot");
+		PressPopup(PopUp.eButtonType.Done);
+		RunUntil(() => EngineHost.loadedLevel != null);
+
+		Assert.Equal("Title", EngineHost.loadedLevel);
+	}
+
+	[Fact]
 	public void BlockedAccountQuitsAndWithdrawingAccountCancelsAndGoesOn()
 	{
 		m_Server.FindAccount("10000001").state = "blocked";
