@@ -43,26 +43,12 @@ public partial class GameServer
 
 		public Account FindByUserId(string userId)
 		{
-			foreach (Account account in accounts)
-			{
-				if (account.userId == userId)
-				{
-					return account;
-				}
-			}
-			return null;
+			return accounts.Find(x => x.userId == userId);
 		}
 
 		public Account FindBySeq(long accountSeq)
 		{
-			foreach (Account account in accounts)
-			{
-				if (account.accountSeq == accountSeq)
-				{
-					return account;
-				}
-			}
-			return null;
+			return accounts.Find(x => x.accountSeq == accountSeq);
 		}
 
 		/// <summary>A first login of an unknown user: the starting car and driver, a few tires.</summary>
@@ -119,14 +105,7 @@ public partial class GameServer
 
 		public Match FindMatch(long matchNo)
 		{
-			foreach (Match match in matches)
-			{
-				if (match.matchNo == matchNo)
-				{
-					return match;
-				}
-			}
-			return null;
+			return matches.Find(x => x.matchNo == matchNo);
 		}
 
 		public long NextPresentSeq()
@@ -470,50 +449,22 @@ public partial class GameServer
 
 		public Car FindCarBySeq(long carSeq)
 		{
-			foreach (Car car in cars)
-			{
-				if (car.carSeq == carSeq)
-				{
-					return car;
-				}
-			}
-			return null;
+			return cars.Find(x => x.carSeq == carSeq);
 		}
 
 		public Car FindCarByNo(int carNo)
 		{
-			foreach (Car car in cars)
-			{
-				if (car.carNo == carNo)
-				{
-					return car;
-				}
-			}
-			return null;
+			return cars.Find(x => x.carNo == carNo);
 		}
 
 		public Item FindItem(int itemCode)
 		{
-			foreach (Item item in items)
-			{
-				if (item.itemCode == itemCode)
-				{
-					return item;
-				}
-			}
-			return null;
+			return items.Find(x => x.itemCode == itemCode);
 		}
 
 		public Character FindCharacter(int characterNo)
 		{
-			foreach (Character character in characters)
-			{
-				if (character.characterNo == characterNo)
-				{
-					return character;
-				}
-			}
-			return null;
+			return characters.Find(x => x.characterNo == characterNo);
 		}
 
 		/// <summary>The skill of that number on that car, of the given skillType (0: either).</summary>
@@ -549,14 +500,7 @@ public partial class GameServer
 
 		public Present FindPresent(long presentSeq)
 		{
-			foreach (Present present in presents)
-			{
-				if (present.presentSeq == presentSeq)
-				{
-					return present;
-				}
-			}
-			return null;
+			return presents.Find(x => x.presentSeq == presentSeq);
 		}
 	}
 
