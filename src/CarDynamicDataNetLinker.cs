@@ -54,7 +54,7 @@ public class CarDynamicDataNetLinker
 
 	public void RequestDetachSkill( SkillDynamicData skillDynamicData )
 	{
-		// A skill whose slot type is None cannot be detached; the caller still gets a failed
+		// A skill whose slot type is Origin cannot be detached; the caller still gets a failed
 		// detach event so listeners never wait on a request that was never sent.
 		if( skillDynamicData.staticData.slotType == SkillDefines.eSlotType.Origin )
 		{

@@ -2667,7 +2667,7 @@ public class Generic_HTTP : MonoBehaviour
 				targetJson.WritePropertyName("returnUserRewardCode");
 				targetJson.Write(HTTP_DormancyReward.DormancyRewardTypeToServer(eType));
 
-                // A CAR reward sends the shifted car number and gold 0. Every other reward type
+                // A Car reward sends the shifted car number and gold 0. Every other reward type
                 // sends carNo 0 and a fixed goldAmount of 10000. carNo 0 is never a valid shifted
                 // number, so it cannot be mistaken for a real car.
                 if ((int)eType == (int)CRSystem.eDormancyRewardType.Car)

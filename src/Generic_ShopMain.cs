@@ -307,7 +307,7 @@ public class Generic_ShopMain : MonoBehaviour
 
             CRSystem.ItemInfo itemInfo = CRSystem.instance.itemInfo;
 
-            // Scans the six codes starting at ToolBox1; if several are owned, the last one found
+            // Scans the six codes starting at TB_BestOil; if several are owned, the last one found
             // wins.
             for (int tempClamIdx=0; tempClamIdx < 6; tempClamIdx++)
             {
@@ -380,7 +380,7 @@ public class Generic_ShopMain : MonoBehaviour
             itemCount = result.itemCount(i);
             CRSystem.instance.itemInfo.SetItemCount(itemCode, itemCount);
 
-            // Any code at or above ToolBox1 is a toolbox variant, which also marks the generic
+            // Any code at or above TB_BestOil is a toolbox variant, which also marks the generic
             // ToolBox as owned.
             if (result.itemCode(i) >= (int)CRSystem.eItemCode.TB_BestOil)
             {

@@ -16,7 +16,7 @@ public class GrandPrixAdd : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shown only while the grand-prix content is enabled and the event is PROCEEDING.
+	/// Shown only while the grand-prix content is enabled and the event is Playing.
 	/// </summary>
 	void	Init()
 	{

@@ -221,7 +221,7 @@ public class PlayerAbility : MonoBehaviour
 		// throwing on duplicate keys.
 		m_AbilityList.Clear();
 
-		// Every enum value below Max needs a case here; one left out reaches default and is never
+		// Every enum value below MaxCount needs a case here; one left out reaches default and is never
 		// added to the dictionary.
 		for (SkillDefines.eAbilityType type = 0; type < SkillDefines.eAbilityType.MaxCount; ++type)
 		{

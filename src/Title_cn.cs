@@ -175,7 +175,7 @@ public class Title_cn : TitlePhase {
 	{		
 		touchScreenObject.NextPhase();				// title anim end		
 
-		m_CurState	=  eState.Title_SocialLogin;	// do touch screen
+		m_CurState	=  eState.Title_SocialLogin;
 		SocialPlatform.instance.Login(m_SocialResponse_Login);
 	}
 

@@ -264,7 +264,7 @@ public class XClassSkillUnit : MonoBehaviour {
 
 		bool bInstall = true;
 
-		// Purchase currency follows buyCostType: continue_money means gold, anything else means
+		// Purchase currency follows buyCostType: Gold means gold, anything else means
 		// trophies.
 		if (m_DontHaveSkillData.buyCostType == CRSystem.eCostType.Gold)
 		{

@@ -25,7 +25,7 @@ namespace NetQuery
 				m_QueryData.WritePropertyName("carNo");
 				m_QueryData.Write(carIndex + 1);
 				m_QueryData.WritePropertyName("skillType");
-				// Common slots send "001" and every other slot type sends "002".
+				// Origin slots send "001" and every other slot type sends "002".
 				if(eSlotType == SkillDefines.eSlotType.Origin) m_QueryData.Write("001");
 				else m_QueryData.Write("002");
 				m_QueryData.WriteObjectEnd();
