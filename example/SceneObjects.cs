@@ -4,7 +4,7 @@ using UnityEngine;
 /// The small pieces every scene builder makes its objects with (the title scenes here, the lobby,
 /// garage, shop, race and modes scenes of the tests): a child object, a component on a new child,
 /// a button with its message, a localized label, and the UI root with its camera, panel and the
-/// object tagged Popup.
+/// object tagged Popup; and the scene's opening, which leaves its objects at the top.
 /// </summary>
 public static class SceneObjects
 {
@@ -77,5 +77,30 @@ public static class SceneObjects
 		panel.AddComponent<UIPanel>();
 		Child(panel, "Popup").tag = "Popup";
 		return panel;
+	}
+
+	/// <summary>
+	/// Opens a scene built inactive under the holder scene as Unity loads one: its objects stand at
+	/// the top (the UI Root is a root object, as NGUI's transform.root looks it up) and come on in
+	/// order, so every Awake runs with the fields already set.
+	/// </summary>
+	public static void OpenScene(GameObject scene)
+	{
+		Transform[] roots = new Transform[scene.transform.childCount];
+		for (int i = 0; i < roots.Length; i++)
+		{
+			roots[i] = scene.transform.GetChild(i);
+		}
+		bool[] active = System.Array.ConvertAll(roots, root => root.gameObject.activeSelf);
+		foreach (Transform root in roots)
+		{
+			root.gameObject.SetActive(false);
+			root.parent = null;
+		}
+		for (int i = 0; i < roots.Length; i++)
+		{
+			roots[i].gameObject.SetActive(active[i]);
+		}
+		Object.Destroy(scene);
 	}
 }

@@ -34,7 +34,7 @@ public static class TitleCnScene
 
 		TitleScene.BuildLogo(panel, title);
 
-		scene.SetActive(true);
+		OpenScene(scene);
 		return title;
 	}
 }

@@ -63,6 +63,7 @@ public static class TitleScene
 		title.m_SocialPlayButton = LabeledButton(titleObject, "SocialPlay", titleObject, "OnClickSocialPlay");
 		title.m_SocialLoginButton = LabeledButton(titleObject, "SocialLogin", titleObject, "OnClickSocialLoginButton");
 		// The title shows the play and sign-in buttons when their step comes.
+		title.m_GuestPlayButton.gameObject.SetActive(false);
 		title.m_SocialPlayButton.gameObject.SetActive(false);
 		title.m_SocialLoginButton.gameObject.SetActive(false);
 
@@ -98,7 +99,7 @@ public static class TitleScene
 
 		BuildLogo(panel, title);
 
-		scene.SetActive(true);
+		OpenScene(scene);
 		return title;
 	}
 }

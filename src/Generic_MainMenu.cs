@@ -474,6 +474,10 @@ public class Generic_MainMenu : PhaseComponent
 		mainRankRoot.tireBoard			= tireBoard;
 		// This cast yields null unless this object is really a MainMenu.
 		mainRankRoot.mainMenu			= this as MainMenu;
+		// The global-ranking button opens this menu's popup.
+		UIButtonMessage globalRankingMessage	= mainRankRoot.globalRankingButton.AddComponent<UIButtonMessage>();
+		globalRankingMessage.target			= gameObject;
+		globalRankingMessage.functionName	= "OnGlobalRankingPopup";
 		
 		NGUITools.SetActiveSelf(sourceObject, false);
 	}

@@ -77,7 +77,7 @@ public static class GarageScene
 		garageObject.transform.parent = panel.transform;
 		NGUITools.SetActive(garageObject, false);
 
-		scene.SetActive(true);
+		OpenScene(scene);
 
 		// Generic_MainMenu.SettingMyCarHouseMain
 		MyCarHouseMain garage = garageObject.GetComponent<MyCarHouseMain>();

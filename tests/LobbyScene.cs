@@ -155,7 +155,7 @@ public static class LobbyScene
 		titleMenu.mainMenu = mainMenu;
 		viewPortCar.mainMenu = mainMenu;
 
-		scene.SetActive(true);
+		OpenScene(scene);
 		return mainMenu;
 	}
 }

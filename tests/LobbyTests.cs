@@ -72,6 +72,24 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
+	public void GlobalRankingAndGrandPrixButtonsOpenTheirPages()
+	{
+		m_Server.Settings.grandPrix.status = "001";
+		MainMenu mainMenu = _EnterLobby();
+		Transform presentButton = mainMenu.transform.parent.Find("MainRankRoot/PresentButton");
+		GameObject globalRanking = presentButton.Find("GlobalRankingButton").gameObject;
+		GameObject grandPrix = presentButton.Find("GrandPrixButton").gameObject;
+
+		Assert.True(globalRanking.activeInHierarchy);
+		EngineHost.Press(globalRanking);
+		Assert.NotNull(UIGlobalRankingPopup.ms_Instance);
+
+		Assert.True(grandPrix.activeInHierarchy);
+		EngineHost.Press(grandPrix);
+		Assert.Contains("/event/grandprix/infoForm?infoReq=", (string)AndroidPlugins.Last("createWebView").args[4]);
+	}
+
+	[Fact]
 	public void WeeklyRankingListsByScoreAroundThePlayerAndSwitchesTabs()
 	{
 		// Rivals above and below the player (drive 15200), so the list is longer than its five visible rows.

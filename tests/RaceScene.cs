@@ -206,7 +206,7 @@ public static class RaceScene
 		o.continueButton = resume.gameObject;
 		Add<UISprite>(panel, "ResultBackground");
 
-		scene.SetActive(true);
+		OpenScene(scene);
 		return o;
 	}
 }

@@ -129,6 +129,7 @@ public class RaceTests : GameTest
 	public void GuestRaceFromTheTitleSetsUpTheCarAndEndsWithTheJoinPopup()
 	{
 		// A guest plays from the title: confirmed, the race level loads with the guest's car.
+		Glocalization.instance.spec.m_IsEnableGuestMode = true;
 		Title title = TitleScene.Build();
 		RunUntil(() => title.m_GuestPlayButton.gameObject.activeInHierarchy, 30000);
 		EngineHost.Press(title.m_GuestPlayButton.gameObject);

@@ -126,7 +126,7 @@ public class ShopScene
 		scene.viewPortRank.rankManager.scrollBar = scrollBar;
 		Add<Loading>(rankObject, "LoadingMark").sprite = Add<UISprite>(rankObject, "LoadingSprite");
 
-		root.SetActive(true);
+		OpenScene(root);
 		return scene;
 	}
 

@@ -35,11 +35,16 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
-	public void TitleChecksTheServiceAndShowsTheTextNotice()
+	public void TitleChecksTheServiceAndShowsTheBannerAndTheTextNotice()
 	{
 		m_Server.Settings.notice = "Servers restart at dawn";
+		m_Server.Settings.noticeUrl = "http://127.0.0.1/banner";
 		Title title = TitleScene.Build();
 
+		// The banner's web view comes first; its exit lets the title go on.
+		RunUntil(() => AndroidPlugins.Last("createWebView") != null);
+		Assert.Equal("http://127.0.0.1/banner", AndroidPlugins.Last("createWebView").args[4]);
+		EngineHost.Press(title.noticeUrl.transform.Find("NoticeExit").gameObject);
 		RunUntil(() => title.m_SocialLoginButton.gameObject.activeInHierarchy);
 
 		Assert.Single(m_Server.RequestsTo("/service/inspection/check"));
