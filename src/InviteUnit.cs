@@ -99,8 +99,8 @@ public class InviteUnit : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A stored, enabled invite counts as sent once its age reaches the resend day from the spec,
-	/// else as not yet sent.
+	/// A stored, enabled invite counts as sent until its age reaches the resend day from the spec,
+	/// from which it can be sent again.
 	/// </summary>
 	private void CheckInviteList()
 	{
@@ -113,7 +113,7 @@ public class InviteUnit : MonoBehaviour
 			
 			int _date = this.CheckInviteDate(_inviteData.inviteDate);
 			
-			if( _date >= Glocalization.instance.spec.inviteFriendPosibleResendDay )
+			if( _date < Glocalization.instance.spec.inviteFriendPosibleResendDay )
 			{
 				info.isSentInvitMessage = true;
 			}

@@ -950,6 +950,14 @@ public class RankUnit : MonoBehaviour
 	}
 
 	void OnBattle() {
+		if( isMe ) {
+			// The own row switches challenges; CompleteVersusAbleServer flips the row after the server.
+			Loading.Create( string.Empty );
+			Generic_HTTP.VersusAble( gameObject, HTTP_Recv.instance.WaitForVersusAble, !rankData.versusAble );
+		} else {
+			// A friend's row sets up a new challenge (match 0); the garage starts the race.
+			mainMenu.SettingVersus( rankData.accountSeq, 0 );
+		}
 	}
 	
 	void CompleteVersusAbleServer() {

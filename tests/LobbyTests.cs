@@ -207,6 +207,45 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
+	public void ChallengeAFriendFromTheRankingRowAndSwitchOffChallengesOnOwnRow()
+	{
+		MainMenu mainMenu = _EnterLobby();
+		RankManager rankManager = mainMenu.viewPortRank.rankManager;
+
+		// The own row's versus button: green (others may challenge), pressed, red.
+		RankUnit me = _Row(rankManager, "Me");
+		Assert.Equal("BTVSMode2", me.sprite[(int)RankUnit.eSprite.VersusIcon].spriteName);
+		EngineHost.Press(me.versusButton.gameObject);
+		RunUntil(() => me.sprite[(int)RankUnit.eSprite.VersusIcon].spriteName == "BTVSMode0");
+		Assert.False(m_Server.FindAccount(1001L).versusAllow);
+
+		// Joon's row challenges him: the garage's start races a new match (0).
+		RankUnit joon = _Row(rankManager, "Joon");
+		Assert.True(joon.versusButton.isEnabled);
+		EngineHost.Press(joon.versusButton.gameObject);
+		Assert.Equal(CRSystem.ePlayMode.VersusPlay, CRSystem.instance.playMode);
+		EngineHost.Press(mainMenu.transform.parent.Find("MyCarHouseMain/GameStart").gameObject);
+		EngineHost.Press(((DriveModeInfo)Object.FindObjectOfType(typeof(DriveModeInfo))).transform.Find("DriveMode").gameObject);
+		RunUntil(() => EngineHost.loadedLevel == "Game");
+		Player.instance.itemUseList = new System.Text.StringBuilder();
+		typeof(Player).GetField("changeCamera", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+			.SetValue(Player.instance, SceneObjects.Add<ChangeCamera>(null, "Camera_Checkbox"));
+		Player.instance.SendMessage("SendGameEnd");
+		RunUntil(() => m_Server.RequestsTo("/play/game/finish").Count == 1);
+		Assert.Equal(1002L, (long)m_Server.RequestsTo("/play/game/finish")[0].body["gameFinishReq"]["versusAccountSeq"]);
+
+		// Joon signs in and finds Mina's challenge in his versus list.
+		EngineHost.Reset();
+		AndroidPlugins.Clear();
+		_ResetSingletons();
+		AndroidPlugins.signInUserId = "10000002";
+		ModesScene.SignIn();
+		VersusMain versus = ModesScene.Versus(ModesScene.Lobby());
+		Generic_HTTP.GetVersusList(versus.gameObject, new Generic_HTTP.OnRequest(HTTP_Recv.instance.WaitForGetVersusList));
+		RunUntil(() => System.Array.Exists(versus.viewPortRank.rankManager.GetComponentsInChildren<RankUnit>(), x => x.nameLabel.text == "Mina" && x.versusData.matchResult == "002"));
+	}
+
+	[Fact]
 	public void GiftBoxReceivesOneThenAllFiftyAtATime()
 	{
 		// Besides Joon's tire (1) and the publisher's 500 gold (2): 50 more tires.
@@ -333,10 +372,14 @@ public class LobbyTests : GameTest
 	[Fact]
 	public void InviteAFriendAndEarnTheFirstInviteReward()
 	{
+		// Hana, a Kakao friend who does not play yet, invited 40 days ago: past the resend day.
+		server::GameServer.Invitation before = new server::GameServer.Invitation();
+		before.userId = "20000001";
+		before.inviteDate = System.DateTime.UtcNow.AddDays(-40).ToString("yyyy-MM-dd HH:mm:ss");
+		m_Server.FindAccount(1001L).invitations.Add(before);
 		MainMenu mainMenu = _EnterLobby();
 		RankManager rankManager = mainMenu.viewPortRank.rankManager;
 
-		// Hana, a Kakao friend who does not play yet.
 		EngineHost.Press(GameObject.Find("InviteButton"));
 		InviteUnit hana = rankManager.transform.Find("000_InviteUnit").GetComponent<InviteUnit>();
 		Assert.Equal("Hana", hana.userIdLabel.text);
@@ -353,6 +396,14 @@ public class LobbyTests : GameTest
 		Assert.Equal(1, CRSystem.instance.inviteCount);
 		Assert.Equal(11, CRSystem.instance.tireCount);
 		Assert.False(hana.inviteButton.isEnabled);
+
+		// Back in the lobby hours later, before the resend day: Hana cannot be invited again.
+		EngineHost.Reset();
+		AndroidPlugins.Clear();
+		_ResetSingletons();
+		_EnterLobby();
+		EngineHost.Press(GameObject.Find("InviteButton"));
+		Assert.False(GameObject.Find("000_InviteUnit").GetComponent<InviteUnit>().inviteButton.isEnabled);
 	}
 
 	// The account the open trophy shop gives to.

@@ -334,11 +334,9 @@ public class ModesTests : GameTest
 		Assert.Equal("VersusOk", challenge.matchResultLabel.text);
 		Assert.Equal("Joon", challenge.nameLabel.text);
 
-		// Sora's challenge is given up and further challenges are refused (no screen sends these).
+		// Sora's challenge is given up (no screen sends this).
 		Generic_HTTP.VersusGiveUp(versus.gameObject, HTTP_Recv.instance.WaitForVersusGiveUp, 4);
-		Generic_HTTP.VersusAble(versus.gameObject, HTTP_Recv.instance.WaitForVersusAble, false);
-		RunUntil(() => m_Server.RequestsTo("/setting/versus/allow").Count == 1 && m_Server.RequestsTo("/play/versus/giveup").Count == 1);
-		RunUntil(() => m_Server.FindAccount(1001L).versusAllow == false);
+		RunUntil(() => m_Server.RequestsTo("/play/versus/giveup").Count == 1);
 		Generic_HTTP.GetVersusList(versus.gameObject, new Generic_HTTP.OnRequest(HTTP_Recv.instance.WaitForGetVersusList));
 		RunUntil(() => m_Server.RequestsTo("/play/versus/list").Count == 2 && CRSystem.instance.GetMatchVersusData(4).matchResult == "004");
 		RunUntil(() => System.Array.Exists(rows.GetComponentsInChildren<RankUnit>(), x => x.matchResultLabel.text == "VersusSelfGiveUp"));

@@ -217,7 +217,7 @@ public partial class GameServer
 		return _Ok();
 	}
 
-	/// <summary>HTTP_VersusAble: std (no caller in the client).</summary>
+	/// <summary>HTTP_VersusAble: std (the versus button of the player's own rank row).</summary>
 	private JsonObject _VersusAllow(Request request)
 	{
 		request.account.versusAllow = request.GetBool("allow");
