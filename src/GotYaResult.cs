@@ -86,9 +86,9 @@ public class GotYaResult : MonoBehaviour
 		getCarMessageFormat = string.Format(getCarMessageFormat, carData.userCarClassType.ToString(), carName);
 		m_lbCarName.text = getCarMessageFormat;
 
-		int gotyaCost = carData.gotyaCost;
-		// While the draw sale is running, the retry label shows the sale cost instead of the car's
-		// own draw cost.
+		int gotyaCost = carData.gotyaRetryCost;
+		// While the draw sale is running, the retry label shows the sale's retry cost instead of the
+		// car's own retry cost.
 		if(EventDataBase.instance.carGotyaSaleDataBase.isEventActive)
 			gotyaCost = EventDataBase.instance.carGotyaSaleDataBase.retryTrophyCost;
 		m_lbRetryButtonCost.text = gotyaCost.ToString();

@@ -137,6 +137,7 @@ public class GarageTests : GameTest
 		Assert.Equal(CRSystem.eCarClassType.B, cyclone.userCarClassType);
 		Assert.Equal("B class", GotYaResult.get.m_lbCarClass.text);
 		Assert.Equal(40, CRSystem.instance.myTrophy);
+		Assert.Equal("30", GotYaResult.get.m_lbRetryButtonCost.text);
 
 		m_Server.Settings.prices.gotyaClasses[0] = "A";
 		EngineHost.Press(GotYaResult.get.transform.Find("Retry").gameObject);
@@ -214,6 +215,7 @@ public class GarageTests : GameTest
 	{
 		m_Server.Settings.isRewardStart = true;
 		m_Server.FindAccount(1001).trophies = 200;
+		m_Server.FindAccount(1001).skills.Add(new server::GameServer.Skill { skillNo = 3, carNo = 11 });
 		_SignIn();
 		MyCarHouseMain garage = GarageScene.Build();
 		GarageScene.Open(garage);
@@ -222,8 +224,9 @@ public class GarageTests : GameTest
 		TradeCarPop trade = (TradeCarPop)Object.FindObjectOfType(typeof(TradeCarPop));
 		Assert.Equal("CarName_Falcon", trade.carNameLabel_Sell.text);
 		Assert.Equal("CarName_McLaren", trade.carNameLabel_Buy.text);
-		// Class S is 120 trophies, less the trade-in value of a class B car at speed level 2: 2 + 1.
-		Assert.Equal("117", trade.tradeSaleTrophyLabel.text);
+		// Class S is 120 trophies, less the trade-in value of a class B car at speed level 2 with a
+		// skill at level 1: 2 + 1 + 1.
+		Assert.Equal("116", trade.tradeSaleTrophyLabel.text);
 		EngineHost.Press(trade.transform.Find("BuyTradeCar").gameObject);
 		PressPopup(PopUp.eButtonType.Ok);
 		CarDynamicData mclaren = CarInfoManager.instance.GetCarDataByName("McLaren");
@@ -235,7 +238,7 @@ public class GarageTests : GameTest
 		Assert.Equal("S", body["compensateClass"].GetValue<string>());
 		Assert.Equal(CRSystem.eCarClassType.S, mclaren.userCarClassType);
 		Assert.False(CarInfoManager.instance.GetCarDataByName("Falcon").isHaveCar);
-		Assert.Equal(83, CRSystem.instance.myTrophy);
+		Assert.Equal(84, CRSystem.instance.myTrophy);
 		Assert.Equal("McLaren", garage.viewPortCar.currentCarName);
 		Assert.False(garage.viewPortCar.HasCar("Falcon"));
 	}

@@ -60,6 +60,28 @@ public class ShopTests : GameTest
 		int rerolled = _HeldToolBoxItem();
 		Assert.NotEqual(drawn, rerolled);
 		Assert.Equal(((CRSystem.eItemCode)rerolled).ToString(), scene.viewPortCar.label[2].text);
+
+		// A toolbox item held from before (the friend's, with no toolbox row) is re-rolled alike.
+		scene = _SignInAgain("10000003");
+		shop = _OpenShop(scene);
+		EngineHost.Press(_Find(shop, "Items/Box"));
+		EngineHost.Press(_Find(shop, "Buy"));
+		PressPopup(PopUp.eButtonType.Ok);
+		RunUntil(() => m_Server.RequestsTo("/shop/item/rebuy").Count == 2 && Loading.currentLoading == null);
+		Assert.Equal(8, (int)m_Server.RequestsTo("/shop/item/rebuy")[1].body["shopReq"]["itemCode"]);
+		Assert.Equal(45000 - 300, CRSystem.instance.myMoney);
+		Assert.NotEqual(8, _HeldToolBoxItem());
+	}
+
+	// The game starts again and the player signs in: a fresh scene and singletons; the server keeps
+	// the accounts as they are.
+	static ShopScene _SignInAgain(string userId)
+	{
+		EngineHost.Reset();
+		AndroidPlugins.Clear();
+		_ResetSingletons();
+		AndroidPlugins.signInUserId = userId;
+		return ShopScene.SignInAndBuild();
 	}
 
 	[Fact]
@@ -246,6 +268,10 @@ public class ShopTests : GameTest
 		Assert.Equal("12", _Label(record, "10_Value_Label"));
 		EngineHost.Press(_Find(record, "Exit"));
 		Assert.True(record == null);
+
+		// The next sign-in keeps the bought driver.
+		_SignInAgain(null);
+		Assert.Equal(CRSystem.eDriverType.Driver_3, CRSystem.instance.GetSelectDriver());
 	}
 
 	void _WaitForReply(string path)

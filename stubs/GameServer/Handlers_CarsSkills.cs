@@ -191,7 +191,8 @@ public partial class GameServer
 				continue;
 			}
 			value += (row.carAccel == junk.carAccel ? row.carAccelTrophy : 0) + (row.carSpeed == junk.carSpeed ? row.carSpeedTrophy : 0)
-				+ (row.carFuleCost == junk.carFuleCost ? row.carFuleCostTrophy : 0);
+				+ (row.carFuleCost == junk.carFuleCost ? row.carFuleCostTrophy : 0)
+				+ account.skills.FindAll(x => x.carNo == junk.carNo && x.skillLevel == row.carSkill).Count * row.carSkillTrophy;
 		}
 		TradeValue classRow = Settings.tradeValues.Find(x => x.carClass == junk.carClass);
 		value += classRow != null ? classRow.carClassTrophy : 0;

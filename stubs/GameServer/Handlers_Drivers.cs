@@ -37,7 +37,7 @@ public partial class GameServer
 		return _Ok();
 	}
 
-	/// <summary>HTTP_BuyCharacter: missions i[], remainTrophyCnt l. Trophies from prices.characterTrophy.</summary>
+	/// <summary>HTTP_BuyCharacter: missions i[], remainTrophyCnt l. Trophies from prices.characterTrophy; the bought driver is selected.</summary>
 	private JsonObject _BuyCharacter(Request request)
 	{
 		Account account = request.account;
@@ -58,6 +58,7 @@ public partial class GameServer
 		Character character = new Character();
 		character.characterNo = characterNo;
 		account.characters.Add(character);
+		account.characters.ForEach(x => x.isSelected = x == character);
 		JsonObject reply = _Ok();
 		reply["missions"] = new JsonArray();
 		reply["remainTrophyCnt"] = (long)account.trophies;

@@ -97,7 +97,7 @@ public partial class GameServer
 	private JsonObject _RebuyToolBox(Request request)
 	{
 		Account account = request.account;
-		if (account.ItemCount(ms_ToolBox) <= 0)
+		if (account.ItemCount(ms_ToolBox) <= 0 && !account.items.Exists(x => x.itemCode >= ms_FirstToolBoxItem && x.itemCode <= ms_LastToolBoxItem && x.itemCount > 0))
 		{
 			return _Fail(ErrorNotFound);
 		}
