@@ -1,3 +1,4 @@
+extern alias server;
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -26,8 +27,9 @@ public class RaceTests : GameTest
 	}
 
 	// Signs in to the lobby as the title does, then starts a race as the garage's start button
-	// does (the level, /play/game/start and its reply applied), loads "Game" and builds its objects.
-	static RaceScene.Objects _EnterRace(CRSystem.ePlayLevel level, string userId = null, params CRSystem.eItemType[] buy)
+	// does (the car chosen in the garage, the level, /play/game/start and its reply applied), loads
+	// "Game" and builds its objects.
+	static RaceScene.Objects _EnterRace(CRSystem.ePlayLevel level, string userId = null, string carName = null, params CRSystem.eItemType[] buy)
 	{
 		AndroidPlugins.signInUserId = userId;
 		Title title = TitleScene.Build();
@@ -47,6 +49,7 @@ public class RaceTests : GameTest
 			purchase.DestroyInstance();
 		}
 
+		CRSystem.instance.carName = carName ?? CRSystem.instance.carName;
 		CRSystem.instance.playLevel = level;
 		CarDynamicData car = CarInfoManager.instance.GetCarDataByName(CRSystem.instance.carName);
 		ODGameStartCommand command = OANetCommand.MakeInstance<ODGameStartCommand>();
@@ -75,7 +78,7 @@ public class RaceTests : GameTest
 	// The race set up, the countdown run to the start.
 	static RaceScene.Objects _StartRace(CRSystem.ePlayLevel level, string userId = null, params CRSystem.eItemType[] buy)
 	{
-		RaceScene.Objects scene = _EnterRace(level, userId, buy);
+		RaceScene.Objects scene = _EnterRace(level, userId, null, buy);
 		RunUntil(() => Player.instance.isGameStart, 120);
 		return scene;
 	}
@@ -169,11 +172,16 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void CountdownStartsTheRaceWithTheStartItems()
+	public void TheChosenCarIsSetUpAndTheCountdownStartsTheRaceWithTheStartItems()
 	{
-		RaceScene.Objects scene = _EnterRace(CRSystem.ePlayLevel.Normal);
+		// Mina races her Falcon of class B: its body, and the class's top speed from the car table.
+		RaceScene.Objects scene = _EnterRace(CRSystem.ePlayLevel.Normal, null, "Falcon");
 		EngineHost.Frame();
 		Player player = Player.instance;
+		Assert.Equal("Falcon", player.carName);
+		Assert.Equal(CRSystem.eCarClassType.B, player.classType);
+		Assert.Equal(330, player.baseData.maxSpeed);
+		Assert.Equal(82.5f, player.speed);
 		float oilFactor = player.Ability.m_OilConsumeFactor;
 		float sensorFactor = player.Ability.m_FrontSensorFactor;
 
@@ -372,14 +380,33 @@ public class RaceTests : GameTest
 	[Fact]
 	public void OutOfOilTheRaceEndsIsReportedAndTheResultShowsANewRecord()
 	{
-		// Joon has no hurdle score this week: any score is a new record.
+		// Joon has no hurdle score this week: any score is a new record. His friend Mina is just
+		// ahead of his total (9800) this week, so the record passes her.
+		server::GameServer.Account mina = m_Server.FindAccount(1001);
+		mina.thisWeek.drive = 9000;
+		mina.thisWeek.hurdle = 900;
 		RaceScene.Objects scene = _StartRace(CRSystem.ePlayLevel.Hard, "10000002");
 		Player player = Player.instance;
 		EngineHost.RunFrames(30);
 
 		// Fast-forward to a nearly empty tank; the emergency oil offer is let go.
 		player.curOil = 0.1f;
-		RunUntil(() => scene.result.gameObject.activeSelf, 600);
+		RunUntil(() => UnityEngine.Object.FindObjectOfType(typeof(ChangeRank)) != null, 600);
+
+		// The rank change shows first, with its sound: Joon's new total and place, and Mina's.
+		ChangeRank changeRank = (ChangeRank)UnityEngine.Object.FindObjectOfType(typeof(ChangeRank));
+		EngineHost.Frame();
+		Assert.True(changeRank.audio.isPlaying);
+		Assert.False(scene.result.gameObject.activeSelf);
+		Assert.Equal((9800 + player.resultScore).ToString(), changeRank.myRank.score.text);
+		Assert.Equal("1", changeRank.myRank.rank.text);
+		Assert.Equal("Mina", changeRank.otherRank.nickName.text);
+		Assert.Equal("9900", changeRank.otherRank.score.text);
+		Assert.Equal("2", changeRank.otherRank.rank.text);
+		Assert.Equal("AVEO_C", changeRank.otherRank.carIcon.spriteName);
+		EngineHost.Press(changeRank.transform.Find("OK").gameObject);
+		Assert.True(changeRank == null);
+		Assert.True(scene.result.gameObject.activeSelf);
 
 		Assert.False(player.isGameStart);
 		Assert.Empty(Car.carList);
@@ -398,6 +425,7 @@ public class RaceTests : GameTest
 		Assert.NotNull(scene.result.GetComponentInChildren<NewRecord>());
 		Assert.True(CRSystem.instance.isSyncRank);
 		Assert.Equal(player.resultScore, CRSystem.instance.GetMyInfo(CRSystem.ePlayLevel.Hard).score);
+		Assert.Equal(9800 + player.resultScore, CRSystem.instance.GetMyInfo(CRSystem.eRankType.Total).score);
 	}
 
 	[Fact]
