@@ -69,7 +69,7 @@ public class GarageTests : GameTest
 		Assert.False(garage.viewPortCar.HasCar("Mustang"));
 
 		EngineHost.Press(_Child(garage, "RightArrow"));
-		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Falcon");
+		RunUntil(() => _Label(garage, "CarName_Label") == "Falcon");
 		Assert.Equal("Falcon", garage.viewPortCar.currentCarName);
 
 		EngineHost.Press(_Child(garage, "TabDontHave"));
@@ -93,7 +93,7 @@ public class GarageTests : GameTest
 
 		EngineHost.Press(_Child(garage, "TabDontHave"));
 		EngineHost.Press(_Child(garage, "LeftArrow"));
-		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Falcon");
+		RunUntil(() => _Label(garage, "CarName_Label") == "Falcon");
 		Assert.Equal("20000", _Label(garage, "BuyCost_Label"));
 		EngineHost.Press(_Child(garage, "Buy"));
 		PressPopup(PopUp.eButtonType.Ok);
@@ -107,7 +107,7 @@ public class GarageTests : GameTest
 
 		EngineHost.Press(_Child(garage, "TabDontHave"));
 		EngineHost.Press(_Child(garage, "RightArrow"));
-		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Mustang");
+		RunUntil(() => _Label(garage, "CarName_Label") == "Mustang");
 		Assert.Equal("80", _Label(garage, "BuyCost_Label"));
 		EngineHost.Press(_Child(garage, "Buy"));
 		PressPopup(PopUp.eButtonType.Ok);
@@ -128,7 +128,7 @@ public class GarageTests : GameTest
 		GarageScene.Open(garage);
 		EngineHost.Press(_Child(garage, "TabDontHave"));
 		EngineHost.Press(_Child(garage, "LeftArrow"));
-		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Cyclone");
+		RunUntil(() => _Label(garage, "CarName_Label") == "Cyclone");
 
 		EngineHost.Press(_Child(garage, "GotYa"));
 		RunUntil(() => GotYaResult.get != null);
@@ -184,7 +184,7 @@ public class GarageTests : GameTest
 		MyCarHouseMain garage = GarageScene.Build();
 		GarageScene.Open(garage);
 		EngineHost.Press(_Child(garage, "RightArrow"));
-		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Falcon");
+		RunUntil(() => _Label(garage, "CarName_Label") == "Falcon");
 		Assert.Equal("10000", _Label(garage, "ClassUpgradeCount_Label"));
 
 		EngineHost.Press(_Child(garage, "Upgrade"));
@@ -220,8 +220,8 @@ public class GarageTests : GameTest
 
 		EngineHost.Press(_Child(garage, "TradeCar"));
 		TradeCarPop trade = (TradeCarPop)Object.FindObjectOfType(typeof(TradeCarPop));
-		Assert.Equal("CarName_Falcon", trade.carNameLabel_Sell.text);
-		Assert.Equal("CarName_McLaren", trade.carNameLabel_Buy.text);
+		Assert.Equal("Falcon", trade.carNameLabel_Sell.text);
+		Assert.Equal("McLaren", trade.carNameLabel_Buy.text);
 		// Class S is 120 trophies, less the trade-in value of a class B car at speed level 2: 2 + 1.
 		Assert.Equal("117", trade.tradeSaleTrophyLabel.text);
 		EngineHost.Press(trade.transform.Find("BuyTradeCar").gameObject);
@@ -247,7 +247,7 @@ public class GarageTests : GameTest
 		MyCarHouseMain garage = GarageScene.Build();
 		GarageScene.Open(garage);
 		EngineHost.Press(_Child(garage, "RightArrow"));
-		RunUntil(() => _Label(garage, "CarName_Label") == "CarName_Falcon");
+		RunUntil(() => _Label(garage, "CarName_Label") == "Falcon");
 
 		EngineHost.Press(_Child(garage, "GameStart"));
 		DriveModeInfo driveMode = (DriveModeInfo)Object.FindObjectOfType(typeof(DriveModeInfo));
@@ -287,17 +287,17 @@ public class GarageTests : GameTest
 		CarSkillData skills = CarInfoManager.instance.GetCarDataByName("AVEO").skillData;
 
 		EngineHost.Press(_Child(garage, "Upgrade"));
-		Assert.NotNull(_SkillUnit("SkillName_2"));
-		EngineHost.Press(_SkillUnit("SkillName_3_NoneLv").gameObject);
-		Assert.Equal("HaveNotLevel", ((Rclass_DescPop)Object.FindObjectOfType(typeof(Rclass_DescPop))).m_DescLabels[2].text);
+		Assert.NotNull(_SkillUnit("Gold Bonus Lv.1"));
+		EngineHost.Press(_SkillUnit("Item Time").gameObject);
+		Assert.Equal("Not learned", ((Rclass_DescPop)Object.FindObjectOfType(typeof(Rclass_DescPop))).m_DescLabels[2].text);
 
-		EngineHost.Press(_SkillUnit("SkillName_3_NoneLv").transform.Find("BtnBuy").gameObject);
+		EngineHost.Press(_SkillUnit("Item Time").transform.Find("BtnBuy").gameObject);
 		PressPopup(PopUp.eButtonType.Ok);
 		RunUntil(() => skills.GetInventorySkillData(3) != null);
 		Assert.Equal(20, CRSystem.instance.myTrophy);
-		XClassSkillUnit bought = _SkillUnit("SkillName_3");
+		XClassSkillUnit bought = _SkillUnit("Item Time Lv.1");
 
-		_SkillUnit("SkillName_2").gameObject.SendMessage("OnDoubleClick");
+		_SkillUnit("Gold Bonus Lv.1").gameObject.SendMessage("OnDoubleClick");
 		PressPopup(PopUp.eButtonType.Ok);
 		RunUntil(() => skills.GetAddtionEquipSkillCount() == 0);
 		bought.gameObject.SendMessage("OnDoubleClick");

@@ -412,7 +412,7 @@ public class LobbyTests : GameTest
 		Assert.Equal("10000002", AndroidPlugins.Last("sendMessageKakao").args[1]);
 		Assert.False(joon.giftButton.isEnabled);
 		Assert.Equal("boast_impossible", joon.sprite[(int)RankUnit.eSprite.Gift].spriteName);
-		Assert.Equal("BoastComplete", ((CompleteBuyMent)Object.FindObjectOfType(typeof(CompleteBuyMent))).label.text);
+		Assert.Equal("Your score was sent.", ((CompleteBuyMent)Object.FindObjectOfType(typeof(CompleteBuyMent))).label.text);
 
 		// Back to the result.
 		EngineHost.Press(((ExitBoast)Object.FindObjectOfType(typeof(ExitBoast))).gameObject);

@@ -160,7 +160,7 @@ public class ModesTests : GameTest
 		present.granprixBtn.m_StatusLabel = SceneObjects.Add<UILabel>(present.granprixBtn.gameObject, "Status_Label");
 		presents.SetActive(true);
 		present.UpdateVisibleUI();
-		Assert.Equal("GrandPrixIng", present.granprixBtn.m_StatusLabel.text);
+		Assert.Equal("In progress", present.granprixBtn.m_StatusLabel.text);
 		GrandPrixRateView rate = SceneObjects.Add<GrandPrixRateView>(panel, "GrandPrixRate");
 		rate.myRateLabel = SceneObjects.Add<UILabel>(rate.gameObject, "MyRate_Label");
 		rate.UpdateRateLabel();
@@ -250,19 +250,19 @@ public class ModesTests : GameTest
 		UIGlobalRankCommon common = popups.GetComponentInChildren<UIGlobalRankCommon>();
 		Assert.Single(m_Server.RequestsTo("/ladder/reward/resource/get"));
 		Assert.Single(m_Server.RequestsTo("/ladder/get/myInfo"));
-		Assert.Equal("GlobalRanking_Grade_Legend_S", common.m_Labels[(int)UIGlobalRankCommon.eLabels.MyGrade].text);
+		Assert.Equal("Legend S", common.m_Labels[(int)UIGlobalRankCommon.eLabels.MyGrade].text);
 		Assert.Equal(60, GlobalRankingDataBase.instance.GetCommonData().m_MyCurrentPoint);
 		// The nicknames come encrypted with the ladder's own key; best score first, Sora's name private.
 		UIGlobalRankUserUnit[] rows = popups.GetComponentsInChildren<UIGlobalRankUserUnit>();
-		Assert.Equal("GlobalRanking_InfoPrivateUser", rows[0].LabelArray[0].text);
+		Assert.Equal("Private player", rows[0].LabelArray[0].text);
 		Assert.Equal("Mina", rows[1].LabelArray[0].text);
 		Assert.Contains(GlobalRankingDataBase.instance.GetUserDataList(), x => x.m_IsMe && x.m_UserName == "Mina" && x.m_Rank == 2);
 
 		// The tier guide lists the twenty classes with their bands and rewards.
 		EngineHost.Press(common.transform.Find("Info").gameObject);
 		UIGlobalRankingInfoMain info = popups.GetComponentInChildren<UIGlobalRankingInfoMain>();
-		Assert.Equal("GlobalRanking_Grade_Iron", info.classLabel[19].text);
-		Assert.Equal("GlobalRanking_PointValuePoint", info.weeklyRewardLabel[0].text);
+		Assert.Equal("Iron", info.classLabel[19].text);
+		Assert.Equal("200Point", info.weeklyRewardLabel[0].text);
 		Assert.Equal(200, GlobalRankingDataBase.instance.GetClassData(GlobalRankingDefine.eClassType.Legend_S).m_RewardQuantity);
 		EngineHost.Press(info.transform.Find("Exit").gameObject);
 
@@ -275,7 +275,7 @@ public class ModesTests : GameTest
 		UIGlobalRankResultMain result = popups.GetComponentInChildren<UIGlobalRankResultMain>();
 		EngineHost.Press(result.transform.Find("Ok").gameObject);
 		Assert.Null(popups.GetComponentInChildren<UIGlobalRankResultMain>());
-		Assert.Equal("GlobalRanking_PrevWeekResult", common.m_Labels[(int)UIGlobalRankCommon.eLabels.RewardBtn].text);
+		Assert.Equal("Last week's result", common.m_Labels[(int)UIGlobalRankCommon.eLabels.RewardBtn].text);
 	}
 
 	[Fact]
@@ -317,7 +317,7 @@ public class ModesTests : GameTest
 		RunUntil(() => popups.GetComponentsInChildren<GlobalRankingProductListUnit>().Length == 2);
 		GlobalRankingProductListUnit won = popups.GetComponentInChildren<GlobalRankingProductList>().GetComponentInChildren<GlobalRankingProductListUnit>();
 		Assert.Equal("Model car", won.unitLabel[0].text);
-		Assert.Equal("GlobalRanking_Gotya_ProductReceive", won.unitLabel[1].text);
+		Assert.Equal("Receive", won.unitLabel[1].text);
 	}
 
 	[Fact]
@@ -331,7 +331,7 @@ public class ModesTests : GameTest
 		Generic_HTTP.GetVersusList(versus.gameObject, new Generic_HTTP.OnRequest(HTTP_Recv.instance.WaitForGetVersusList));
 		RunUntil(() => rows.GetComponentsInChildren<RankUnit>().Length == 4);
 		RankUnit challenge = System.Array.Find(rows.GetComponentsInChildren<RankUnit>(), x => x.versusData.matchNo == 1);
-		Assert.Equal("VersusOk", challenge.matchResultLabel.text);
+		Assert.Equal("Accept", challenge.matchResultLabel.text);
 		Assert.Equal("Joon", challenge.nameLabel.text);
 
 		// Sora's challenge is given up and further challenges are refused (no screen sends these).
@@ -341,7 +341,7 @@ public class ModesTests : GameTest
 		RunUntil(() => m_Server.FindAccount(1001L).versusAllow == false);
 		Generic_HTTP.GetVersusList(versus.gameObject, new Generic_HTTP.OnRequest(HTTP_Recv.instance.WaitForGetVersusList));
 		RunUntil(() => m_Server.RequestsTo("/play/versus/list").Count == 2 && CRSystem.instance.GetMatchVersusData(4).matchResult == "004");
-		RunUntil(() => System.Array.Exists(rows.GetComponentsInChildren<RankUnit>(), x => x.matchResultLabel.text == "VersusSelfGiveUp"));
+		RunUntil(() => System.Array.Exists(rows.GetComponentsInChildren<RankUnit>(), x => x.matchResultLabel.text == "You gave up"));
 
 		// Accepting Joon's challenge sets up the match and goes to the garage.
 		challenge = System.Array.Find(rows.GetComponentsInChildren<RankUnit>(), x => x.versusData.matchNo == 1);
@@ -355,7 +355,7 @@ public class ModesTests : GameTest
 		NGUITools.SetActive(versus.viewPortCar.gameObject, true);
 		versus.viewPortCar.OnStart();
 		VersusResult intro = GameObject.FindGameObjectWithTag("Popup").GetComponentInChildren<VersusResult>();
-		Assert.Equal("VersusIntro", intro.label[0].text);
+		Assert.Equal("Versus race", intro.label[0].text);
 		Assert.Equal("Joon", intro.otherInfo.nickNameLabel.text);
 		RunUntil(() => EngineHost.loadedLevel == "Game");
 
@@ -382,7 +382,7 @@ public class ModesTests : GameTest
 
 		// Mina beat Sora: the result shows the win, the row goes, the reward is claimed by hand.
 		RankUnit won = System.Array.Find(rows.GetComponentsInChildren<RankUnit>(), x => x.versusData.matchNo == 2);
-		Assert.Equal("VersusResult", won.matchResultLabel.text);
+		Assert.Equal("See result", won.matchResultLabel.text);
 		EngineHost.Press(won.versusMatchButton.gameObject);
 		VersusResult result = popups.GetComponentInChildren<VersusResult>();
 		Assert.Equal("VSModeVictory", result.myInfo.resultSprite.spriteName);
@@ -401,7 +401,7 @@ public class ModesTests : GameTest
 		RankUnit lost = System.Array.Find(rows.GetComponentsInChildren<RankUnit>(), x => x.versusData.matchNo == 3);
 		EngineHost.Press(lost.versusMatchButton.gameObject);
 		result = popups.GetComponentInChildren<VersusResult>();
-		Assert.Equal("VersusLose", result.label[0].text);
+		Assert.Equal("You lost this race.", result.label[0].text);
 		RunUntil(() => CRSystem.instance.GetMatchVersusData(3) == null);
 		Assert.Equal(2, m_Server.RequestsTo("/play/versus/reward").Count);
 		Assert.Equal(3L, (long)m_Server.RequestsTo("/play/versus/reward")[1].body["versusReq"]["matchNo"]);

@@ -59,7 +59,7 @@ public class ShopTests : GameTest
 		Assert.Equal(drawn, (int)m_Server.RequestsTo("/shop/item/rebuy")[0].body["shopReq"]["itemCode"]);
 		int rerolled = _HeldToolBoxItem();
 		Assert.NotEqual(drawn, rerolled);
-		Assert.Equal(((CRSystem.eItemCode)rerolled).ToString(), scene.viewPortCar.label[2].text);
+		Assert.Equal(Localization.instance.Get(((CRSystem.eItemCode)rerolled).ToString()), scene.viewPortCar.label[2].text);
 	}
 
 	[Fact]
@@ -102,7 +102,7 @@ public class ShopTests : GameTest
 
 		EngineHost.Press(_Find(shop, "Items/Trophy"));
 		Assert.Equal(" x 10", _Label(ShopTrophy.getThis, "Trophy0/Count_Label"));
-		Assert.Equal("PriceCurrency_RMB4", _Label(ShopTrophy.getThis, "Trophy0/Price_Label"));
+		Assert.Equal("¥4", _Label(ShopTrophy.getThis, "Trophy0/Price_Label"));
 		EngineHost.Press(_Find(ShopTrophy.getThis, "Trophy0"));
 		PressPopup(PopUp.eButtonType.Ok);
 		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().key == "BilingPlatform_ER_1003" && PopUp.GetCurrentPopUp().mOkMethod == "Done");

@@ -84,9 +84,11 @@ public class StartTests : GameTest
 	public void BlockedAccountQuitsAndWithdrawingAccountCancelsAndGoesOn()
 	{
 		m_Server.FindAccount("10000001").state = "blocked";
-		m_Server.FindAccount("10000001").blockExpire = "2100-01-01 00:00:00";
+		m_Server.FindAccount("10000001").blockExpire = "2031-05-20 03:00:00";
 		_SignIn();
 		PressPopup(PopUp.eButtonType.Ok);
+		// The popup tells the end of the block, in the game's time (UTC + 9).
+		Assert.Contains(new System.DateTime(2031, 5, 20, 12, 0, 0).ToString(), PopUp.GetCurrentPopUp().localPool.GetLabel("PopupMent_Label").text);
 		EngineHost.Frame();
 		Assert.True(EngineHost.quitRequested);
 
