@@ -227,10 +227,7 @@ public class LobbyTests : GameTest
 		EngineHost.Press(mainMenu.transform.parent.Find("MyCarHouseMain/GameStart").gameObject);
 		EngineHost.Press(((DriveModeInfo)Object.FindObjectOfType(typeof(DriveModeInfo))).transform.Find("DriveMode").gameObject);
 		RunUntil(() => EngineHost.loadedLevel == "Game");
-		Player.instance.itemUseList = new System.Text.StringBuilder();
-		typeof(Player).GetField("changeCamera", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-			.SetValue(Player.instance, SceneObjects.Add<ChangeCamera>(null, "Camera_Checkbox"));
-		Player.instance.SendMessage("SendGameEnd");
+		ModesScene.SendGameEnd();
 		RunUntil(() => m_Server.RequestsTo("/play/game/finish").Count == 1);
 		Assert.Equal(1002L, (long)m_Server.RequestsTo("/play/game/finish")[0].body["gameFinishReq"]["versusAccountSeq"]);
 

@@ -18,6 +18,16 @@ public static class ModesScene
 		Xunit.Assert.True(EngineHost.RunUntil(() => EngineHost.loadedLevel == "Lobby", 100000), "the lobby did not load");
 	}
 
+	// The race's end, as the race sends it once the Game level is on (the race's item log and camera
+	// switch as the race scene holds them).
+	public static void SendGameEnd()
+	{
+		Player.instance.itemUseList = new System.Text.StringBuilder();
+		typeof(Player).GetField("changeCamera", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+			.SetValue(Player.instance, Add<ChangeCamera>(null, "Camera_Checkbox"));
+		Player.instance.SendMessage("SendGameEnd");
+	}
+
 	// The lobby's UI root: the camera panel with the object tagged Popup, the parent of every popup.
 	public static GameObject Lobby()
 	{

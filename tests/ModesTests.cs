@@ -358,10 +358,7 @@ public class ModesTests : GameTest
 		RunUntil(() => EngineHost.loadedLevel == "Game");
 
 		// The race's end reports the match's numbers.
-		Player.instance.itemUseList = new System.Text.StringBuilder();
-		typeof(Player).GetField("changeCamera", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-			.SetValue(Player.instance, SceneObjects.Add<ChangeCamera>(null, "Camera_Checkbox"));
-		Player.instance.SendMessage("SendGameEnd");
+		ModesScene.SendGameEnd();
 		RunUntil(() => m_Server.RequestsTo("/play/game/finish").Count == 1);
 		JsonNode finish = m_Server.RequestsTo("/play/game/finish")[0].body["gameFinishReq"];
 		Assert.Equal(1002L, (long)finish["versusAccountSeq"]);
