@@ -46,11 +46,18 @@ public abstract class GameTest
 	protected GameTest(ServerFixture fixture)
 	{
 		m_Server = fixture.server;
+		_Restart();
+		m_Server.ResetAccounts();
+		m_Server.ClearRequests();
+	}
+
+	// The game starts again: an empty scene, signed out of the plugins, fresh singletons; the server
+	// keeps the accounts as they are.
+	protected static void _Restart()
+	{
 		EngineHost.Reset();
 		AndroidPlugins.Clear();
 		_ResetSingletons();
-		m_Server.ResetAccounts();
-		m_Server.ClearRequests();
 	}
 
 	// The game keeps its singletons, cached objects and flags in static fields; each test puts them

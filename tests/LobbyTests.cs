@@ -232,9 +232,7 @@ public class LobbyTests : GameTest
 		Assert.Equal(1002L, (long)m_Server.RequestsTo("/play/game/finish")[0].body["gameFinishReq"]["versusAccountSeq"]);
 
 		// Joon signs in and finds Mina's challenge in his versus list.
-		EngineHost.Reset();
-		AndroidPlugins.Clear();
-		_ResetSingletons();
+		_Restart();
 		AndroidPlugins.signInUserId = "10000002";
 		ModesScene.SignIn();
 		VersusMain versus = ModesScene.Versus(ModesScene.Lobby());
@@ -395,9 +393,7 @@ public class LobbyTests : GameTest
 		Assert.False(hana.inviteButton.isEnabled);
 
 		// Back in the lobby hours later, before the resend day: Hana cannot be invited again.
-		EngineHost.Reset();
-		AndroidPlugins.Clear();
-		_ResetSingletons();
+		_Restart();
 		_EnterLobby();
 		EngineHost.Press(GameObject.Find("InviteButton"));
 		Assert.False(GameObject.Find("000_InviteUnit").GetComponent<InviteUnit>().inviteButton.isEnabled);

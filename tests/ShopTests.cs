@@ -73,13 +73,10 @@ public class ShopTests : GameTest
 		Assert.NotEqual(8, _HeldToolBoxItem());
 	}
 
-	// The game starts again and the player signs in: a fresh scene and singletons; the server keeps
-	// the accounts as they are.
+	// The game starts again and the player signs in.
 	static ShopScene _SignInAgain(string userId)
 	{
-		EngineHost.Reset();
-		AndroidPlugins.Clear();
-		_ResetSingletons();
+		_Restart();
 		AndroidPlugins.signInUserId = userId;
 		return ShopScene.SignInAndBuild();
 	}
