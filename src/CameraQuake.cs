@@ -5,6 +5,7 @@ public class CameraQuake : MonoBehaviour
 	Transform mTrans;
 	float elapsedTime;
 	Vector3 origPos;
+	bool shaking;
 
 	void Awake () 
 	{
@@ -14,6 +15,7 @@ public class CameraQuake : MonoBehaviour
 	void Start () 
 	{
         enabled = false;
+        shaking = false;
 	}
 	
 	void Update ()
@@ -33,14 +35,19 @@ public class CameraQuake : MonoBehaviour
 			enabled = false;
 			elapsedTime = 0;
             mTrans.localPosition = origPos;
+            shaking = false;
 		}
 	}
 
 	public void Quake()
 	{
 		enabled = true;
-        // Saves the position to restore. Calling this again during a shake would save an already
-        // offset position.
-        origPos = mTrans.localPosition;
+        // Saves the position to restore. Calling this again during a shake keeps the position
+        // saved when the shake began.
+        if (!shaking)
+        {
+            origPos = mTrans.localPosition;
+            shaking = true;
+        }
     }
 }
