@@ -57,9 +57,9 @@ public class CarCalculation
     /// <returns></returns>
     public static float SpageBonusFactor(int Stage)
     {
-        // Stage 2 gives 10000. The Ver1 scorers multiply their points by this whole value, not by
-        // a fraction.
-        return 5000 * Stage;
+        // Stage 2 gives 2. The Ver1 scorers multiply their points by this ratio, which is 1 at
+        // stage 0.
+        return 1.0f + Stage * ms_StagePointWeight;
     }
 
     /// <summary>
