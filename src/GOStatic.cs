@@ -35,6 +35,7 @@ public class GOStatic
 	/// checked.
 	/// </summary>
 	static public Camera GetCamera( Transform trans ) {
+		if( trans.parent == null ) return null;
 		Camera  cam = trans.parent.GetComponent<Camera>();
 
 		if( cam != null ) {
