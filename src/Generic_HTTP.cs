@@ -105,11 +105,10 @@ public class Generic_HTTP : MonoBehaviour
     public long accountSeq
     {
         get {
-            // The value is parsed as Int32 even though the property is long. A sequence above
-            // 2147483647 fails TryParse and reads back as 0. An empty or never-set field also
-            // reads as 0.
-            Int32 nSeq = 0;
-            Int32.TryParse(aes.Decrypt(_accountSeq), out nSeq);
+            // The value is parsed as long, matching the property type. An empty or never-set
+            // field reads as 0.
+            long nSeq = 0;
+            long.TryParse(aes.Decrypt(_accountSeq), out nSeq);
             return nSeq;
         }
         set { _accountSeq = aes.Encrypt(value.ToString()); }
