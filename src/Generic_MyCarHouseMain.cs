@@ -1058,9 +1058,10 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		} 
 		else
 		{
-			// Failure re-allows Update processing; the start button collider disabled in
-			// OnGameStart is not re-enabled here.
+			// Failure re-allows Update processing and re-enables the start button collider
+			// disabled in OnGameStart.
 			isGameStart = false;
+			gameStartButton.collider.enabled = true;
 			PopUp.Create (PopUp.eStyle.Done, null, string.Empty, string.Empty, result.errorCode);
 		}
 	}
