@@ -528,6 +528,11 @@ public class GlobalRankingGotyaRullet : MonoBehaviour
 
 			// Products are consumed in order through this.arrayIndex, which wraps at unitTotalNum;
 			// the local arrayIndex only picks the slot.
+			if (this.arrayIndex >= unitTotalNum)
+			{ 
+				this.arrayIndex = 0;
+			}
+
 			GlobalRankingGotyaData.Product product = m_productGroupData.GetProductByIndex(this.arrayIndex);
 			_SetItems(arrayIndex, product.m_productCount, product.m_productName, product.m_productImageUrl , product.m_productType);
 			
