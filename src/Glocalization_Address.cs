@@ -84,12 +84,15 @@ public class Glocalization_Address : MonoBehaviour
      */
     public string marketURL
     {
-        // Always the Android market URL, on every platform, and m_MarketURLForIOS is not read. It
+        // The iOS market URL on iOS devices, and the Android market URL everywhere else. It
         // also goes through the singleton, so calling it on any other instance still gives the
         // singleton's value.
         get
         {
             string url = string.Empty;
+            if (Application.platform == RuntimePlatform.IPhonePlayer)
+                url = Glocalization.instance.address.marketURLForIOS;
+            else
             {
                 url = Glocalization.instance.address.marketURLForAndroid;
             }
