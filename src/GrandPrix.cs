@@ -18,10 +18,10 @@ public class GrandPrix : MonoBehaviour
 
     public void Init()
     {
+        NGUITools.SetActive(gameObject, true);
         StartCoroutine(WaitForGrandPrixInfo());
-        // Hidden right after the request starts; only a successful reply with a known status shows
+        // Hidden once the reply arrives; only a successful reply with a known status shows
         // it again.
-        NGUITools.SetActive(gameObject, false);
     }
 
     IEnumerator WaitForGrandPrixInfo()
@@ -33,6 +33,7 @@ public class GrandPrix : MonoBehaviour
         ResponseResult result = command.responseResult;
         command.DestroyInstance();
         Loading.ReleaseObject();
+        NGUITools.SetActive(gameObject, false);
         if (result.isSuccess)
         {
             CompleteGrandPrixInfoServer();
@@ -49,7 +50,10 @@ public class GrandPrix : MonoBehaviour
         {
             Init();
         }
-        NGUITools.SetActive(gameObject, false);
+        else
+        {
+            NGUITools.SetActive(gameObject, false);
+        }
     }
 
     void OnGrandPrixInfo()
