@@ -344,7 +344,7 @@ public class HurdleGroup : MonoBehaviour
                     // not applied.
                     case (int)eHurdleType.DangerMark:
                     // DangerMark 인 경우 마크만 있어야 함.
-                        HurdleObject_Enemy.skipBumper = false;
+                        HurdleObject_Enemy.skipBumper = true;
                         break;
                     case (int)eHurdleType.ParkingCar:
                     case (int)eHurdleType.TroubleCar:
