@@ -159,8 +159,8 @@ public class ItemGroup : MonoBehaviour
 			// 바리케이드
 			SetBarricades();
 			// The phase term grows 10 per phase above 4 and is capped at 400. At phase 14 it
-			// subtracts 100, giving totalMoveLength + 700 added to the threshold.
-			nextGenerationBarricades += player.totalMoveLength + 800f - Mathf.Clamp((int)((player.stagePhase - 4) * 10f), 0, 400);
+			// subtracts 100, setting the threshold to totalMoveLength + 700.
+			nextGenerationBarricades = player.totalMoveLength + 800f - Mathf.Clamp((int)((player.stagePhase - 4) * 10f), 0, 400);
 		}
 	}
 	
