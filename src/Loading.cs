@@ -79,10 +79,10 @@ public class Loading : MonoBehaviour {
 
 		Loading	loading = obj.GetComponent<Loading>();
 
-		// The text is formatted with the caller's arguments first, then used as the localization
-		// key.
-		string  newText = string.Format(text, list);
-		loading.SetLabel(newText);
+		// The text is used as the localization key, then formatted with the caller's
+		// arguments.
+		string  newText = text;
+		loading.SetLabel(newText, list);
 
         currentLoading = loading;
 
