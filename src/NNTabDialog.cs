@@ -46,7 +46,7 @@ public class NNTabDialog : NNTabDialogPage
             NNTabDialogPageData TabPageData = NNTabDialogPageData.MakeInstance(gameObject);
             UICheckbox  PageCheckBox = null;
             // Check boxes are optional: a shorter array leaves the remaining tabs without one.
-            if (m_TabCheckBoxArray.Length > i)
+            if (m_TabCheckBoxArray != null && m_TabCheckBoxArray.Length > i)
             {
                 PageCheckBox = m_TabCheckBoxArray[i];
             }
