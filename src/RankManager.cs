@@ -294,9 +294,17 @@ public class RankManager : PhaseComponent
 				if( rankUnitList[ i].rankData == null)
 					continue;
 				
+				RankUnit unit = rankUnitList[ i];
 				WWW www = new WWW(rankUnitList[ i].rankData.imageUrl);
 
 				yield return www;
+
+				// The list was rebuilt during the download, so the new list is walked from the start.
+				if( i >= rankUnitList.Count || rankUnitList[ i] != unit)
+				{
+					i = -1;
+					continue;
+				}
 
 				if( www.error == null)
 				{
@@ -1567,9 +1575,9 @@ public class RankManager : PhaseComponent
         {
             case eType.Boast:
             {
-                // Boast counts by playLevel, while CreateBoastList uses the Total list minus the
-                // rows above the player. So this count can differ from what is shown.
-                count = CRSystem.instance.GetRankDataList(CRSystem.instance.playLevel).Count;
+                // Boast counts the rows built by CreateBoastList: the Total list minus the rows
+                // above the player.
+                count = boastRank.Count;
                 UnityEngine.Debug.Log("listCount : " + count);
             }
             break;
