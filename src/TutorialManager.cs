@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class TutorialManager : MonoBehaviour {
 	//----------------------
-	static int	MessageTypeCount	= 8;
+	static int	MessageTypeCount	= System.Enum.GetValues(typeof(eMessageType)).Length;
 	public enum eMessageType{
 		PTTutorial0 = 0,
 		PTTutorial1,
