@@ -61,8 +61,8 @@ public class UIGlobalRankingPopup : PopupBase
         if( dispatcherResult.isNetError )
         {
           Loading.ReleaseObject();
-          // OnExit destroys this popup, which also stops this coroutine, so the later steps do not
-          // run.
+          // OnExit destroys this popup; the check after the loop then ends this coroutine, so the
+          // later steps do not run.
           OnExit();
           break;
         }
@@ -78,6 +78,7 @@ public class UIGlobalRankingPopup : PopupBase
         GlobalRankingDataBase.instance.UpdateClassData( packet );
         break;
       }
+      if( this == null ) yield break;
         
       while( isUpdateGroupList )
       {                                                       
@@ -105,6 +106,7 @@ public class UIGlobalRankingPopup : PopupBase
         GlobalRankingDataBase.instance.UpdateCommonData( packet );
         break;
       }
+      if( this == null ) yield break;
 
       while( isUpdateGroupList )
       { 
@@ -133,6 +135,7 @@ public class UIGlobalRankingPopup : PopupBase
          GlobalRankingDataBase.instance.UpdateGroupData( packet );
          break; 
       }
+      if( this == null ) yield break;
       Loading.ReleaseObject();
 
       // Stamped only after all requests got through, so a failed refresh is retried on the next
