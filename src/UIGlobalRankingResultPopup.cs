@@ -58,7 +58,7 @@ public class UIGlobalRankingResultPopup : PopupBase
       if( dispatcherResult.isNetError )
       {
         OnExitResult();
-        break;
+        yield break;
       }
 
       if( ! dispatcherResult.isSuccess )
@@ -74,7 +74,7 @@ public class UIGlobalRankingResultPopup : PopupBase
           PopUp.Create( PopUp.eStyle.Done, gameObject, string.Empty, string.Empty, dispatcherResult.errorCode );
           OnExitResult();
         }
-        break; 
+        yield break;
       }
 
       NetRecive.GlobalRankingResult packet = dispatcherResult.GetReciveData<NetRecive.GlobalRankingResult>();
