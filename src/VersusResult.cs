@@ -110,8 +110,8 @@ public class VersusResult : MonoBehaviour {
 		
 		UnVisibleAll ();
 				
-		// versusUser may be null here. ApplyVersus and PlayResult still read versusUser.userId
-		// without a check.
+		// versusUser may be null here. ApplyVersus and PlayResult read versusUser.userId only
+		// after a null check.
 		CRSystem.RankData versusUser = CRSystem.instance.GetRankInfo (CRSystem.instance.currentRankType, CRSystem.instance.versusAccountSeq);
 		if (versusUser == null)
 		{
@@ -138,7 +138,7 @@ public class VersusResult : MonoBehaviour {
 				
 				// The invite button shows only when no invite to this opponent is on record within
 				// the last 7 days.
-				if (CheckSendMessageKakao (versusUser.userId) == false)
+				if (versusUser != null && CheckSendMessageKakao (versusUser.userId) == false)
 					NGUITools.SetActive (button[(int)eButtonType.ApplyVersus].gameObject, true);
 				else
 					NGUITools.SetActive (button[(int)eButtonType.ApplyVersus].gameObject, false);												
@@ -243,7 +243,8 @@ public class VersusResult : MonoBehaviour {
 					{
 						label[0].text = Localization.instance.Get("VersusIntro");
 						NGUITools.SetActive (button[(int)eButtonType.Reward].gameObject, true);
-						PlayerPrefs.SetString (versusUser.userId.ToString (), "Empty");
+						if (versusUser != null)
+							PlayerPrefs.SetString (versusUser.userId.ToString (), "Empty");
 					}
 					else
 					{
@@ -264,7 +265,8 @@ public class VersusResult : MonoBehaviour {
 							Generic_HTTP_Log.MatchLoseGold (0L, rank.userId, CRSystem.instance.versusMatchNo);
 						}
 									
-						PlayerPrefs.SetString (versusUser.userId.ToString (), "Empty");
+						if (versusUser != null)
+							PlayerPrefs.SetString (versusUser.userId.ToString (), "Empty");
 					}
 				}
 				break;
