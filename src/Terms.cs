@@ -28,9 +28,9 @@ public class Terms : MonoBehaviour
 
     UnityEngine.Camera GetCamera(Transform trans)
     {
-        // The camera is expected on the direct parent. If it is missing, the error is logged, and
-        // Show then fails when it dereferences null.
-        UnityEngine.Camera cam = trans.parent.GetComponent<UnityEngine.Camera>();
+        // The camera is expected on the direct parent. If it or the parent is missing, the error
+        // is logged, and Show then fails when it dereferences null.
+        UnityEngine.Camera cam = trans.parent != null ? trans.parent.GetComponent<UnityEngine.Camera>() : null;
 
         if (cam == null)
         {
