@@ -252,12 +252,22 @@ public class GarageTests : GameTest
 		EngineHost.Press(_Child(garage, "RightArrow"));
 		RunUntil(() => _Label(garage, "CarName_Label") == "Falcon");
 
+		// Mina's tires were spent on another phone: the server refuses, and the start button takes
+		// taps again.
+		server::GameServer.Account mina = m_Server.FindAccount(1001);
+		mina.tires = 0;
 		EngineHost.Press(_Child(garage, "GameStart"));
 		DriveModeInfo driveMode = (DriveModeInfo)Object.FindObjectOfType(typeof(DriveModeInfo));
 		EngineHost.Press(driveMode.transform.Find("DriveMode").gameObject);
+		PressPopup(PopUp.eButtonType.Done);
+		Assert.True(garage.gameStartButton.collider.enabled);
+
+		mina.tires = 5;
+		EngineHost.Press(_Child(garage, "GameStart"));
+		driveMode = (DriveModeInfo)Object.FindObjectOfType(typeof(DriveModeInfo));
+		EngineHost.Press(driveMode.transform.Find("DriveMode").gameObject);
 		RunUntil(() => EngineHost.loadedLevel == "Game");
 
-		server::GameServer.Account mina = m_Server.FindAccount(1001);
 		Assert.Equal(2L, m_Server.RequestsTo("/play/game/start")[0].body["gameStartReq"]["carSeq"].GetValue<long>());
 		Assert.Equal(mina.raceValue, CRSystem.instance.raceValue);
 		Assert.Equal(4, CRSystem.instance.tireCount);
