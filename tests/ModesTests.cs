@@ -281,8 +281,10 @@ public class ModesTests : GameTest
 	[Fact]
 	public void LadderRouletteSpinsForPointsAndListsThePrizeWon()
 	{
-		// The point roulette is on; of its prizes only the model car is left in stock.
+		// The point roulette is on, its wheel holds twelve prizes, and of them only the model car is
+		// left in stock.
 		m_Server.Settings.isPointUseStart = true;
+		m_Server.Settings.roulette.products.RemoveAll(x => x.productName == "Gold 10000" || x.productName == "Trophy 50");
 		m_Server.Settings.roulette.products.ForEach(x => x.remainProductCount = x.productName == "Model car" ? 1 : 0);
 		ModesScene.SignIn();
 		MainMenu menu = ModesScene.Menu(ModesScene.Lobby());
