@@ -307,6 +307,18 @@ public class RaceTests : GameTest
 		Assert.Equal(5000, player.checkScore);
 		Assert.True(player.totalScore >= 5000);
 		Assert.True(GameObject.Find("Background").GetComponent<Background>().isTunnel);
+
+		// From the fourth fuel stop on, a row of barricades is put ahead every 800 of distance.
+		Transform barricade = System.Array.Find(items.GetComponentsInChildren<Item>(true), x => x.name == "Barricades0").transform;
+		player.stagePhase = 4;
+		for (int i = 0; i < 3; i++)
+		{
+			EngineHost.RunFrames(30);
+			float z = barricade.localPosition.z;
+			player.totalMoveLength += 800f;
+			EngineHost.Frame();
+			Assert.True(barricade.localPosition.z > z);
+		}
 	}
 
 	[Fact]
