@@ -184,7 +184,7 @@ public class CRSystem
             instance.myMoney,
             instance.tireCount,
             sb.ToString(),
-            ((int)(instance.playLevel)) == 0 ? "001" : "002");
+            instance.playLevel == ePlayLevel.Normal ? "001" : "002");
     }
 
     /// <summary>
@@ -2103,7 +2103,7 @@ public class CRSystem
     /// </summary>
     public List<RankData> GetRankDataList(eRankType eType)
     {
-        if (3 <= (int)eType)
+        if ((int)eRankType.Max <= (int)eType)
         {
             Debug.Log("CRSystem::GetRankData is OverFlow In Array");
             return null;

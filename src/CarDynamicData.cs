@@ -95,9 +95,9 @@ public class CarDynamicData
     /// <summary>
     /// Tuning tops out at level 3, the same cap the Next getters apply with Mathf.Min.
     /// </summary>
-    public bool IsAccelMaxTuneup() { if (accelLevel < 3) { return false; } return true; }
-    public bool IsSpeedMaxTuneup() { if (speedLevel < 3) { return false; } return true; }
-    public bool IsOilMaxTuneup()   { if (oilLevel < 3)   { return false; } return true; }
+    public bool IsAccelMaxTuneup() { if (accelLevel < CRSystem.MaxTurningLevel) { return false; } return true; }
+    public bool IsSpeedMaxTuneup() { if (speedLevel < CRSystem.MaxTurningLevel) { return false; } return true; }
+    public bool IsOilMaxTuneup()   { if (oilLevel < CRSystem.MaxTurningLevel)   { return false; } return true; }
 
     public int GetTuneLevel(CRSystem.eTurningType eTuneType)
     {
@@ -134,16 +134,16 @@ public class CarDynamicData
     /// <summary>
     /// Preview of the next level, capped at 3: at level 3 the current and next values are equal.
     /// </summary>
-    public float GetNextEarlyAccelAbility()    { return GetEarlyAccelAbility(Mathf.Min(m_AccelLevel + 1, 3 ) ); }
+    public float GetNextEarlyAccelAbility()    { return GetEarlyAccelAbility(Mathf.Min(m_AccelLevel + 1, CRSystem.MaxTurningLevel) ); }
     // 후반 가속도
     public float GetCurrentLateAccelAbility()  { return GetLateAccelAbility(m_AccelLevel);                      }
-    public float GetNextLateAccelAbility()     { return GetLateAccelAbility(Mathf.Min(m_AccelLevel+1, 3 ) );    }
+    public float GetNextLateAccelAbility()     { return GetLateAccelAbility(Mathf.Min(m_AccelLevel+1, CRSystem.MaxTurningLevel) );    }
     // 최고속도
     public float GetCurrentMaxSpeedAbility()   { return GetMaxSpeedAbility(m_SpeedLevel);                       }
-    public float GetNextMaxSpeedAbility()      { return GetMaxSpeedAbility(Mathf.Min(m_SpeedLevel + 1, 3 ) );   }
+    public float GetNextMaxSpeedAbility()      { return GetMaxSpeedAbility(Mathf.Min(m_SpeedLevel + 1, CRSystem.MaxTurningLevel) );   }
     // 연비
     public float GetCurrentOilMileageAbility() { return GetOilMileageAbility(m_OilLevel);                       }
-    public float GetNextOilMileageAbility()    { return GetOilMileageAbility(Mathf.Min(m_OilLevel + 1, 3 ) );   }
+    public float GetNextOilMileageAbility()    { return GetOilMileageAbility(Mathf.Min(m_OilLevel + 1, CRSystem.MaxTurningLevel) );   }
     
     /// <summary>
     /// Linear in level: the class base value plus a per-level step. For example, base 10 and step 2

@@ -12,13 +12,13 @@ public class CarSkillData
     /// <summary>
     /// Three lists, so slot type values must stay within 0 to 2.
     /// </summary>
-    protected List<SkillDynamicData>[]                          m_EquipSkillListArray           = new List<SkillDynamicData>[3];
+    protected List<SkillDynamicData>[]                          m_EquipSkillListArray           = new List<SkillDynamicData>[(int)SkillDefines.eSlotType.MaxCount];
     protected List<SkillDynamicData>                            m_InventoryArray                = new List<SkillDynamicData>();
     
 
     public CarSkillData()
     {
-        for (int i = 0; i < 3; ++i)
+        for (int i = 0; i < (int)SkillDefines.eSlotType.MaxCount; ++i)
         {
             m_EquipSkillListArray[i] = new List<SkillDynamicData>();
         }
@@ -31,7 +31,7 @@ public class CarSkillData
 
     public void Reset()
     {
-        for (int i = 0; i < 3; ++i)
+        for (int i = 0; i < (int)SkillDefines.eSlotType.MaxCount; ++i)
         {
             m_EquipSkillListArray[i].Clear();
         }

@@ -329,7 +329,7 @@ namespace CarData
             /// Room for three tuning types, indexed by enum value; a type missing from the data
             /// leaves a null slot.
             /// </summary>
-            public CarClassData.TurningTypeData[] m_TurningTypeDataArray = new TurningTypeData[3];
+            public CarClassData.TurningTypeData[] m_TurningTypeDataArray = new TurningTypeData[(int)CRSystem.eTurningType.MaxCount];
 
             public CarClassData()
             {
@@ -381,7 +381,7 @@ namespace CarData
         /// <summary>
         /// Five slots indexed by class enum value, the same size as m_UPgradeCost.
         /// </summary>
-        public CarClassData[] m_ClassDataArray = new CarClassData[5];
+        public CarClassData[] m_ClassDataArray = new CarClassData[(int)CRSystem.eCarClassType.MAX_COUNT_CLASS];
 
         public TurningCostDB()
         { 
@@ -449,7 +449,7 @@ namespace CarData
     /// </summary>
     class UpgradeCostDB
     {
-        public int[] m_UPgradeCost = new int[5];
+        public int[] m_UPgradeCost = new int[(int)CRSystem.eCarClassType.MAX_COUNT_CLASS];
 
         public UpgradeCostDB()
         {
@@ -459,7 +459,7 @@ namespace CarData
         public bool Build(JSONObject jsObject)
         {
             // Covers class values 0 to 4. C gets no key, so its cost stays 0.
-            for (int i = 0; i < 5; ++i)
+            for (int i = 0; i < (int)CRSystem.eCarClassType.MAX_COUNT_CLASS; ++i)
             {
                 CRSystem.eCarClassType ClassType = (CRSystem.eCarClassType)i;
                 if (ClassType == CRSystem.eCarClassType.C)
