@@ -136,7 +136,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 	}
 
 	CarTabProcessManager	m_CarTabProcessor = new CarTabProcessManager();
-	public readonly int maxTuneLevel = 3;
+	public readonly int maxTuneLevel = CRSystem.MaxTurningLevel;
 	public ClassUpGuide classUpGuide;
 	public TuningAlert m_TuningAlert;
 	
@@ -184,11 +184,11 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 
 
 	//-------------------------------------------------------------------
-	public UICheckbox[]		m_TabButtons = new UICheckbox[2];
+	public UICheckbox[]		m_TabButtons = new UICheckbox[(int)CarTabProcessManager.TabType.Tab_Max];
 	/// <summary>
 	/// One remembered selection per tab, indexed by the tab enum value.
 	/// </summary>
-	public CarDynamicData[] m_TabSelectedCarData =	new CarDynamicData[2];
+	public CarDynamicData[] m_TabSelectedCarData =	new CarDynamicData[(int)CarTabProcessManager.TabType.Tab_Max];
 	#endregion
 	
 	#region MonoBehaviour functions
@@ -520,7 +520,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		if(DontHaveCarCount == 0)
 		{
 			// Index 0 is assumed to be the not-owned tab button.
-			UICheckbox uiCheckBox = m_TabButtons[0];
+			UICheckbox uiCheckBox = m_TabButtons[(int)CarTabProcessManager.TabType.Tab_DontHave];
 			uiCheckBox.isChecked = false;
 			uiCheckBox.collider.enabled = false;
 		}
@@ -665,16 +665,16 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		case "Amber":
 			// Choice clips are indexed by carVoice order: 0 POLY, 1 AMBER, 2 ROI, 3 HELLY. Other
 			// car names play nothing.
-			AudioSource.PlayClipAtPoint (audioChoiceClip[1], Vector3.zero);
+			AudioSource.PlayClipAtPoint (audioChoiceClip[(int)eVoiceType.AMBER], Vector3.zero);
 			break;
 		case "Roy":
-			AudioSource.PlayClipAtPoint (audioChoiceClip[2], Vector3.zero);
+			AudioSource.PlayClipAtPoint (audioChoiceClip[(int)eVoiceType.ROI], Vector3.zero);
 			break;
 		case "Poli":
-			AudioSource.PlayClipAtPoint (audioChoiceClip[0], Vector3.zero);
+			AudioSource.PlayClipAtPoint (audioChoiceClip[(int)eVoiceType.POLY], Vector3.zero);
 			break;
 		case "helly":
-			AudioSource.PlayClipAtPoint (audioChoiceClip[3], Vector3.zero);
+			AudioSource.PlayClipAtPoint (audioChoiceClip[(int)eVoiceType.HELLY], Vector3.zero);
 			break;
 		}
 	}
@@ -684,16 +684,16 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		switch( carInfo.carName )
 		{
 		case "Amber":
-			AudioSource.PlayClipAtPoint (audioEquipClip[1], Vector3.zero);
+			AudioSource.PlayClipAtPoint (audioEquipClip[(int)eVoiceType.AMBER], Vector3.zero);
 			break;
 		case "Roy":
-			AudioSource.PlayClipAtPoint (audioEquipClip[2], Vector3.zero);
+			AudioSource.PlayClipAtPoint (audioEquipClip[(int)eVoiceType.ROI], Vector3.zero);
 			break;
 		case "Poli":
-			AudioSource.PlayClipAtPoint (audioEquipClip[0], Vector3.zero);
+			AudioSource.PlayClipAtPoint (audioEquipClip[(int)eVoiceType.POLY], Vector3.zero);
 			break;
 		case "helly":
-			AudioSource.PlayClipAtPoint (audioEquipClip[3], Vector3.zero);
+			AudioSource.PlayClipAtPoint (audioEquipClip[(int)eVoiceType.HELLY], Vector3.zero);
 			break;
 		}
 	}
@@ -872,7 +872,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 			
 			m_TuningAlert.Visible(false);
 			upgradeButton.isEnabled = true;
-			sprite[2].alpha = 0;
+			sprite[(int)eSprite.ClassUpThrophy].alpha = 0;
 			
 			itemCount = local.GetLabel("ClassUpgradeCount_Label");
 			itemCount.alpha = 0;
@@ -888,7 +888,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 			{
 				tweenAlpha.alpha = 0;
 				upgradeButton.isEnabled = true;
-				sprite[2].alpha = 0;
+				sprite[(int)eSprite.ClassUpThrophy].alpha = 0;
 				
 				
 				itemCount = local.GetLabel("ClassUpgradeCount_Label");
@@ -901,7 +901,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 			{
 				tweenAlpha.enabled = true;
 				upgradeButton.isEnabled = true;
-				sprite[2].alpha = 1;
+				sprite[(int)eSprite.ClassUpThrophy].alpha = 1;
 				
 				
 				itemCount = local.GetLabel("ClassUpgradeCount_Label");
@@ -929,7 +929,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 			upgradeButton.isEnabled = true;
 			local.SetColor("Upgrade_Label", new Color(1.0f, 1.0f, 1.0f, 1.0f));
 			
-			sprite[2].alpha = 0;
+			sprite[(int)eSprite.ClassUpThrophy].alpha = 0;
 			local.SetLocalize("Upgrade_Label", "Tuning");
 			
 			itemCount = local.GetLabel("ClassUpgradeCount_Label");
@@ -1707,7 +1707,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		if (info.IsAccelMaxTuneup())
 		{
 			tuneAccelButton.isEnabled = false;
-			tuneMax[0].Visible(true);
+			tuneMax[(int)CRSystem.eTurningType.Accel].Visible(true);
 			
 		} else {
 			
@@ -1716,13 +1716,13 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 			Cost = turningCostDB.GetTurningCost( info.userCarClassType, CRSystem.eTurningType.Accel, info.accelLevel );
 			local.SetLabel( "AccelTuneCost_Label", Cost.ToString() );
 			
-			tuneMax[0].Visible(false);
+			tuneMax[(int)CRSystem.eTurningType.Accel].Visible(false);
 		}
 		
 		if (info.IsSpeedMaxTuneup())
 		{
 			tuneSpeedButton.isEnabled = false;
-			tuneMax[1].Visible(true);
+			tuneMax[(int)CRSystem.eTurningType.Speed].Visible(true);
 		}
 		else
 		{
@@ -1731,13 +1731,13 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 			Cost1 = turningCostDB.GetTurningCost( info.userCarClassType, CRSystem.eTurningType.Speed, info.speedLevel );
 			local.SetLabel("SpeedTuneCost_Label", Cost1.ToString());
 			
-			tuneMax[1].Visible(false);
+			tuneMax[(int)CRSystem.eTurningType.Speed].Visible(false);
 		}
 		
 		if (info.IsOilMaxTuneup())
 		{
 			tuneOilButton.isEnabled =false;
-			tuneMax[2].Visible(true);
+			tuneMax[(int)CRSystem.eTurningType.Oil].Visible(true);
 		}
 		else
 		{
@@ -1746,7 +1746,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 			Cost2 = turningCostDB.GetTurningCost( info.userCarClassType, CRSystem.eTurningType.Oil, info.oilLevel );
 			local.SetLabel( "OilTuneCost_Label", Cost2.ToString() );
 			
-			tuneMax[2].Visible(false);
+			tuneMax[(int)CRSystem.eTurningType.Oil].Visible(false);
 		}
 		
 		// Set Value...
@@ -2172,7 +2172,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		// code from 8 to 12 is shown.
 		if( itemCount == 0 ) return ;
 		
-		for(int k = 8; k < 13; k++)
+		for(int k = (int)CRSystem.eItemCode.TB_BestOil; k < (int)CRSystem.eItemCode.MAX_COUNT_ITEM_CODE; k++)
 		{
 			itemCount = CRSystem.instance.itemInfo.GetItemCount( (CRSystem.eItemCode)k );
 			if( itemCount != 0 )
