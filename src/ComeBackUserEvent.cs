@@ -104,9 +104,9 @@ public class ComeBackUserEvent : PopupBase
 		m_MyCarRoom = myCarRoomRoot.GetComponentInChildren<MyCarHouseMain>();
 		
 		//돈보다 GTR이 이쁘니algorithm우선 GTR부터 체크algorithm
-		m_CarIndexArray[0]   = 6; //GTR
-		m_CarIndexArray[1]   = 12; //Hummer 리볼루션
-		m_CarIndexArray[2]   = 15; //Helicopter
+		m_CarIndexArray[(int)eGift.GTR]   = 6; //GTR
+		m_CarIndexArray[(int)eGift.hummer]   = 12; //Hummer 리볼루션
+		m_CarIndexArray[(int)eGift.choper]   = 15; //Helicopter
 		
 		bool sendGoldEventFlag = true;
 		int carIndex = 0;
@@ -135,7 +135,7 @@ public class ComeBackUserEvent : PopupBase
 		//이벤트 5종 중 보유차량/골드x 기본 차량1대는 지급algorithm상기의 이벤트 순서대로. 골드보상algorithm미보유차량algorithm모두 보유algorithm유저거의없겠지
 		if(sendGoldEventFlag == true)
 		{
-			giftButton[3].isChecked = true;
+			giftButton[(int)eGift.gold].isChecked = true;
 		}//end of if
 		else
 		{
@@ -146,7 +146,7 @@ public class ComeBackUserEvent : PopupBase
 	//OnGTR()------------------------------------------------------------------------------------------------
 	protected void OnGTR()
 	{
-		if(giftButton[0].isChecked)
+		if(giftButton[(int)eGift.GTR].isChecked)
 		{
 			giftState = eGift.GTR;
 		}
@@ -154,7 +154,7 @@ public class ComeBackUserEvent : PopupBase
 	//OnHummer()---------------------------------------------------------------------------------------------
 	protected void OnHummer()
 	{
-		if(giftButton[1].isChecked)
+		if(giftButton[(int)eGift.hummer].isChecked)
 		{
 			giftState = eGift.hummer;
 		}
@@ -162,7 +162,7 @@ public class ComeBackUserEvent : PopupBase
 	//OnChoper()---------------------------------------------------------------------------------------------
 	protected void OnChoper()
 	{
-		if(giftButton[2].isChecked)
+		if(giftButton[(int)eGift.choper].isChecked)
 		{
 			giftState = eGift.choper;
 		}
@@ -170,7 +170,7 @@ public class ComeBackUserEvent : PopupBase
 	//OnGold()---------------------------------------------------------------------------------------------
 	protected void OnGold()
 	{
-		if(giftButton[3].isChecked)
+		if(giftButton[(int)eGift.gold].isChecked)
 		{
 			giftState = eGift.gold;
 		}

@@ -84,7 +84,7 @@ public class DriverUnit : MonoBehaviour
 	{
 		// Eight is fixed; a shorter checkbox array stops the loop at the first missing slot and
 		// leaves the rest untouched.
-		for( int i=0; i<8; ++i )
+		for( int i=0; i<(int)CRSystem.eDriverType.MAX_COUNT_DIRVER; ++i )
 		{
 			if( driverCheck.Length <= i )
 			{

@@ -61,9 +61,7 @@ public class EventServerControlDataBase : EventDataBaseBase
 			{
 				string featureName = serverData.controllistFeatureName(i);
 				bool isEnable = serverData.controllistIsEnable(i);
-				// 3 equals the number of eContentsName values before MaxCount; a new content name
-				// must also raise this bound or it will never match.
-				for (int j = 0; j < 3; j++)
+				for (int j = 0; j < (int)EventServerControlDataBase.eContentsName.MaxCount; j++)
 				{
 					EventServerControlDataBase.eContentsName eContentsName = (EventServerControlDataBase.eContentsName)j;
 					// Matching uses the enum name as text, so server feature names must equal the

@@ -51,7 +51,7 @@ public class GamePrefs : GamePrefsCommon
 	protected void CheckVaildKey()
 	{
 		// ベースで定義されている文字列とぶつかってないか
-		for( int i = 0; i < 2; ++i )
+		for( int i = 0; i < (int)eBaseType.MaxCount; ++i )
 		{
 			eBaseType checkType = (eBaseType)i;
 			for( int e = 0; e < (int)eType.MaxCount; ++e )
@@ -70,7 +70,7 @@ public class GamePrefs : GamePrefsCommon
 	// 全キーを削除します
 	protected void RemoveAllKey()
 	{
-		for( int i = 0; i < 2; ++i )
+		for( int i = 0; i < (int)eBaseType.MaxCount; ++i )
 		{
 			eBaseType baseKey = (eBaseType)i;
 			PlayerPrefs.DeleteKey( baseKey.ToString() );

@@ -1194,7 +1194,7 @@ public class Generic_Title : TitlePhase
         CRSystem.instance.mode = CRSystem.eMode.Game;
         // Guest play always starts with this fixed car, driver, level and mode and skips all
         // server data loading.
-        CRSystem.instance.carName = "AVEO";
+        CRSystem.instance.carName = CRSystem.defaultCarName;
         Player.instance.driverType = CRSystem.eDriverType.Driver_1;
         CRSystem.instance.isGuestLogin = true;
 
