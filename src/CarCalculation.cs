@@ -46,8 +46,7 @@ public class CarCalculation
         // Combo 1 maps to index 0 (500 points). Combo 0 or below also gives 500. Any combo of 20
         // or more gives 10000.
         int Count = Mathf.Clamp( Combo - 1, 0, ms_JewelCombo.Length - 1 );
-        int Addjewel = ms_JewelCombo[ Count ];
-        return Addjewel;
+        return ms_JewelCombo[ Count ];
     }
 
     /// <summary>
@@ -128,9 +127,7 @@ public class CarCalculation
     /// <returns></returns>
     public static int CheckpointPoint(int Stage)
     {
-        int point = 5000;
-
-        return point;
+        return 5000;
     }
 
     /// <summary>

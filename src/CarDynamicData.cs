@@ -274,8 +274,7 @@ public class CarDynamicData
     public string GetFullName()
     {
         // For example, "Player_" plus the car name, "_", and the class enum name.
-        var sFullName = "Player_" + carName.ToString() + "_" + userCarClassType.ToString();
-        return sFullName;
+        return "Player_" + carName.ToString() + "_" + userCarClassType.ToString();
     }
 
 }

@@ -22,9 +22,7 @@ public class CarDynamicDataNetProcessor : MonoBehaviour
 		
 		obj.AddComponent( typeof(CarDynamicDataNetProcessor) );
 		
-		CarDynamicDataNetProcessor component = obj.GetComponent<CarDynamicDataNetProcessor>();
-		
-		return component;
+		return obj.GetComponent<CarDynamicDataNetProcessor>();
 	}
 
 	private void DestroyInstance()

@@ -75,9 +75,7 @@ public class CarInfoManager
 	
 	public CarDynamicData GetCarDataByName(string CarName)
 	{
-		CarDynamicData TargetData = _FindByName(CarName);		
-		
-		return TargetData;
+		return _FindByName(CarName);
 	}
 
 

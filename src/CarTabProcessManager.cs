@@ -44,8 +44,7 @@ public class CarTabProcessManager
     public List<CarDynamicData> GetCurrentTabTypeCarList()
     {
         // The as-cast returns null if a slot holds something other than a CarDynamicData list.
-        List<CarDynamicData> tempCarList = m_CarTabList[(int)m_eCurrentTab] as List<CarDynamicData>;
-        return tempCarList;
+        return m_CarTabList[(int)m_eCurrentTab] as List<CarDynamicData>;
     }
 
     public int GetCurrentTabTypeCarListCount()

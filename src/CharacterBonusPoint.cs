@@ -10,8 +10,6 @@ public class CharacterBonusPoint : MonoBehaviour
     public void SetLabelValue(int value)
     {
         string point = Localization.instance.Get("CharacterBonusPoint");
-        string temp = string.Format(point, value);
-
-        lbPointValue.text = temp.ToString();
+        lbPointValue.text = string.Format(point, value);
     }
 }
