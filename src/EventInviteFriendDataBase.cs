@@ -37,8 +37,7 @@ public class EventInviteFriendDataBase : EventDataBaseBase
 	{
 		foreach (EventInviteFriendData current in this.m_DataContainer)
 		{
-			bool flag = current.inviteCount == inviteCount;
-			if (flag)
+			if (current.inviteCount == inviteCount)
 			{
 				return current;
 			}

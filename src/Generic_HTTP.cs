@@ -213,9 +213,7 @@ public class Generic_HTTP : MonoBehaviour
 
     public static string MakeFullURL(string url)
     {
-        string sendurl = baseInstance.URL + url;
-
-        return sendurl;
+        return baseInstance.URL + url;
     }
 
     /// <summary>
@@ -2669,7 +2667,7 @@ public class Generic_HTTP : MonoBehaviour
                 // A Car reward sends the shifted car number and gold 0. Every other reward type
                 // sends carNo 0 and a fixed goldAmount of 10000. carNo 0 is never a valid shifted
                 // number, so it cannot be mistaken for a real car.
-                if ((int)eType == (int)CRSystem.eDormancyRewardType.Car)
+                if (eType == CRSystem.eDormancyRewardType.Car)
                 {
                     targetJson.WritePropertyName("carNo");
                     targetJson.Write(carNo + 1);

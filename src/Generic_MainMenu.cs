@@ -493,7 +493,7 @@ public class Generic_MainMenu : PhaseComponent
 			{
 				// Only present types "002" and "003" light the mailbox badge; one match is enough
 				// to stop the scan.
-				if(recv.presentType(i).ToString() == "002" || recv.presentType(i).ToString() == "003")
+				if(recv.presentType(i) == "002" || recv.presentType(i) == "003")
 				{
 					NNUtil.SetActive(m_NewMarkMailBox, true);
 					break;

@@ -55,8 +55,7 @@ public class Generic_ShopMain : MonoBehaviour
     //-----------------------------------
     public int bestOil {
         get{
-            int count = CRSystem.instance.itemInfo.GetItemCount(CRSystem.eItemCode.BestOil);
-            return count;
+            return CRSystem.instance.itemInfo.GetItemCount(CRSystem.eItemCode.BestOil);
         }
         set{
             int count = value;
@@ -66,8 +65,7 @@ public class Generic_ShopMain : MonoBehaviour
     }
     public int nos {
         get{
-            int count = CRSystem.instance.itemInfo.GetItemCount(CRSystem.eItemCode.Nos);
-            return count;
+            return CRSystem.instance.itemInfo.GetItemCount(CRSystem.eItemCode.Nos);
         }
         set{
             int count = value;
@@ -77,8 +75,7 @@ public class Generic_ShopMain : MonoBehaviour
     }
     public int turbo {
         get{
-            int count = CRSystem.instance.itemInfo.GetItemCount(CRSystem.eItemCode.Turbo);
-            return count;
+            return CRSystem.instance.itemInfo.GetItemCount(CRSystem.eItemCode.Turbo);
         }
         set{
             int count = value;
@@ -88,8 +85,7 @@ public class Generic_ShopMain : MonoBehaviour
     }
     public int toolbox {
         get{
-            int count = CRSystem.instance.itemInfo.GetItemCount(CRSystem.eItemCode.ToolBox);
-            return count;
+            return CRSystem.instance.itemInfo.GetItemCount(CRSystem.eItemCode.ToolBox);
         }
         set{
 			// The toolbox is shown as owned or not, so any count from the server is clamped to 0
@@ -101,8 +97,7 @@ public class Generic_ShopMain : MonoBehaviour
     }
     public int oneShot {
         get{
-            int count = CRSystem.instance.itemInfo.GetItemCount(CRSystem.eItemCode.OneShot);
-            return count;
+            return CRSystem.instance.itemInfo.GetItemCount(CRSystem.eItemCode.OneShot);
         }
         set{
             int count = value;
@@ -112,8 +107,7 @@ public class Generic_ShopMain : MonoBehaviour
     }
     public int emergency {
         get{
-            int count = CRSystem.instance.itemInfo.GetItemCount(CRSystem.eItemCode.Emergency);
-            return count;
+            return CRSystem.instance.itemInfo.GetItemCount(CRSystem.eItemCode.Emergency);
         }
         set{
             int count = value;
@@ -123,8 +117,7 @@ public class Generic_ShopMain : MonoBehaviour
     }
     public int frontSensor {
         get{
-            int count = CRSystem.instance.itemInfo.GetItemCount(CRSystem.eItemCode.FrontSensor);
-            return count;
+            return CRSystem.instance.itemInfo.GetItemCount(CRSystem.eItemCode.FrontSensor);
         }
         set{
             int count = value;

@@ -1257,7 +1257,7 @@ public class Generic_Title : TitlePhase
         }
         else if (loginInfo.errorCode == "SVC_1002")
         {
-            PopUp.Create(PopUp.eStyle.YesNo, this.gameObject, "CancelWithdrawalOk", "UnRegisterPopUpOk", errorMessage.ToString());
+            PopUp.Create(PopUp.eStyle.YesNo, this.gameObject, "CancelWithdrawalOk", "UnRegisterPopUpOk", errorMessage);
             // This runs right after the popup is created, before the player answers. The
             // cancel-withdrawal path then logs in again from scratch.
             loginInfo.SetLoginInfo();
