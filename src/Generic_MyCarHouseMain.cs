@@ -246,7 +246,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		m_EventSalePopupResultHandle = new PopupStd.ResultHandle(OnEventSalePopupResult);
 		m_TradeCarPopupResultHandle = new PopupStd.ResultHandle(OnTradeCarPopupResult);
 		m_RClassSkillPopupResultHandle = new PopupStd.ResultHandle(OnRClassSkillPopupResult);
-		m_TireEmpityPopupResponse = new PopupStd.ResultHandle(ResultHandle);
+		m_TireEmpityPopupResponse = new PopupStd.ResultHandle(OnTireEmpityPopupResult);
 		m_SaleMarkController = saleMark.GetComponent<MyCarHouseSaleMark>();
 		isGameStart = false;
 	}
@@ -386,12 +386,12 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		}
 	}
 	
-	void	_ChangeTabButtonsUI(CarTabProcessManager.TabType TypeType)
+	void	_ChangeTabButtonsUI(CarTabProcessManager.TabType tabType)
 	{
 		for(int k=0; k<m_TabButtons.Length; k++)
 		{
 			UICheckbox	uiCheckBox = m_TabButtons[k];
-			if( k == (int)TypeType)
+			if( k == (int)tabType)
 			{
 				uiCheckBox.isChecked = true;
 			}
@@ -842,9 +842,9 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 	/// </summary>
 	int		_GetNextClassUpgradeCost( CarDynamicData info )
 	{
-		CarData.UpgradeCostDB updateDB = CarData.CarDataBase.instance.upgradeCostDB;
+		CarData.UpgradeCostDB upgradeCostDB = CarData.CarDataBase.instance.upgradeCostDB;
 		CRSystem.eCarClassType NextLevelClassType = info.GetUserNextLevelClassType();
-		int cost = updateDB.GetUpgradeCost( NextLevelClassType );
+		int cost = upgradeCostDB.GetUpgradeCost( NextLevelClassType );
 		
 		if(EventDataBase.instance.carClassUpDataBase.isEventActive)
 		{
@@ -1003,7 +1003,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		}
 	}
 	
-	private void ResultHandle(PopupResult Result)
+	private void OnTireEmpityPopupResult(PopupResult Result)
 	{
 		TireEmpityPopup.ResultData result = Result.resultParam as TireEmpityPopup.ResultData;
 		if( result.state == TireEmpityPopup.ResultData.eState.ClickInvite )
@@ -1073,8 +1073,8 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		Loading.ReleaseObject ();
 		
 		CarDynamicData carData = GetSelectedCarData (CarTabProcessManager.TabType.Tab_Have);
-		HTTP_GameStart sendData = (HTTP_GameStart)HTTP_Recv.instance.GetRecvData ("HTTP_GameStart");
-		CRSystem.instance.UpdateServerData (sendData, carData);
+		HTTP_GameStart recvData = (HTTP_GameStart)HTTP_Recv.instance.GetRecvData ("HTTP_GameStart");
+		CRSystem.instance.UpdateServerData (recvData, carData);
 		SetTireCountUI (CRSystem.instance.tireCount);
 		
 		GameObject eff_startNumber = (GameObject)Resources.Load ("UI/Prefabs/EffectNumber");
@@ -1158,15 +1158,15 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		tween.callWhenFinished = "OnFinishMoveUpgradeForm";
 		
 		carBoard.transform.localPosition = baseCarBoardPos;
-		TweenPosition tween2 =
+		TweenPosition carBoardTween =
 			TweenPosition.Begin(carBoard, 0.5f, new Vector3(240.0f, 26.0f, 0.0f));	//240
-		tween2.method = UITweener.Method.EaseInOut;
+		carBoardTween.method = UITweener.Method.EaseInOut;
 		
 		//ViewPortCar level2
-		GameObject viewPort2 = viewPortCar.viewPortPos[(int)ViewPortCar.eViewPortPosition.MyCarRoom_TopLeft].gameObject;
-		TweenPosition tween3 =
-			TweenPosition.Begin(viewPort2, 0.5f, new Vector3(-40f, 230f, 0.0f));
-		tween3.method = UITweener.Method.EaseInOut;
+		GameObject viewPortTopLeft = viewPortCar.viewPortPos[(int)ViewPortCar.eViewPortPosition.MyCarRoom_TopLeft].gameObject;
+		TweenPosition viewPortTween =
+			TweenPosition.Begin(viewPortTopLeft, 0.5f, new Vector3(-40f, 230f, 0.0f));
+		viewPortTween.method = UITweener.Method.EaseInOut;
 	}
 	
 	void	_OnCarClassUpgradeButtonClick()
@@ -1203,15 +1203,15 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		TweenPosition tween = TweenPosition.Begin(upgradeBoard, 0.5f, baseUpgradeBoardPos );
 		tween.method = UITweener.Method.EaseInOut;
 		
-		TweenPosition tween2 = TweenPosition.Begin(carBoard, 0.5f, baseCarBoardPos );
-		tween2.method = UITweener.Method.EaseInOut;
+		TweenPosition carBoardTween = TweenPosition.Begin(carBoard, 0.5f, baseCarBoardPos );
+		carBoardTween.method = UITweener.Method.EaseInOut;
 		
-		GameObject viewPort2 = viewPortCar.viewPortPos[(int)ViewPortCar.eViewPortPosition.MyCarRoom_TopLeft].gameObject;
-		TweenPosition tween3 =
-			TweenPosition.Begin(viewPort2, 0.5f, baseViewPortTopPos);
-		tween3.method = UITweener.Method.EaseInOut;
-		tween3.eventReceiver = this.gameObject;
-		tween3.callWhenFinished = "OnLeaveFinishMoveUpgradeForm";
+		GameObject viewPortTopLeft = viewPortCar.viewPortPos[(int)ViewPortCar.eViewPortPosition.MyCarRoom_TopLeft].gameObject;
+		TweenPosition viewPortTween =
+			TweenPosition.Begin(viewPortTopLeft, 0.5f, baseViewPortTopPos);
+		viewPortTween.method = UITweener.Method.EaseInOut;
+		viewPortTween.eventReceiver = this.gameObject;
+		viewPortTween.callWhenFinished = "OnLeaveFinishMoveUpgradeForm";
 		
 		tuneExitButton.collider.enabled = false;
 	}
@@ -1272,8 +1272,8 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 
 	void	UpgradeCompleteServer( NetDispatcherResult netResult, CarDynamicData curCarData )
 	{
-		NetRecive.CarUpgrade sendData = netResult.GetReciveData<NetRecive.CarUpgrade>();
-		CarInfoManager.UpdateServerData(sendData, curCarData);
+		NetRecive.CarUpgrade recvData = netResult.GetReciveData<NetRecive.CarUpgrade>();
+		CarInfoManager.UpdateServerData(recvData, curCarData);
 		PopUp.Create (PopUp.eStyle.Done, gameObject, string.Empty, string.Empty, "UpgradeComplete",
 		              new object[] { curCarData.userCarClassType.ToString() });
 		
@@ -1282,10 +1282,10 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		
 		// Gold spent is taken before SetUserMoney below replaces myMoney with the server
 		// remainder; swapping the order would log zero.
-		long paySiver = (CRSystem.instance.myMoney - sendData.remainGoldAmt);
-		Generic_HTTP_Log.UpgradeCar(curCarData.index, curCarData.userCarClassType.ToString(), paySiver, sendData.remainGoldAmt);
+		long paySiver = (CRSystem.instance.myMoney - recvData.remainGoldAmt);
+		Generic_HTTP_Log.UpgradeCar(curCarData.index, curCarData.userCarClassType.ToString(), paySiver, recvData.remainGoldAmt);
 		
-		SetUserMoney(sendData.remainGoldAmt);
+		SetUserMoney(recvData.remainGoldAmt);
 		
 		UpdateCarinfoUI (curCarData);
 		
@@ -1332,14 +1332,14 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		
 		
 		// The reply is read from the shared receive store by key, not from the command result.
-		HTTP_UnlockBuy sendData = (HTTP_UnlockBuy)HTTP_Recv.instance.GetRecvData("HTTP_UnlockBuy");
-		CarInfoManager.UpdateServerData( sendData, m_ServerSyncTempData.sendCarInfo );
+		HTTP_UnlockBuy recvData = (HTTP_UnlockBuy)HTTP_Recv.instance.GetRecvData("HTTP_UnlockBuy");
+		CarInfoManager.UpdateServerData( recvData, m_ServerSyncTempData.sendCarInfo );
 		_RebuildCarListAndVisibleHaveCar( m_ServerSyncTempData.sendCarInfo );
 		
-		SetUserTrophy( sendData.remainTrophyCnt );
+		SetUserTrophy( recvData.remainTrophyCnt );
 		
 		Generic_HTTP_Log.UnlockBuyCar((int)m_ServerSyncTempData.sendCarInfo.missionType, m_ServerSyncTempData.sendCarInfo.index,
-		                              m_ServerSyncTempData.paymentTrophy, sendData.remainTrophyCnt);
+		                              m_ServerSyncTempData.paymentTrophy, recvData.remainTrophyCnt);
 
 		// Cleared only after logging, which still reads the car and trophy payment.
 		m_ServerSyncTempData.Clear();
@@ -1381,11 +1381,11 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 	{
 		Debug.Log("[MyCarHouseMain::BuyCarCompleteServer]");
 		
-		HTTP_BuyCar sendData = (HTTP_BuyCar)HTTP_Recv.instance.GetRecvData("HTTP_BuyCar");
-		CarInfoManager.UpdateServerData( sendData, m_ServerSyncTempData.sendCarInfo );
+		HTTP_BuyCar recvData = (HTTP_BuyCar)HTTP_Recv.instance.GetRecvData("HTTP_BuyCar");
+		CarInfoManager.UpdateServerData( recvData, m_ServerSyncTempData.sendCarInfo );
 		_RebuildCarListAndVisibleHaveCar( m_ServerSyncTempData.sendCarInfo );
 		
-		SetUserMoney(sendData.remainGoldAmt);
+		SetUserMoney(recvData.remainGoldAmt);
 		
 		// Logs CRSystem money after SetUserMoney, which writes PlayerDataBase; the two are only
 		// equal if they share storage.
@@ -1549,9 +1549,9 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 	public void GotYa_EventCarCompleteServer()
 	{
 		Debug.Log("[MyCarHouseMain::GotYa_EventCarCompleteServer]");
-		HTTP_GotYa sendData = (HTTP_GotYa)HTTP_Recv.instance.GetRecvData("HTTP_GotYa");
+		HTTP_GotYa recvData = (HTTP_GotYa)HTTP_Recv.instance.GetRecvData("HTTP_GotYa");
 		
-		if(sendData == null)
+		if(recvData == null)
 		{
 			Debug.Log("GotYa_EventCarCompleteServer Failed");
 			return ;
@@ -1559,13 +1559,13 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		
 		// Trophies spent are the difference between the locally held count and the server
 		// remainder, so this must be computed before SetUserTrophy overwrites the local count.
-		long paySiver = (PlayerDataBase.instance.trophy - sendData.remainTrophyCnt);
-		SetUserTrophy(sendData.remainTrophyCnt);
+		long paySiver = (PlayerDataBase.instance.trophy - recvData.remainTrophyCnt);
+		SetUserTrophy(recvData.remainTrophyCnt);
 		
-		CarInfoManager.UpdateServerData( sendData, m_ServerSyncTempData.sendCarInfo );
+		CarInfoManager.UpdateServerData( recvData, m_ServerSyncTempData.sendCarInfo );
 		
 		GotYaResult resultPopup = _GetGatYaResultPopup();
-		resultPopup.UpdateCarInfoUI(sendData, m_ServerSyncTempData.sendCarInfo);
+		resultPopup.UpdateCarInfoUI(recvData, m_ServerSyncTempData.sendCarInfo);
 		
 		Generic_HTTP_Log.CarChanceBuy(m_ServerSyncTempData.sendCarInfo.index,
 		                              m_ServerSyncTempData.sendCarInfo.userCarClassType.ToString(),
@@ -1703,7 +1703,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		Debug.Log("SpeedLevel : " + info.speedLevel);
 		Debug.Log("OilLevel : " + info.oilLevel);
 		
-		int Cost, Cost1, Cost2;
+		int accelCost, speedCost, oilCost;
 		if (info.IsAccelMaxTuneup())
 		{
 			tuneAccelButton.isEnabled = false;
@@ -1713,8 +1713,8 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 			
 			tuneAccelButton.isEnabled = true;
 			
-			Cost = turningCostDB.GetTurningCost( info.userCarClassType, CRSystem.eTurningType.Accel, info.accelLevel );
-			local.SetLabel( "AccelTuneCost_Label", Cost.ToString() );
+			accelCost = turningCostDB.GetTurningCost( info.userCarClassType, CRSystem.eTurningType.Accel, info.accelLevel );
+			local.SetLabel( "AccelTuneCost_Label", accelCost.ToString() );
 			
 			tuneMax[(int)CRSystem.eTurningType.Accel].Visible(false);
 		}
@@ -1728,8 +1728,8 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		{
 			tuneSpeedButton.isEnabled = true;
 			
-			Cost1 = turningCostDB.GetTurningCost( info.userCarClassType, CRSystem.eTurningType.Speed, info.speedLevel );
-			local.SetLabel("SpeedTuneCost_Label", Cost1.ToString());
+			speedCost = turningCostDB.GetTurningCost( info.userCarClassType, CRSystem.eTurningType.Speed, info.speedLevel );
+			local.SetLabel("SpeedTuneCost_Label", speedCost.ToString());
 			
 			tuneMax[(int)CRSystem.eTurningType.Speed].Visible(false);
 		}
@@ -1743,8 +1743,8 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		{
 			tuneOilButton.isEnabled = true;
 			
-			Cost2 = turningCostDB.GetTurningCost( info.userCarClassType, CRSystem.eTurningType.Oil, info.oilLevel );
-			local.SetLabel( "OilTuneCost_Label", Cost2.ToString() );
+			oilCost = turningCostDB.GetTurningCost( info.userCarClassType, CRSystem.eTurningType.Oil, info.oilLevel );
+			local.SetLabel( "OilTuneCost_Label", oilCost.ToString() );
 			
 			tuneMax[(int)CRSystem.eTurningType.Oil].Visible(false);
 		}
@@ -1762,17 +1762,17 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		string accel = string.Format("{0:F1}",  curLateAccel);
 		string oil = string.Format("{0:F1}",  curOilMileage);
 		
-		string accel1 = string.Format("{0:F1}",  nextLateAccel);
-		string oil1 = string.Format("{0:F1}",  nextOilMileage);
+		string nextAccel = string.Format("{0:F1}",  nextLateAccel);
+		string nextOil = string.Format("{0:F1}",  nextOilMileage);
 		
 		local.SetLabel("AccelCurValue_Label", accel);
-		local.SetLabel("AccelNextValue_Label", accel1);
+		local.SetLabel("AccelNextValue_Label", nextAccel);
 		
 		local.SetLabel("MaxSpeedCurValue_Label", curMaxSpeed.ToString());
 		local.SetLabel("MaxSpeedNextValue_Label", nextMaxSpeed.ToString());
 		
 		local.SetLabel("OilCurValue_Label", oil);
-		local.SetLabel("OilNextValue_Label", oil1);
+		local.SetLabel("OilNextValue_Label", nextOil);
 		
 		UpdateGaugeBarUITarget( info, true );
 		UpdateNextGaugeBarUITarget( info, true );
@@ -2004,10 +2004,10 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		// sendCarInfo was stored by _DoTuneUp before the request; this relies on no other request
 		// overwriting it in between.
 		CarDynamicData carData = m_ServerSyncTempData.sendCarInfo;
-		HTTP_TuneCar sendData = (HTTP_TuneCar)HTTP_Recv.instance.GetRecvData("HTTP_TuneCar");
-		CarInfoManager.UpdateServerData(sendData, carData);
+		HTTP_TuneCar recvData = (HTTP_TuneCar)HTTP_Recv.instance.GetRecvData("HTTP_TuneCar");
+		CarInfoManager.UpdateServerData(recvData, carData);
 		
-		SetUserMoney(sendData.remainGoldAmt);
+		SetUserMoney(recvData.remainGoldAmt);
 		
 		
 		// update alert base string
@@ -2066,7 +2066,7 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		                         carData.accelLevel+1, 
 		                         carData.speedLevel+1, 
 		                         carData.oilLevel+1, 
-		                         m_ServerSyncTempData.paymentGold, sendData.remainGoldAmt, carData.userCarClassType.ToString(),
+		                         m_ServerSyncTempData.paymentGold, recvData.remainGoldAmt, carData.userCarClassType.ToString(),
 		                         (int)m_ServerSyncTempData.sendTuneType+1 );
 		
 		// Leaving the tuning board when every part is maxed; Clear runs last because OnExitTune
@@ -2096,10 +2096,10 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 	
 	void	SetPageMark(CarDynamicData info)
 	{
-		List<CarDynamicData> List = m_CarTabProcessor.GetCurrentTabTypeCarList();
-		for( int j = 0; j < List.Count; j++)
+		List<CarDynamicData> carList = m_CarTabProcessor.GetCurrentTabTypeCarList();
+		for( int j = 0; j < carList.Count; j++)
 		{
-			CarDynamicData temp = List[j];
+			CarDynamicData temp = carList[j];
 			// The page mark is matched by arrayIndex; pageMark must be built from the same tab
 			// list so j lines up.
 			if( temp.arrayIndex == info.arrayIndex)
@@ -2416,8 +2416,8 @@ public class Generic_MyCarHouseMain : MonoBehaviour
 		int nEventRate = eventData.salePercentage;		// 이벤트 비율
 		
 		// 원래 가격은 DB로 가져와야 함
-		CarData.UpgradeCostDB updateDB = CarData.CarDataBase.instance.upgradeCostDB;
-		int nOriginalCost = updateDB.GetUpgradeCost( NextLevelType );
+		CarData.UpgradeCostDB upgradeCostDB = CarData.CarDataBase.instance.upgradeCostDB;
+		int nOriginalCost = upgradeCostDB.GetUpgradeCost( NextLevelType );
 		
 		m_SaleMarkController.SetVisible(true);
 		m_SaleMarkController.Set(
