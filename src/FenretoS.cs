@@ -379,7 +379,7 @@ public class FenretoS : MonoBehaviour {
   #endregion
 
 
-  public JSONObject TestFunction()
+  public JSONObject LoadSampleAppFriendList()
   {
     // Loads sample friend JSON from Resources and runs it through the app-friend handler, so the
     // list can be exercised without the native plugin.
@@ -702,10 +702,8 @@ public class FenretoS : MonoBehaviour {
       }
     }
     
-    public bool message_blocked {
+    public bool is_invited {
       get {
-        // Exposed as message_blocked but read from "is_invited"; the friend handler shown does not
-        // use it.
         return mJson.GetBoolean("is_invited");
       }
     }

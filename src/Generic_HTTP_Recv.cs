@@ -260,20 +260,20 @@ public class Generic_HTTP_Recv : MonoBehaviour {
                 string decryptData = aes.Decrypt(www.text);
 
                 JSONObject reader = new JSONObject(decryptData);
-                HTTP_WithDrawal without = new HTTP_WithDrawal();
+                HTTP_WithDrawal withdrawal = new HTTP_WithDrawal();
 
-                if (without.Parse(reader))
+                if (withdrawal.Parse(reader))
                 {
-                    if (without.success == true)
+                    if (withdrawal.success == true)
                     {
-                        recvData[without.ToString()] = without;
+                        recvData[withdrawal.ToString()] = withdrawal;
                         sender.SendMessage("WithDrawalCompleteServer", SendMessageOptions.DontRequireReceiver);
                     }
                 }
                 else
                 {
-                    Debug.Log(without.ToString() + "_Fail! Error_Code : " + without.errorCode);
-                    sender.SendMessage("WithDrawalFailServer", without.errorCode, SendMessageOptions.DontRequireReceiver);
+                    Debug.Log(withdrawal.ToString() + "_Fail! Error_Code : " + withdrawal.errorCode);
+                    sender.SendMessage("WithDrawalFailServer", withdrawal.errorCode, SendMessageOptions.DontRequireReceiver);
                 }
             }
             catch (System.Exception e)
@@ -306,20 +306,20 @@ public class Generic_HTTP_Recv : MonoBehaviour {
                 string decryptData = aes.Decrypt(www.text);
 
                 JSONObject reader = new JSONObject(decryptData);
-                HTTP_CancelWithDrawal cancelWithOut = new HTTP_CancelWithDrawal();
+                HTTP_CancelWithDrawal cancelWithdrawal = new HTTP_CancelWithDrawal();
 
-                if (cancelWithOut.Parse(reader))
+                if (cancelWithdrawal.Parse(reader))
                 {
-                    if (cancelWithOut.success == true)
+                    if (cancelWithdrawal.success == true)
                     {
-                        recvData[cancelWithOut.ToString()] = cancelWithOut;
+                        recvData[cancelWithdrawal.ToString()] = cancelWithdrawal;
                         sender.SendMessage("CancelWithDrawalCompleteServer", SendMessageOptions.DontRequireReceiver);
                     }
                 }
                 else
                 {
-                    Debug.Log("WaitForWithdrawal Fail! Error_Code : " + cancelWithOut.errorCode);
-                    sender.SendMessage("CancelWithDrawalFailServer", cancelWithOut.errorCode, SendMessageOptions.DontRequireReceiver);
+                    Debug.Log("WaitForWithdrawal Fail! Error_Code : " + cancelWithdrawal.errorCode);
+                    sender.SendMessage("CancelWithDrawalFailServer", cancelWithdrawal.errorCode, SendMessageOptions.DontRequireReceiver);
                 }
             }
             catch (System.Exception e)
@@ -1950,22 +1950,22 @@ public class Generic_HTTP_Recv : MonoBehaviour {
 			{
 				JSONObject      reader = new JSONObject(www.text);
 				Debug.Log("CheckService : " + reader);
-				HTTP_CheckService error = new HTTP_CheckService();
+				HTTP_CheckService checkService = new HTTP_CheckService();
 
-				if(error.Parse(reader))
+				if(checkService.Parse(reader))
 				{
-					if(error.success == true)
+					if(checkService.success == true)
 					{
-						error.PrintData();
+						checkService.PrintData();
 
 						sender.SendMessage("CompleteCheckService", SendMessageOptions.DontRequireReceiver);
-						Debug.Log(error.ToString() + "Success!");
+						Debug.Log(checkService.ToString() + "Success!");
 					}
 				}
 				else
 				{
-					Debug.Log(error.ToString() + "_Fail! Error_Code : " + error.errorCode);
-					sender.SendMessage("FailCheckService", error.errorCode, SendMessageOptions.DontRequireReceiver);
+					Debug.Log(checkService.ToString() + "_Fail! Error_Code : " + checkService.errorCode);
+					sender.SendMessage("FailCheckService", checkService.errorCode, SendMessageOptions.DontRequireReceiver);
 				}
 			}
 			catch(System.Exception e)
@@ -1993,22 +1993,22 @@ public class Generic_HTTP_Recv : MonoBehaviour {
 			{
 				// Read as plain text without Aes. Unlike the service check, the notice is stored.
 				JSONObject		reader = new JSONObject(www.text);
-				HTTP_CheckNotice	error = new HTTP_CheckNotice();
+				HTTP_CheckNotice	checkNotice = new HTTP_CheckNotice();
 
-				if(error.Parse(reader))
+				if(checkNotice.Parse(reader))
 				{
-					if(error.success == true)
+					if(checkNotice.success == true)
 					{
-                        recvData[error.ToString()] = error;
+                        recvData[checkNotice.ToString()] = checkNotice;
 
 						sender.SendMessage("CompleteNoticeService", SendMessageOptions.DontRequireReceiver);
-						Debug.Log(error.ToString() + "Success!");
+						Debug.Log(checkNotice.ToString() + "Success!");
 					}
 				}
 				else
 				{
-					Debug.Log(error.ToString() + "_Fail! Error_Code : " + error.errorCode);
-					sender.SendMessage("FailNotice", error.errorCode, SendMessageOptions.DontRequireReceiver);
+					Debug.Log(checkNotice.ToString() + "_Fail! Error_Code : " + checkNotice.errorCode);
+					sender.SendMessage("FailNotice", checkNotice.errorCode, SendMessageOptions.DontRequireReceiver);
 				}
 			}
 			catch(System.Exception e)
@@ -2658,21 +2658,21 @@ public class Generic_HTTP_Recv : MonoBehaviour {
                 string decryptData = aes.Decrypt(www.text);
 
                 JSONObject reader = new JSONObject(decryptData);
-                HTTP_DormancyReward buyCar = new HTTP_DormancyReward();
+                HTTP_DormancyReward dormancyReward = new HTTP_DormancyReward();
 
                 // Stored on Parse alone; success is not checked.
-                if (buyCar.Parse(reader))
+                if (dormancyReward.Parse(reader))
                 {
-                    recvData[buyCar.ToString()] = buyCar;
-                    buyCar.PrintData();
+                    recvData[dormancyReward.ToString()] = dormancyReward;
+                    dormancyReward.PrintData();
 
                     // The receiver must declare this exact spelling.
                     sender.SendMessage("OnComplateServerDormancyReward", SendMessageOptions.DontRequireReceiver);
                 }
                 else
                 {
-                    Debug.Log(buyCar.ToString() + "_Fail! Error_Code : " + buyCar.errorCode);
-                    sender.SendMessage("OnFailServerDormancyReward", buyCar.errorCode, SendMessageOptions.DontRequireReceiver);
+                    Debug.Log(dormancyReward.ToString() + "_Fail! Error_Code : " + dormancyReward.errorCode);
+                    sender.SendMessage("OnFailServerDormancyReward", dormancyReward.errorCode, SendMessageOptions.DontRequireReceiver);
                 }
             }
             catch (System.Exception e)
