@@ -193,35 +193,35 @@ public class BaseData : MonoBehaviour
             // lanes; for example, target 1 at x 0 gives 1.
             float dist = mCar.targetLine - mParentTrans.localPosition.x / Background.lineSpace;
             // Turn rate in degrees per frame grows with speed.
-            float elapsedTime = Time.deltaTime * (mCar.speed * 0.5f);
+            float turnStep = Time.deltaTime * (mCar.speed * 0.5f);
 
-            float ratio = 0;
+            float targetYaw = 0;
             if (this == player.baseData)
             {
-                ratio = player.CalcTargetHorizon(mDir, dist);
+                targetYaw = player.CalcTargetHorizon(mDir, dist);
             }
             else
             {
                 if (dist > 0 || mDir == eDirection.Right)   //적 방향 전환
                 {
                     // Enemies tilt a fixed 10 degrees toward the side they are moving to.
-                    ratio = 10;
+                    targetYaw = 10;
                 }
                 else if (dist < 0 || mDir == eDirection.Left)
                 {
-                    ratio = -10;
+                    targetYaw = -10;
                 }
             }
                     
-            mTargetRotation.y = ratio;
+            mTargetRotation.y = targetYaw;
             // Straightens once the car is within 0.3 of a lane while heading forward.
             if (mDir == eDirection.Front && Mathf.Abs(dist) < 0.3f)
                 mTargetRotation.y = 0;
 
             // RotateTowards with a step of zero or NaN would either stall or corrupt the rotation,
             // so that case is skipped.
-            if (float.IsNaN(elapsedTime) == false && elapsedTime != 0)
-                mTrans.localRotation = Quaternion.RotateTowards(mTrans.localRotation, Quaternion.Euler(mTargetRotation), elapsedTime);
+            if (float.IsNaN(turnStep) == false && turnStep != 0)
+                mTrans.localRotation = Quaternion.RotateTowards(mTrans.localRotation, Quaternion.Euler(mTargetRotation), turnStep);
         }		
 	}
     

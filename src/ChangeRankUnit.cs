@@ -70,8 +70,8 @@ public class ChangeRankUnit : MonoBehaviour
         // one.
         if (carData.carIconAtlasName != carIcon.atlas.name)
         {
-            var sprite = Resources.Load( "UI/" + carData.carIconAtlasName, typeof(UIAtlas) ) as UIAtlas;
-            carIcon.atlas = sprite;
+            var atlas = Resources.Load( "UI/" + carData.carIconAtlasName, typeof(UIAtlas) ) as UIAtlas;
+            carIcon.atlas = atlas;
         }
 
         carIcon.spriteName = sb.ToString();

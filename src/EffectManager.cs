@@ -64,8 +64,8 @@ public class EffectManager : MonoBehaviour
             robotEffectObject.transform.parent = player.baseData.robotRootBone.transform;
         }
         // Searches the whole player hierarchy, including both effect objects attached above.
-        ParticleSystem[] EffectManager = Player.instance.GetComponentsInChildren<ParticleSystem>();
-        foreach (ParticleSystem par in EffectManager)
+        ParticleSystem[] particleSystems = Player.instance.GetComponentsInChildren<ParticleSystem>();
+        foreach (ParticleSystem par in particleSystems)
         {
             if (par.name == "car_speed_up0")
             {

@@ -101,17 +101,17 @@ public class EventInviteFriendData
 		case EventInviteFriendDefines.eInviteType.Gold:
 		case EventInviteFriendDefines.eInviteType.Tire:
 		{
-			string originalTextByID = Localization.instance.Get(this.m_RewardTextID);
-			this.m_RewardNotifyMessage = string.Format(originalTextByID, (int)this.m_Param);
+			string rewardFormat = Localization.instance.Get(this.m_RewardTextID);
+			this.m_RewardNotifyMessage = string.Format(rewardFormat, (int)this.m_Param);
 			break;
 		}
 		// For Car, param is a car index whose localized car name fills the message placeholder.
 		case EventInviteFriendDefines.eInviteType.Car:
 		{
-			string originalTextByID2 = Localization.instance.Get(this.m_RewardTextID);
+			string rewardFormat = Localization.instance.Get(this.m_RewardTextID);
 			CarDynamicData carDataByIndex = CarInfoManager.instance.GetCarDataByIndex((int)this.m_Param);
-			string originalTextByID3 = Localization.instance.Get(carDataByIndex.carNameCode);
-			this.m_RewardNotifyMessage = string.Format(originalTextByID2, originalTextByID3);
+			string carName = Localization.instance.Get(carDataByIndex.carNameCode);
+			this.m_RewardNotifyMessage = string.Format(rewardFormat, carName);
 			break;
 		}
 		// Item rewards use the localized text as is, with no format arguments.

@@ -14,8 +14,8 @@ public class EventInviteFriendDataBase : EventDataBaseBase
 	/// </summary>
 	public void AddData(EventInviteFriendData data)
 	{
-		EventInviteFriendData data2 = this._GetDataByInviteCount(data.inviteCount);
-		if (data2 != null)
+		EventInviteFriendData existing = this._GetDataByInviteCount(data.inviteCount);
+		if (existing != null)
 		{
 			UnityEngine.Debug.LogWarning("Same is EventInviteFriendData inviteCount index");
 		}

@@ -149,7 +149,7 @@ public class Generic_MainMenu : PhaseComponent
 			ODGetUserInfoCommand	commandGetUserInfo	= OANetCommand.MakeInstance<ODGetUserInfoCommand>();
 			commandGetUserInfo.Init();
 			yield return StartCoroutine(ODNetCommandDispatcher.instance.DispatchSync(commandGetUserInfo));
-			ResponseResult			modComm				= commandGetUserInfo.responseResult;
+			ResponseResult			result				= commandGetUserInfo.responseResult;
 			commandGetUserInfo.DestroyInstance();
 			
 			// 로딩 끝.
@@ -157,7 +157,7 @@ public class Generic_MainMenu : PhaseComponent
 			
 			// On failure the reboot popup is shown, but StartUpLobbyScene still moves on to Init
 			// afterwards.
-			if(modComm.isSuccess == true)
+			if(result.isSuccess == true)
 			{
 				// 메인 캐릭터 코드 설정.
 				HTTP_UserInfo recv = (HTTP_UserInfo)HTTP_Recv.instance.GetRecvData("HTTP_UserInfo");
@@ -430,8 +430,8 @@ public class Generic_MainMenu : PhaseComponent
 			if( id != 0 )
 				sendStr		= id.ToString();
 			
-			string charIdx		= prefixStr + sendStr;
-			driverIcon.spriteName			= charIdx;
+			string spriteName		= prefixStr + sendStr;
+			driverIcon.spriteName			= spriteName;
 		}
 	}
 	

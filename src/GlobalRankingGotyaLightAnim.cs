@@ -25,16 +25,16 @@ public class GlobalRankingGotyaLightAnim : MonoBehaviour
 	/// </summary>
 	public void AnimationStart()
 	{
-		for( int LightObj = 0; LightObj < tweenalpha.Length; LightObj++ )
+		for( int i = 0; i < tweenalpha.Length; i++ )
 		{
-	         tweenalpha[LightObj].enabled = true;
+	         tweenalpha[i].enabled = true;
 		}
 	}
 	public void AnimationStop ()
 	{
-		for( int LightObj = 0; LightObj < tweenalpha.Length; LightObj++ )
+		for( int i = 0; i < tweenalpha.Length; i++ )
 		{
-            tweenalpha[LightObj].enabled = false;
+            tweenalpha[i].enabled = false;
 			// Logs once for each light.
 			Debug.Log("/////////// animationStop");
 		}

@@ -39,11 +39,11 @@ public class GlobalRankingGotyaMain : MonoBehaviour{
 	
 	private void SettingLabel(int wastePoint)
 	{
-		GlobalRankingDataBase xDB = GlobalRankingDataBase.instance;
-		GlobalRankingCommonData xData = xDB.GetCommonData();
+		GlobalRankingDataBase dataBase = GlobalRankingDataBase.instance;
+		GlobalRankingCommonData commonData = dataBase.GetCommonData();
 		
 		// Shows the database's current point, not the remaining point from the roulette result.
-		labelObj[(int)eLabel.currentPoint].text = xData.m_MyCurrentPoint.ToString();
+		labelObj[(int)eLabel.currentPoint].text = commonData.m_MyCurrentPoint.ToString();
 		labelObj[(int)eLabel.wastePoint].text = wastePoint.ToString();
 	}
 	
@@ -52,15 +52,15 @@ public class GlobalRankingGotyaMain : MonoBehaviour{
 	#region public var
 	public void InitResource()
 	{
-		GlobalRankingGotyaData.ProductGroup xData = GlobalRankingDataBase.instance.GetGotyaData().GetGroupData(GlobalRankingDefine.eRouletteType.NormalGotya);
+		GlobalRankingGotyaData.ProductGroup productGroup = GlobalRankingDataBase.instance.GetGotyaData().GetGroupData(GlobalRankingDefine.eRouletteType.NormalGotya);
 		
 		// With no NormalGotya group the roulette and labels are left uninitialised.
-		if (xData == null)
+		if (productGroup == null)
 			return;
 	       
-	     m_GotyaRullet.Init(xData);
+	     m_GotyaRullet.Init(productGroup);
 	     // The spend label shows the group's deduct point, the cost of one spin.
-	     SettingLabel(xData.m_deductPoint);
+	     SettingLabel(productGroup.m_deductPoint);
 	}
 	
 	public void InitResult(NetRecive.GlobalRankingRouletteResult packet)
