@@ -17,8 +17,8 @@ public class GrandPrixRateView : MonoBehaviour
             return;
         }
         EventGrandPrixDataBase eventGrandPrixDataBase = EventDataBase.instance.grandPrixDataBase;
-        // Status 0 is the only value that shows this view.
-        if (eventGrandPrixDataBase.grandPrixStatus == 0)
+        // Playing is the only status that shows this view.
+        if (eventGrandPrixDataBase.grandPrixStatus == EventGrandPrixDataBase.eGrandPrixStatus.Playing)
         {
             NGUITools.SetActive(gameObject, true);
             SetGrandPrixLabel(eventGrandPrixDataBase);

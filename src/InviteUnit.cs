@@ -385,8 +385,8 @@ public class InviteUnit : MonoBehaviour
 				
 				CRSystem.instance.itemInfo.SetItemCount(code, count);
 
-				// Any item code of 8 or more also sets the toolbox count to 1.
-				if( getItem.itemCode(j) >= 8 )
+				// Any item code from TB_BestOil up also sets the toolbox count to 1.
+				if( getItem.itemCode(j) >= (int)CRSystem.eItemCode.TB_BestOil )
 				{
 					CRSystem.instance.itemInfo.SetItemCount(CRSystem.eItemCode.ToolBox, 1);
 				}
