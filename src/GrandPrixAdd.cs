@@ -116,7 +116,7 @@ public class GrandPrixAdd : MonoBehaviour
 		
 		Loading.Create(string.Empty);
 		
-		ODGrandPrixRegistCommand command = (ODGrandPrixRegistCommand)OANetCommand.MakeInstance<ODGrandPrixRegistCommand>();
+		ODGrandPrixRegistCommand command = OANetCommand.MakeInstance<ODGrandPrixRegistCommand>();
 		command.Init(_index);
 		
 		yield return StartCoroutine( ODNetCommandDispatcher.instance.DispatchSync(command) );
@@ -214,7 +214,7 @@ public class GrandPrixAdd : MonoBehaviour
 	IEnumerator GetGrandPrixInfo(){
 		Loading.Create(string.Empty);
 		
-		ODGrandPrixInfoCommand command = (ODGrandPrixInfoCommand)OANetCommand.MakeInstance<ODGrandPrixInfoCommand>();
+		ODGrandPrixInfoCommand command = OANetCommand.MakeInstance<ODGrandPrixInfoCommand>();
 		command.Init();
 		
 		yield return StartCoroutine(ODNetCommandDispatcher.instance.DispatchSync(command));

@@ -211,7 +211,7 @@ public class HurdleGroup : MonoBehaviour
         {
             // Keys are the enum names such as "cone" or "wall01", which must match the type names
             // in the DB exactly.
-            eResourceHurdleType IndexType = (eResourceHurdleType)(int)i;
+            eResourceHurdleType IndexType = (eResourceHurdleType)i;
             m_DBNameToIndex.Add( IndexType.ToString(), i );  //type의 갯수만큼 반복. DBNameToIndex에 type별, index번호를 등록.
         }
 	}        

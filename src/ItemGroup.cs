@@ -303,10 +303,10 @@ public class ItemGroup : MonoBehaviour
 			#region
 			float rateSum           = ab.m_ItemGetBumperRate + ab.m_ItemGetMagnetRate + ab.m_ItemGetShadowRate + ab.m_ItemGetNitroRate;
 			int itemCount           = 0;
-			itemCount += (int)(ab.m_ItemGetBumperRate > 0f ? 1 : 0);
-			itemCount += (int)(ab.m_ItemGetMagnetRate > 0f ? 1 : 0);
-			itemCount += (int)(ab.m_ItemGetShadowRate > 0f ? 1 : 0);
-			itemCount += (int)(ab.m_ItemGetNitroRate > 0f ? 1 : 0);
+			itemCount += (ab.m_ItemGetBumperRate > 0f ? 1 : 0);
+			itemCount += (ab.m_ItemGetMagnetRate > 0f ? 1 : 0);
+			itemCount += (ab.m_ItemGetShadowRate > 0f ? 1 : 0);
+			itemCount += (ab.m_ItemGetNitroRate > 0f ? 1 : 0);
 			
 			// Rates above zero raise that item's 25% slice by rate × 100. Each item with a zero
 			// rate loses the standard share (rateSum / number of zero-rate items) × 100.
