@@ -151,8 +151,7 @@ public class GlobalRankingGotyaRullet : MonoBehaviour
 	{
 		// "{0:##,##}" groups thousands, e.g. 12000 gives "12,000"; a count of 0 gives an empty
 		// string.
-		int tempCount = System.Convert.ToInt32(productCount.ToString());
-		string stringProductCount = string.Format("{0:##,##}", tempCount);
+		string stringProductCount = string.Format("{0:##,##}", productCount);
 
 		lastPrizeLabel[rulletIndex].text = string.Format(Localization.instance.Get("GlobalRanking_Gotya_Prize_Stock"), stringProductCount);
 		

@@ -105,7 +105,7 @@ public class GotYaResult : MonoBehaviour
 			string goldCount = serverData.goldAmt.ToString();
 			popMessageFormat = string.Format(Localization.instance.Get("GotYaGetItemAndGold"), carData.userCarClassType.ToString(), itemName, goldCount);
 			
-			PopUp.Create(PopUp.eStyle.Ok, gameObject, string.Empty, string.Empty, popMessageFormat.ToString());
+			PopUp.Create(PopUp.eStyle.Ok, gameObject, string.Empty, string.Empty, popMessageFormat);
 
 			Generic_HTTP_Log.EventMoneyGive("002", 0L, serverData.goldAmt, 0L);
 		}
@@ -113,7 +113,7 @@ public class GotYaResult : MonoBehaviour
 		{
 			// 서버에서 아이템 넘버 보내줌. 꽝이면 0.
 			popMessageFormat = string.Format(Localization.instance.Get("GotYaGetItem"), carData.userCarClassType.ToString(), itemName);
-			PopUp.Create(PopUp.eStyle.Ok, gameObject, string.Empty, string.Empty, popMessageFormat.ToString());
+			PopUp.Create(PopUp.eStyle.Ok, gameObject, string.Empty, string.Empty, popMessageFormat);
 		}
 	}
 	#endregion util function
