@@ -399,8 +399,7 @@ public class HurdleGroup : MonoBehaviour
         
         // Example: distance 100 with loop count 3 means the next section starts 300 after this one
         // began.
-        float     TargetDistance = m_HurdleSectionStartWorldDistance + _GetOneSectionTotalDistance();
-        m_UpdateSectionDistance = TargetDistance;
+        m_UpdateSectionDistance = m_HurdleSectionStartWorldDistance + _GetOneSectionTotalDistance();
     }
     
     /// <summary>

@@ -91,14 +91,12 @@ namespace Hurdle
 			this.InitJSONLoader();
 			JSONObject jsObject = this.m_JsonLoader.LoadJSON(this.m_EditModePath, this.m_Filename);
 			JSONObject jSONObject = jsObject.GetJSONObject("HurdleDB");
-			JSONObject jsObject2 = jSONObject.GetJSONObject("CommonData");
-			this.m_CommonData.Build(jsObject2);
+			this.m_CommonData.Build(jSONObject.GetJSONObject("CommonData"));
 			JSONObject[] jSONArray = jSONObject.GetJSONArray("HurdleSectionGroup");
 			for (int i = 0; i < jSONArray.GetLength(0); i++)
 			{
 				HurdleSectionData hurdleSectionData = new HurdleSectionData();
-				JSONObject jsObject3 = jSONArray[i];
-				if (!hurdleSectionData.Build(jsObject3))
+				if (!hurdleSectionData.Build(jSONArray[i]))
 				{
 					Debug.LogError("HurdleSectionData Build Failed");
 					// Stops on the first bad section; sections already added stay, and later
@@ -216,8 +214,7 @@ namespace Hurdle
 			for (int i = 0; i < jSONArray.GetLength(0); i++)
 			{
 				HurdleData hurdleData = new HurdleData();
-				JSONObject jsObject2 = jSONArray[i];
-				if (!hurdleData.Build(jsObject2))
+				if (!hurdleData.Build(jSONArray[i]))
 				{
 					Debug.LogError("HurdleData Build Failed");
 					return false;
@@ -260,8 +257,7 @@ internal class JSONDataLoaderFromResource : IJSONDataLoader
 	/// </summary>
 	public JSONObject LoadJSON(string path, string filename)
 	{
-		string text = path + filename;
-		TextAsset textAsset = Resources.Load(text, typeof(TextAsset)) as TextAsset;
+		TextAsset textAsset = Resources.Load(path + filename, typeof(TextAsset)) as TextAsset;
 		return new JSONObject(textAsset.text);
 	}
 }
