@@ -191,11 +191,9 @@ public class GlobalRankingGotyaRullet : MonoBehaviour
 		
 		if (www.error == null)
 		{
-			Texture2D tempTexture = null;
 			Material mat = new Material(Shader.Find("Unlit/Transparent Colored (AlphaClip)")); 
 			
-			tempTexture = www.texture;
-			mat.mainTexture = tempTexture;
+			mat.mainTexture = www.texture;
 		
 			prizeTexture[rulletIndex].material = mat ;
 		}
@@ -209,11 +207,9 @@ public class GlobalRankingGotyaRullet : MonoBehaviour
 
 		if (www.error == null)
 		{
-			Texture2D tempTexture = null;
 			Material mat = new Material(Shader.Find("Unlit/Texture")); 
 			
-			tempTexture = www.texture;
-			mat.mainTexture = tempTexture;
+			mat.mainTexture = www.texture;
 		
 			popupProductTexture.material = mat ;
 		}
@@ -300,10 +296,9 @@ public class GlobalRankingGotyaRullet : MonoBehaviour
 
 	private void LeverHeadControl()
 	{
-		float calcRange = 0.0f;
 		// Maps lever height to body tilt: y = -130 gives -120 degrees, and at -135 it slightly
 		// overshoots.
-		calcRange = Mathf.Abs((leverHead.transform.localPosition.y) / -130.0f);
+		float calcRange = Mathf.Abs((leverHead.transform.localPosition.y) / -130.0f);
 		leverBodySprite.transform.localRotation = Quaternion.Euler(calcRange * -120.0f , 0.0f , 0.0f);
 	}
 

@@ -68,8 +68,7 @@ public class GotYaResult : MonoBehaviour
 	public void UpdateCarInfoUI(HTTP_GotYa serverData, CarDynamicData carData)
 	{
 		// Example: class type A gives the label "A class".
-		string cartype = string.Format("{0} class", carData.userCarClassType.ToString());
-		m_lbCarClass.text = cartype;
+		m_lbCarClass.text = string.Format("{0} class", carData.userCarClassType.ToString());
 
 		StringBuilder spriteString = new StringBuilder();
 		spriteString.Append(carData.carName.ToString());

@@ -12,8 +12,7 @@ public class GrandPrix : MonoBehaviour
 
     void Start()
     {
-        string content = Localization.instance.Get("GrandPrixTitle");
-        titleLabel.text = content;
+        titleLabel.text = Localization.instance.Get("GrandPrixTitle");
     }
 
     public void Init()
