@@ -89,8 +89,7 @@ public class InviteEventPopup : PopupBase
 		}//end for				
 		
 		//자유초대한algorithm인원algorithm라벨algorithm출력해준다.(보상개념래니algorithm미션용algorithm진행도)
-		string totalNumberText = string.Format(Localization.instance.Get("InviteCount"), inviteCount);
-		m_UIInviteCountLabel.text = totalNumberText;
+		m_UIInviteCountLabel.text = string.Format(Localization.instance.Get("InviteCount"), inviteCount);
 	}//end of Init()
 	
 	//OnExit()-------------------------------------------------------------------------------------------

@@ -139,9 +139,7 @@ public class InviteUnit : MonoBehaviour
 		regTime = regTime.AddHours(9);
 		System.TimeSpan comp =  nowTime - regTime;
 
-		int dDay = comp.Days;
-
-		return dDay;
+		return comp.Days;
 	}
 
 	// Use this for initialization

@@ -81,8 +81,7 @@ public class Loading : MonoBehaviour {
 
 		// The text is used as the localization key, then formatted with the caller's
 		// arguments.
-		string  newText = text;
-		loading.SetLabel(newText, list);
+		loading.SetLabel(text, list);
 
         currentLoading = loading;
 

@@ -106,8 +106,7 @@ public class LocalizePool : MonoBehaviour
 		UILabel	label = GetLabel(name);
 		
 		if( label != null ) {
-			string  str = string.Format(comment, param);
-			label.text = str;
+			label.text = string.Format(comment, param);
 		} else {
 			Debug.LogWarning("[LocalizePool::SetLabel] Not Find label : " + name);
 		}
