@@ -260,9 +260,9 @@ public class GlobalRankingGotyaRullet : MonoBehaviour
 				
 				// The point check is local; the actual deduction and result come from the server,
 				// whose reply reaches OnStartRullet.
-				int tempCalc = userData.m_MyCurrentPoint - m_productGroupData.m_deductPoint;
+				int remainPoint = userData.m_MyCurrentPoint - m_productGroupData.m_deductPoint;
 				
-				if (tempCalc >= 0)
+				if (remainPoint >= 0)
 				{
 					isLeverOn = true;
 					// 적용
@@ -364,12 +364,12 @@ public class GlobalRankingGotyaRullet : MonoBehaviour
 
 				// The final step uses animLast so the wheel can ease into the result; every
 				// earlier step uses anim.
-				float tempCalc = (targetRotateAmount == 1) ? animLast.Evaluate(Mathf.Clamp((1.0f - (targetRotateDuration /targetRotateDuration_max)), 0.0f , 1.0f)) : anim.Evaluate(Mathf.Clamp((1.0f - (targetRotateDuration /targetRotateDuration_max)), 0.0f , 1.0f));
-				tempCalc = targetRotateValue * tempCalc;
+				float rotateAngle = (targetRotateAmount == 1) ? animLast.Evaluate(Mathf.Clamp((1.0f - (targetRotateDuration /targetRotateDuration_max)), 0.0f , 1.0f)) : anim.Evaluate(Mathf.Clamp((1.0f - (targetRotateDuration /targetRotateDuration_max)), 0.0f , 1.0f));
+				rotateAngle = targetRotateValue * rotateAngle;
 				// Each snap rotates relative to prevRotateValue, which is reset only after a snap
 				// completes, so the 30-degree steps accumulate without drift from per-frame
 				// deltas.
-				transform.localRotation = prevRotateValue * Quaternion.Euler(new Vector3(-tempCalc , 0.0f , 0.0f));
+				transform.localRotation = prevRotateValue * Quaternion.Euler(new Vector3(-rotateAngle , 0.0f , 0.0f));
 			}
 			else
 			{
@@ -479,20 +479,19 @@ public class GlobalRankingGotyaRullet : MonoBehaviour
 
 	private bool _IsInAreaIndex(int checkIdx)
 	{
-		int calc1 = cur_RulletIndex;
-		int calc2 = 2;
+		int visibleRange = 2;
 		
 		// Circular distance over max_rulletIndex slots: index 0 versus 11 gives 11, which wraps to
 		// 1, so it is shown.
-		int temcalc = Mathf.Abs(calc1 - checkIdx);
+		int distance = Mathf.Abs(cur_RulletIndex - checkIdx);
 		
-		if (temcalc > calc2)
+		if (distance > visibleRange)
 		{
-			temcalc -= max_rulletIndex;
-			temcalc = Mathf.Abs(temcalc);
+			distance -= max_rulletIndex;
+			distance = Mathf.Abs(distance);
 		}
 
-		return temcalc <= calc2;
+		return distance <= visibleRange;
 	}
 
 	private void PushData()

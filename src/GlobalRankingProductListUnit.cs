@@ -40,19 +40,19 @@ public class GlobalRankingProductListUnit : MonoBehaviour
 		unitLabel[(int)eLabel.productName].text = name;
 
 		// 수령일
-		string tempCalc = getDate.Substring(0 , 10);
-		Debug.Log(tempCalc);
-		unitLabel[(int)eLabel.productGainDate].text = tempCalc;
+		string gainDate = getDate.Substring(0 , 10);
+		Debug.Log(gainDate);
+		unitLabel[(int)eLabel.productGainDate].text = gainDate;
 		
 		// 이미 수령한 것인지 공유받은지를 체크
 		SetGetBtn(productType , isGet);
 
-		StartCoroutine(LoadingProfileImage(textureURL));
+		StartCoroutine(LoadProductImage(textureURL));
 
 		m_productSeq = productSeq;
 	}
 
-	private IEnumerator LoadingProfileImage(string url)
+	private IEnumerator LoadProductImage(string url)
 	{
 		WWW www = new WWW(url);
 		yield return www;
