@@ -27,8 +27,8 @@ public class HurdleJewel : Item {
 			return;
 		}
 		
-		float speed = Time.deltaTime;
-		baseData.transform.Rotate(Vector3.up, speed* 360.0f);
+		float accTime = Time.deltaTime;
+		baseData.transform.Rotate(Vector3.up, accTime* 360.0f);
 		
 		if( mTrans.localPosition.z < -5 )
 		{

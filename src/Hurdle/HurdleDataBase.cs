@@ -90,13 +90,13 @@ namespace Hurdle
 		{
 			this.InitJSONLoader();
 			JSONObject jsObject = this.m_JsonLoader.LoadJSON(this.m_EditModePath, this.m_Filename);
-			JSONObject jSONObject = jsObject.GetJSONObject("HurdleDB");
-			this.m_CommonData.Build(jSONObject.GetJSONObject("CommonData"));
-			JSONObject[] jSONArray = jSONObject.GetJSONArray("HurdleSectionGroup");
-			for (int i = 0; i < jSONArray.GetLength(0); i++)
+			JSONObject hurdleDB = jsObject.GetJSONObject("HurdleDB");
+			this.m_CommonData.Build(hurdleDB.GetJSONObject("CommonData"));
+			JSONObject[] sectionGroupArray = hurdleDB.GetJSONArray("HurdleSectionGroup");
+			for (int i = 0; i < sectionGroupArray.GetLength(0); i++)
 			{
 				HurdleSectionData hurdleSectionData = new HurdleSectionData();
-				if (!hurdleSectionData.Build(jSONArray[i]))
+				if (!hurdleSectionData.Build(sectionGroupArray[i]))
 				{
 					Debug.LogError("HurdleSectionData Build Failed");
 					// Stops on the first bad section; sections already added stay, and later
@@ -210,11 +210,11 @@ namespace Hurdle
 		public bool Build(JSONObject jsObject)
 		{
 			this.m_SectionID = jsObject.GetInt("SectionID");
-			JSONObject[] jSONArray = jsObject.GetJSONArray("HurdleDataGroup");
-			for (int i = 0; i < jSONArray.GetLength(0); i++)
+			JSONObject[] hurdleDataArray = jsObject.GetJSONArray("HurdleDataGroup");
+			for (int i = 0; i < hurdleDataArray.GetLength(0); i++)
 			{
 				HurdleData hurdleData = new HurdleData();
-				if (!hurdleData.Build(jSONArray[i]))
+				if (!hurdleData.Build(hurdleDataArray[i]))
 				{
 					Debug.LogError("HurdleData Build Failed");
 					return false;
