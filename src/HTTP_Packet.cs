@@ -839,10 +839,10 @@ public class HTTP_CheckTire : HTTP_Data
 	{
 		get
 		{
-			JSONObject jSONObject = _getObjectData(eType.result.ToString());
-			if (jSONObject != null)
+			JSONObject jsonResult = _getObjectData(eType.result.ToString());
+			if (jsonResult != null)
 			{
-				return jSONObject.GetInt(eType.tireCnt.ToString());
+				return jsonResult.GetInt(eType.tireCnt.ToString());
 			}
 			Debug.LogWarning("Not Find Result Object");
 			return 0;
@@ -857,10 +857,10 @@ public class HTTP_CheckTire : HTTP_Data
 	{
 		get
 		{
-			JSONObject jSONObject = _getObjectData(eType.result.ToString());
-			if (jSONObject != null)
+			JSONObject jsonResult = _getObjectData(eType.result.ToString());
+			if (jsonResult != null)
 			{
-				return jSONObject.GetInt(eType.remainTime.ToString());
+				return jsonResult.GetInt(eType.remainTime.ToString());
 			}
 			Debug.LogWarning("Not Find Result Object");
 			return 0;
