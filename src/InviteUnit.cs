@@ -38,7 +38,7 @@ public class InviteUnit : MonoBehaviour
 		}
 	}
 	
-	public string userId
+	public string nickName
 	{
 		get
 		{
@@ -441,7 +441,7 @@ public class InviteUnit : MonoBehaviour
 	{
 		this._index = idx;
 		this.info = data;
-		this.userId = data.nickName;
+		this.nickName = data.nickName;
 		this.userPicture.enabled = true;
 		this.userPicture.material = this.defMaterial;
 		this.isLoadedUserPicture = false;
@@ -451,7 +451,7 @@ public class InviteUnit : MonoBehaviour
 
 	public void SetEmpty()
 	{
-		this.userId = string.Empty;
+		this.nickName = string.Empty;
 		this.userPicture.enabled = false;
 		this.isLoadedUserPicture = false;
 	}
