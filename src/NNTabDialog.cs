@@ -34,7 +34,7 @@ public class NNTabDialog : NNTabDialogPage
 
         // If the tab count does not match the page array, or the first index is out of range, no
         // pages are built.
-        if (!_InvalidCheck())
+        if (!_IsValidSetup())
         {
             return;
         }
@@ -177,7 +177,7 @@ public class NNTabDialog : NNTabDialogPage
         _DoChangeTab( tabIndex );
     }
 
-    bool _InvalidCheck()
+    bool _IsValidSetup()
     {
         bool    isError = false;
         if (m_TabCount != m_TabPageArray.Length)

@@ -59,14 +59,14 @@ public class NNTabDialogPageData : MonoBehaviour
         // 프리팹으로 받아서 Instantiate 하는 경우
         if( prefab.transform.parent == null )
         {
-            m_PagePrefab = Instantiate( prefab ) as GameObject;
-            m_Instance = m_PagePrefab.GetComponent<NNTabDialogPage>();
+            m_PageObject = Instantiate( prefab ) as GameObject;
+            m_Instance = m_PageObject.GetComponent<NNTabDialogPage>();
         }
         // Scene에 있는 객체를 받는 경우
         else
         {
-            m_PagePrefab = prefab;
-            m_Instance = m_PagePrefab.GetComponent<NNTabDialogPage>();
+            m_PageObject = prefab;
+            m_Instance = m_PageObject.GetComponent<NNTabDialogPage>();
         }
 
         if (m_Instance == null)
@@ -135,7 +135,7 @@ public class NNTabDialogPageData : MonoBehaviour
     }
 
     protected UICheckbox m_PageButtionUI = null;
-    protected GameObject m_PagePrefab = null;
+    protected GameObject m_PageObject = null;
     protected int        m_TabIndex = 0;
     protected NNTabDialogPage m_Instance = null;
     protected bool       m_IsActive = false;
