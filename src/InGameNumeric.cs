@@ -20,9 +20,9 @@ public class InGameNumeric : MonoBehaviour
     public void SetNumerick ( InGameNumericUnit.NumericType type, int num, GameObject transObject )
     {
         // A new unit is instantiated on every call; nothing is pooled here.
-        GameObject rpopup =  Instantiate( inGameNemericUnit  ) as GameObject;
-        rpopup.layer = LayerMask.NameToLayer( "UI" );
-        GOStatic.SetParent( rpopup, gameObject );
-        rpopup.GetComponent<InGameNumericUnit>().Init( type, num, transObject );
+        GameObject unitObject =  Instantiate( inGameNemericUnit  ) as GameObject;
+        unitObject.layer = LayerMask.NameToLayer( "UI" );
+        GOStatic.SetParent( unitObject, gameObject );
+        unitObject.GetComponent<InGameNumericUnit>().Init( type, num, transObject );
     }
 }
