@@ -18,7 +18,7 @@ public class NotifyPopupStageDriverPage : NotifyPopupStage
         m_eStageType            = NotifyPopupDatabase.eStageType.Driver;
         // The condition is built in the constructor, so every instance checks the same
         // "OpenDriverTutorial" key.
-        _BuildExItemDescCondition();
+        _BuildDriverTutorialCondition();
     }
     public static NotifyPopupStageDriverPage MakeInstance()
     {
@@ -55,7 +55,7 @@ public class NotifyPopupStageDriverPage : NotifyPopupStage
         }
     }    
     
-    private void _BuildExItemDescCondition()
+    private void _BuildDriverTutorialCondition()
     {
         NotifyPopupCondition.OneDay     pResultCondition    = new NotifyPopupCondition.OneDay();
         pResultCondition.Init("OpenDriverTutorial");

@@ -15,7 +15,7 @@ public class NotifyPopupStageGiftPage : NotifyPopupStage
     public NotifyPopupStageGiftPage() : base ()
     {
         m_eStageType        = NotifyPopupDatabase.eStageType.Gift;
-        _BuildExItemDescCondition();
+        _BuildGiftTutorialCondition();
     }
     
     public static NotifyPopupStageGiftPage MakeInstance()
@@ -53,7 +53,7 @@ public class NotifyPopupStageGiftPage : NotifyPopupStage
         }
     }      
     
-    private void _BuildExItemDescCondition()
+    private void _BuildGiftTutorialCondition()
     {
         NotifyPopupCondition.OneDay     pResultCondition    = new NotifyPopupCondition.OneDay();
         pResultCondition.Init("OpenGiftTutorial");

@@ -24,7 +24,7 @@ public class NotifyPopupStageMyCarHouse : NotifyPopupStage
 		m_eStageType = NotifyPopupDatabase.eStageType.MyCarHouse;
 
 		_BuildTutorial();
-		_BuildNoneBuyUserCondition();
+		_BuildUpgradeMessageCondition();
 		_BuildUpdateNotifyCondition();
 		_BuildNewCarCondition();
 		_BuildGotyaNoneBuyUserCondition();
@@ -214,10 +214,7 @@ public class NotifyPopupStageMyCarHouse : NotifyPopupStage
 		m_PopupCondition.m_GotyaNoneBuyUser.AddCondition(kElement3);
 	}
 
-	/// <summary>
-	/// The name does not match the group: this builds m_UpgradeMessage, which _Execute shows.
-	/// </summary>
-	private void _BuildNoneBuyUserCondition()
+	private void _BuildUpgradeMessageCondition()
 	{
 		NotifyPopupCondition.OneDay kOneday = new NotifyPopupCondition.OneDay();
 		// Daily key shared by no other group, so the upgrade message counts its own once-a-day

@@ -18,8 +18,7 @@ public class NotifyPopupStageShopPage : NotifyPopupStage
 	{
 		m_eStageType = NotifyPopupDatabase.eStageType.Shop;
 
-		// The builder name does not match: it fills m_ShopTutorialPop.
-		_BuildExItemDescCondition();
+		_BuildShopTutorialCondition();
 	}
 
 	public static NotifyPopupStageShopPage MakeInstance()
@@ -54,7 +53,7 @@ public class NotifyPopupStageShopPage : NotifyPopupStage
 	#endregion PopUpCoroutine
 
 	#region ConditionBuilder
-	private void _BuildExItemDescCondition()
+	private void _BuildShopTutorialCondition()
 	{
 		NotifyPopupCondition.OneDay kOneday = new NotifyPopupCondition.OneDay();
 		// Only a once-a-day rule under this key, so the tutorial can show on any first shop visit

@@ -49,11 +49,11 @@ public class OSPlatformBehaviour : MonoBehaviour {
 
 				string message 	  	 = Localization.instance.Get("GameOff");
 				string title  	   	 = Localization.instance.Get("ExitGame");
-				string okLabelTitle  = Localization.instance.Get("Ok");
-				string okLabelMsg 	 = Localization.instance.Get("Cancel");
+				string okLabel       = Localization.instance.Get("Ok");
+				string cancelLabel 	 = Localization.instance.Get("Cancel");
 
-				Plugins.SystemAlertDialog( title, message, okLabelTitle, gameObject.name, "_OnQuitGameOk",
-										   okLabelMsg, gameObject.name, "_OnQuitGameCancel");
+				Plugins.SystemAlertDialog( title, message, okLabel, gameObject.name, "_OnQuitGameOk",
+										   cancelLabel, gameObject.name, "_OnQuitGameCancel");
 			}
 			else
 			{

@@ -96,7 +96,7 @@ public class OptionMain : MonoBehaviour
             userID_Label.text = SocialPlatformDataBase.instance.userData.gameServerUserID.ToString();
         }
 
-        m_QAndAHandle = SocialPlatformHandle_Login;
+        m_QAndAHandle = OnQAndAPopupResult;
 
         bool enableGlobalRanking = Glocalization.instance.spec.enableGlobalRanking;
         Debug.Log("Private Btn Visible : " + enableGlobalRanking);
@@ -134,7 +134,7 @@ public class OptionMain : MonoBehaviour
     #endregion
 
     #region SystemOptionPop.ResultHandle
-    void SocialPlatformHandle_Login(PopupResult result)
+    void OnQAndAPopupResult(PopupResult result)
     {
     }
 
