@@ -16,9 +16,6 @@ public class ODCancelWithdrawalCommand : OANetCommand
 	
 	public override void Execute()
 	{
-		// This local is never read; the request sends no user data.
-		SocialPlatformData.SocialPlatformUserData socialPlatformUserData = SocialPlatformDataBase.instance.userData;
-		
 		// WaitForCancelWithdrawal is the receiver for this request.
 		Generic_HTTP.CancelWithDrawal(gameObject, HTTP_Recv.instance.WaitForCancelWithdrawal);
 	}

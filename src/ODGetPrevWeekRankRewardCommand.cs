@@ -17,8 +17,6 @@ public class ODGetPrevWeekRankRewardCommand : OANetCommand
 
 	public override void Execute()
     {
-    	// This HTTP_GetRank instance is never used.
-    	HTTP_GetRank getRank = new HTTP_GetRank();
         Generic_HTTP.PrevWeekRankReward(gameObject, HTTP_Recv.instance.WaitForGetPrevRankReward, SocialPlatformDataBase.instance.friendDataList.appFriendList);	
     }
     

@@ -6,8 +6,6 @@ using UnityEngine;
 public class OSPlatformFactory {
 public static OSPlatform CreatePlatform()
 	{
-		OSPlatform newPlatform = null;
-		newPlatform = new OSPlatform_Android();
-		return newPlatform;
+		return new OSPlatform_Android();
 	}
 }

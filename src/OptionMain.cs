@@ -453,8 +453,7 @@ public class OptionMain : MonoBehaviour
 
         CheckPrivacyAble();
 
-        bool Privacy = CRSystem.instance.canAgreementPrivacy;
-        Debug.Log("Privacy Agreement : " + Privacy.ToString());
+        Debug.Log("Privacy Agreement : " + CRSystem.instance.canAgreementPrivacy.ToString());
     }
 
     void PrivacyAgreeFailServer(string errorCode)
