@@ -103,7 +103,7 @@ public class ComeBackUserEvent : PopupBase
 		GameObject myCarRoomRoot = GameObject.Find("MyCarHouseMain");
 		m_MyCarRoom = myCarRoomRoot.GetComponentInChildren<MyCarHouseMain>();
 		
-		//돈보다 GTR이 이쁘니algorithm우선 GTR부터 체크algorithm
+		//돈보다 GTR이 이쁘니 우선 GTR부터 체크
 		m_CarIndexArray[(int)eGift.GTR]   = 6; //GTR
 		m_CarIndexArray[(int)eGift.hummer]   = 12; //Hummer 리볼루션
 		m_CarIndexArray[(int)eGift.choper]   = 15; //Helicopter
@@ -115,10 +115,10 @@ public class ComeBackUserEvent : PopupBase
 		// preselects slot 1.
 		for(int index = 0; index < m_CarIndexArray.Length; index++)
 		{
-			//인덱스탐색algorithm..순서대로 번호부여됨(차량):1111, 2222...방식
+			//인덱스탐색 ..순서대로 번호부여됨(차량):1111, 2222...방식
 			int carServerIndex = m_CarIndexArray[index];
 			CarDynamicData carDynamicData = CarInfoManager.instance.GetCarDataByIndex(carServerIndex);
-			if(carDynamicData.isHaveCar == false)//미보유차량algorithm우선 설정
+			if(carDynamicData.isHaveCar == false)//미보유차량 우선 설정
 			{
 				if(sendGoldEventFlag == true)
 				{
@@ -126,13 +126,13 @@ public class ComeBackUserEvent : PopupBase
 					carIndex = index;
 				}//end of if
 			}//end of if
-			else //이미 보유algorithm사용방버튼비활성화 하지만, 언락을 알려주.
+			else //이미 보유 사용방버튼비활성화 하지만, 언락을 알려주.
 			{
 				giftButton[index].enabled = false;
 			}//end of else
 		}//end of for
 		
-		//이벤트 5종 중 보유차량/골드x 기본 차량1대는 지급algorithm상기의 이벤트 순서대로. 골드보상algorithm미보유차량algorithm모두 보유algorithm유저거의없겠지
+		//이벤트 5종 중 보유차량/골드x 기본 차량1대는 지급 상기의 이벤트 순서대로. 골드보상 미보유차량 모두 보유 유저거의없겠지
 		if(sendGoldEventFlag == true)
 		{
 			giftButton[(int)eGift.gold].isChecked = true;
@@ -205,20 +205,20 @@ public class ComeBackUserEvent : PopupBase
 		
 		// Must be cleared before the request starts, or WaitServerData could return at once on a
 		// flag left over from an earlier request.
-		m_ServerRAResult.Clear();//서비스통신완료확인activecarIndex차량algorithm언락업데이트algorithm
+		m_ServerRAResult.Clear();//서비스통신완료확인activecarIndex차량 언락업데이트
 		
 		// Started without being awaited; completion is detected through m_ServerRAResult polling
 		// in WaitServerData.
 		StartCoroutine(WaitForDormancyReward(m_eRewardType, m_CarIndex));
 		yield return StartCoroutine(WaitServerData());//서비스통신완료대기		
 
-		if(m_ServerRAResult.success == true) //서비스완료algorithm
+		if(m_ServerRAResult.success == true) //서비스완료
 		{
-			//언락algorithm서비스통신완료후algorithm
+			//언락 서비스통신완료후
 			HTTP_DormancyReward dormancyRewardResult = HTTP_Recv.instance.GetRecvData("HTTP_DormancyReward") as HTTP_DormancyReward;
 			
 			// A positive carSeq marks a car reward; gold rewards skip the local car update.
-			if(dormancyRewardResult.carSeq > 0) // 차량보상algorithm
+			if(dormancyRewardResult.carSeq > 0) // 차량보상
 			{
 				//차량정보저장
 				CarDynamicData carInfo = CarInfoManager.instance.GetCarDataByIndex(m_CarIndex);
@@ -244,13 +244,13 @@ public class ComeBackUserEvent : PopupBase
 		}	
 	}//end of ResultCoroutineProcess()	
 	
-	//서비스통신algorithm=======================================================================================
+	//서비스통신 =======================================================================================
 	//WaitForDormancyReward--------------------------------------------------------------------------------
 	private IEnumerator WaitForDormancyReward(CRSystem.eDormancyRewardType _eRewardType, int _CarIndex)
 	{
 		Loading.Create(string.Empty);
 
-		//필요한서비스통신algorithm[복귀보상algorithm요청]
+		//필요한서비스통신 [복귀보상 요청]
 		ODDormancyReward command = OANetCommand.MakeInstance<ODDormancyReward>();
 		
 		command.Init(_eRewardType, _CarIndex);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-//Total 상황별관련algorithm스프라이트algorithm비활성화하도록.
+//Total 상황별관련 스프라이트 비활성화하도록.
 public class InviteEventPopup : PopupBase
 {
 	/// <summary>
@@ -60,7 +60,7 @@ public class InviteEventPopup : PopupBase
 
 	public void Init(int inviteCount)
 	{
-		//유저보상스프라이트algorithm활성화algorithm비활성화
+		//유저보상스프라이트 활성화 비활성화
 		EventInviteFriendDataBase friendCountList = EventDataBase.instance.inviteFriendDataBase;
 		List<EventInviteFriendData> sortedList = friendCountList.GetContainer();
 		
@@ -73,7 +73,7 @@ public class InviteEventPopup : PopupBase
 		}
 		for(int i = 0; i < sortedList.Count; i++)
 		{
-			//sortedList 테이블인원algorithm따라 활성화algorithm비활성화
+			//sortedList 테이블인원 따라 활성화 비활성화
 			EventInviteFriendData searchData = sortedList[i];
 			// A milestone shows when its required count is at or below the player's count; a table
 			// entry of 5 with a count of 5 is lit.
@@ -88,7 +88,7 @@ public class InviteEventPopup : PopupBase
 			}//end else
 		}//end for				
 		
-		//자유초대한algorithm인원algorithm라벨algorithm출력해준다.(보상개념래니algorithm미션용algorithm진행도)
+		//자유초대한 인원 라벨 출력해준다.(보상개념래니 미션용 진행도)
 		m_UIInviteCountLabel.text = string.Format(Localization.instance.Get("InviteCount"), inviteCount);
 	}//end of Init()
 	

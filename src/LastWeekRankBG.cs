@@ -66,7 +66,7 @@ public class LastWeekRankBG : PopupBase
 		GameObject parentPopupObj = GameObject.Find("MainMenuPanel");
 		if (parentPopupObj != null)	{
 			cloneObj.transform.parent = parentPopupObj.transform;
-			cloneObj.transform.localPosition = new Vector3(0, 0, -160); //MainMenu에서의팝업algorithm
+			cloneObj.transform.localPosition = new Vector3(0, 0, -160); //MainMenu에서의팝업
 			cloneObj.transform.localRotation = Quaternion.identity;
 			cloneObj.transform.localScale = Vector3.one;
 		}//end of if
@@ -99,7 +99,7 @@ public class LastWeekRankBG : PopupBase
 		while(true)
 		{
 			Debug.Log("LastWeek Debuging  : ");
-			//지난주algorithm랭킹algorithm온algorithm세팅
+			//지난주 랭킹 온 세팅
 			ResponseResult stepResult = new ResponseResult();
 			yield return StartCoroutine(ReqeustPrevWeekRank(stepResult));
 			if(stepResult.isSuccess == false)
@@ -126,8 +126,8 @@ public class LastWeekRankBG : PopupBase
 		CRSystem.instance.MakeEditorModePrevRankDataList();
 	}//end of _CreateTestLastWeekData()
 	
-	///네트워크algorithm==========================================================================================
-	//(-) 지난주algorithm랭킹algorithm조회
+	///네트워크 ==========================================================================================
+	//(-) 지난주 랭킹 조회
 	//ReqeustPrevWeekRank-------------------------------------------------------------------------------
 	private IEnumerator ReqeustPrevWeekRank(ResponseResult stepResult)
 	{
@@ -155,7 +155,7 @@ public class LastWeekRankBG : PopupBase
 		}// end of else
 	}//end of ReqeustPrevWeekRank()	
 	
-	//(-) 지난주algorithm보상수령
+	//(-) 지난주 보상수령
 	//ReciveLastWeekReward-------------------------------------------------------------------------------------
 	private IEnumerator ReciveLastWeekReward()
 	{
@@ -170,25 +170,25 @@ public class LastWeekRankBG : PopupBase
 		command.DestroyInstance();	
 		
 		Loading.ReleaseObject();		
-		if(result.isSuccess == true)//서버algorithm수령
+		if(result.isSuccess == true)//서버 수령
 		{
 			HTTP_GetPrevRankReward reward = (HTTP_GetPrevRankReward)HTTP_Recv.instance.GetRecvData("HTTP_GetPrevRankReward");
 			// Only ranks 0 to 2, which the comment above calls places 1 to 3, get the reward
 			// message.
-			if(0 <= reward.rank && reward.rank < 3) 	//지난주일algorithm1~3위algorithm보상 algorithm줌.
+			if(0 <= reward.rank && reward.rank < 3) 	//지난주일 1~3위 보상 줌.
 			{
 				PopUp.Create(PopUp.eStyle.Done, null, string.Empty, string.Empty, "rewardMent");
 			}//end of if
 		}//end of if
 		else if(result.errorCode == "SVC_8012")
 		{
-			//이미수령algorithm대답.
+			//이미수령 대답.
 			PopUp pop = PopUp.Create(PopUp.eStyle.Done, null, string.Empty, string.Empty, "PrevWeekAlreadyReward");
 			pop.SetLabelSize(24.0f, 24.0f);
 		}//end of else if
 		else if(result.errorCode == "SVC_8013")
 		{
-			//보상받을algorithm없어algorithm대답.
+			//보상받을 없어 대답.
 			PopUp pop = PopUp.Create(PopUp.eStyle.Done, null, string.Empty, string.Empty, "NotRewardUser");
 			pop.SetLabelSize(24.0f, 24.0f);
 		}//end of else if

@@ -88,7 +88,7 @@ public class NoneBuyUser : PopupBase
 		{//start of while		
 			Loading.Create(string.Empty);
 			
-			//구매algorithm처리algorithm과algorithm서버algorithm분리algorithm하여algorithm정의
+			//구매 처리 과 서버 분리 하여 정의
 			BillingProcessor BillingProcessor = global::BillingProcessor.MakeInstance();
 			yield return StartCoroutine(BillingProcessor.PurchaseProcess(m_StorePayData.itemName));
 			
@@ -100,7 +100,7 @@ public class NoneBuyUser : PopupBase
 			// the WaitForRecive await.
 			if (processorResult.isSuccess == false)
 			{
-				//구매algorithm알림algorithm출력
+				//구매 알림 출력
 				BillingProcessorErrorData errorData = processorResult.GetResultData<BillingProcessorErrorData>();
 				ResponseSyncReciver popupReciver = ResponseSyncReciver.MakeInstance();
 				
@@ -112,7 +112,7 @@ public class NoneBuyUser : PopupBase
 				break;//end of while
 			}//end of if
 			
-			//최신algorithm유저정보algorithm가져와algorithm상점algorithm코드algorithm갱신
+			//최신 유저정보 가져와 상점 코드 갱신
 			yield return StartCoroutine(WaitForGetUserInfo());
 			break;//end of while 
 		}//end of while
@@ -121,7 +121,7 @@ public class NoneBuyUser : PopupBase
 		OnExit();		
 	}//end of DoPurchaseAndExit()		
 	//=========================================================================================================
-	//네트워크algorithm처리
+	//네트워크 처리
 	//WaitForGetUserInfo-------------------------------------------------------------------------------------
 	private IEnumerator WaitForGetUserInfo()
 	{
@@ -142,7 +142,7 @@ public class NoneBuyUser : PopupBase
 		}//end of if
 		else
 		{
-			//못받았으면다시algorithm재시작algorithm유도algorithm
+			//못받았으면다시 재시작 유도
 			RebootApplicationPopup.Create();
 		}//end of else	
 	}//end of WaitForGetUserInfo()

@@ -1,9 +1,9 @@
 using UnityEngine;
 
-//Total 상황별관련algorithm스프라이트algorithm비활성화하도록.
+//Total 상황별관련 스프라이트 비활성화하도록.
 public class SendTireEvent : Generic_SendTireEvent
 {
-	//선algorithm연동
+	//선 연동
 	public UICheckbox[] sendTireCheckBox;
 	public UILabel scoreLabel;
 	
@@ -52,11 +52,11 @@ public class SendTireEvent : Generic_SendTireEvent
 		scoreLabel.text = sleepScore.ToString();
 
 		
-		//점수따라algorithm선algorithm활성화
+		//점수따라 선 활성화
 		int alphaCount = 0;
 		// Thresholds are strict and tested highest first. A score of 300 checks 3 boxes, 301
 		// checks 4, and 50 or less checks none.
-		if(sleepScore > 500)//높은algorithm숫자algorithm부터체크algorithm오버algorithm고려~
+		if(sleepScore > 500)//높은 숫자 부터체크 오버 고려~
 		{
 			alphaCount = 5;
 		}//end of if

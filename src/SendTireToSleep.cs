@@ -8,9 +8,9 @@ public class SendTireToSleep : PopupBase
 	/// <summary>
 	/// Needs at least five entries for the milestones 5, 10, 30, 50 and 100.
 	/// </summary>
-	public GameObject[] TireSendOkBox;//이미지algorithm0, 1, 2, 3, 4algorithm5, 10, 30, 50, 100algorithm이상algorithm달성여부algorithm나타낸algorithm
+	public GameObject[] TireSendOkBox;//이미지 0, 1, 2, 3, 4 5, 10, 30, 50, 100 이상 달성여부 나타낸
 	public UILabel sendNumLabel;
-	public MainMenu mainMenu;//갱신algorithm시켜주려고algorithm
+	public MainMenu mainMenu;//갱신 시켜주려고
 	
 	//Static===================================================================================================
 	static SendTireToSleep ms_Instance = null;
@@ -52,12 +52,12 @@ public class SendTireToSleep : PopupBase
 			TireSendOkBox[i].SetActive(false);
 		}//end of for
 		
-		//타력algorithm횟수algorithm도달한algorithm상태UI 갱신
+		//타력 횟수 도달한 상태UI 갱신
 		string	sendTireNumText = string.Format(Localization.instance.Get("dormancyTireSendCount"), _sendTireNum.ToString());
 		sendNumLabel.text = sendTireNumText;
 		
 		// The checks are independent and cumulative; a count of 30 lights boxes 0, 1 and 2.
-		if(_sendTireNum >= 5)//백단algorithm에서algorithm보내지는algorithm타력algorithm아이템algorithm숫자algorithm현황판algorithm체크algorithm
+		if(_sendTireNum >= 5)//백단 에서 보내지는 타력 아이템 숫자 현황판 체크
 		{
 			TireSendOkBox[0].SetActive(true);
 		}//end of if
