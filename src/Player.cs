@@ -2043,7 +2043,7 @@ public class Player : Car
 				maxSpeedRecord, playTime.ToString(), CRSystem.instance.myMoney, maxSlashComboRecord, nitroDestroyRecord, resultScore, 
 				itemUseList.ToString(), carData.userCarClassType.ToString(), "Y", 
 				CRSystem.instance.versusAccountSeq,  matchType, game.matchNo,
-				viewType, (int)CRSystem.instance.playLevel == 0 ? "001" : "002", (int)maxJewelComboRecord);
+				viewType, CRSystem.instance.playLevel == CRSystem.ePlayLevel.Normal ? "001" : "002", (int)maxJewelComboRecord);
         }
         else if (CRSystem.instance.playMode == CRSystem.ePlayMode.NormalPlay)
         {
@@ -2054,7 +2054,7 @@ public class Player : Car
 				maxSpeedRecord, playTime.ToString(), CRSystem.instance.myMoney, maxSlashComboRecord, nitroDestroyRecord, resultScore, 
 				itemUseList.ToString(), carData.userCarClassType.ToString(), "N", 
 				0, "S", 0,
-				viewType, (int)CRSystem.instance.playLevel == 0 ? "001" : "002", (int)maxJewelComboRecord);
+				viewType, CRSystem.instance.playLevel == CRSystem.ePlayLevel.Normal ? "001" : "002", (int)maxJewelComboRecord);
         }
 
         SocialPlatform.instance.SendGameScore(null, resultScore);
@@ -2961,7 +2961,7 @@ public class Player : Car
                     }
 
                     // CHA CHA 컷인
-                    cutin.PlayVoice((Cutin.eVoiceType)(2 + Mathf.Min(slashCombo - 1, 12)));
+                    cutin.PlayVoice((Cutin.eVoiceType)((int)Cutin.eVoiceType.COMBO1 + Mathf.Min(slashCombo - 1, 12)));
 
                     slashCountRecord++;
                     // A near miss pushes the car 2 units ahead and refills the slash timer.
@@ -3553,7 +3553,7 @@ public class Player : Car
             
             // The item log uses "code-" entries: 2 for start nitro, 6 for emergency oil, 7 for
             // turbo.
-            itemUseList.Append(7);
+            itemUseList.Append((int)eItemCode.Turbo);
             itemUseList.Append("-");
 
             StartCoroutine(SendNetUseItem(eItemCode.Turbo));
@@ -3605,7 +3605,7 @@ public class Player : Car
     {
         _DoNitroItem(15.0f);
         StartCoroutine(SendNetUseItem(eItemCode.Nos));
-        itemUseList.Append(2);
+        itemUseList.Append((int)eItemCode.Nos);
         itemUseList.Append("-");
     }
 
@@ -3614,7 +3614,7 @@ public class Player : Car
         if (boughtItem == true)
         {
             _DoEmergency();
-            itemUseList.Append(6);
+            itemUseList.Append((int)eItemCode.Emergency);
             itemUseList.Append("-");
 
             StartCoroutine(SendNetUseItem(eItemCode.Emergency));
@@ -3681,9 +3681,9 @@ public class Player : Car
         // 레터링 동기화
         PlayerDataBase.instance.gold -= subOilCost;
         
-        Generic_HTTP_Log.BuyUseItem (6, subOilCost, PlayerDataBase.instance.gold);
+        Generic_HTTP_Log.BuyUseItem ((int)eItemCode.Emergency, subOilCost, PlayerDataBase.instance.gold);
 
-        itemUseList.Append(6);
+        itemUseList.Append((int)eItemCode.Emergency);
         itemUseList.Append("-");
     }
 
