@@ -355,10 +355,10 @@ public class RankUnit : MonoBehaviour
 			//영점이라면
 			if( rankData.score == 0 )
 			{
-				// Index 3 is eSprite.CarIcon, so a zero score also hides the car.
-				if( sprite[3] ) 
+				// A zero score also hides the car icon.
+				if( sprite[(int)eSprite.CarIcon] ) 
 				{
-					sprite[3].alpha = 0.0f;	
+					sprite[(int)eSprite.CarIcon].alpha = 0.0f;	
 				}
 				noScoreLebel.enabled = true;
 				// A score of zero shows a dormant-car message or a ready-to-drive message in place

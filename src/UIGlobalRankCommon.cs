@@ -174,7 +174,7 @@ public class UIGlobalRankCommon : MonoBehaviour
         GlobalRankingClassData l_ClassData = GlobalRankingDataBase.instance.GetClassData(eClassType);
         // A lower enum value is a higher class, so promotion is eClassType-1 and relegation
         // eClassType+1; the top value 0 cannot go up and Iron cannot go down.
-        if (rankNum <= l_ClassData.m_UpGradeRange && eClassType != 0 )
+        if (rankNum <= l_ClassData.m_UpGradeRange && eClassType != GlobalRankingDefine.eClassType.Legend_S )
         {
             l_sValue = Localization.instance.Get("GlobalRanking_Grade_" + (GlobalRankingDefine.eClassType)(eClassType-1));
             l_iNextClassType = (GlobalRankingDefine.eClassType)(eClassType - 1);

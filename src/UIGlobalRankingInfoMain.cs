@@ -26,7 +26,7 @@ public class UIGlobalRankingInfoMain : MonoBehaviour
         GlobalRankingDefine.eClassType eClassType;
         // Walks class values 0 to 19; any class whose index has no label slot is skipped inside
         // SetClassData.
-        for( int i = 0; i < 20; ++i )
+        for( int i = 0; i < (int)GlobalRankingDefine.eClassType.MaxCount; ++i )
         {
             eClassType = (GlobalRankingDefine.eClassType)i;
             SetClassData( eClassType );     
@@ -52,7 +52,7 @@ public class UIGlobalRankingInfoMain : MonoBehaviour
 
         // Class 0 is the top tier and has no lower bound to show, so its format takes only the end
         // rate.
-        if( (int)eClassType == 0 )
+        if( eClassType == GlobalRankingDefine.eClassType.Legend_S )
         {
             str = string.Format( Localization.instance.Get("GlobalRanking_Reward_Legend"), data.m_EndRate );
         }

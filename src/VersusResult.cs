@@ -128,8 +128,8 @@ public class VersusResult : MonoBehaviour {
 				
 				matchingSound.Play ();
 				
-				NGUITools.SetActive (label[0].gameObject, true);
-				label[0].text = Localization.instance.Get("VersusIntro");
+				NGUITools.SetActive (label[(int)eLabel.Ment].gameObject, true);
+				label[(int)eLabel.Ment].text = Localization.instance.Get("VersusIntro");
 				break;
 			
 			case eStatus.ApplyVersus:
@@ -174,10 +174,10 @@ public class VersusResult : MonoBehaviour {
 					myInfo.VisibleGold (true, (int)vd.gold);
 					otherInfo.VisibleGold (true, (int)vd.versusGold);
 
-					NGUITools.SetActive(label[0].gameObject, true);
+					NGUITools.SetActive(label[(int)eLabel.Ment].gameObject, true);
 					if (playResult == true)
 					{
-						label[0].text = Localization.instance.Get("VersusIntro");
+						label[(int)eLabel.Ment].text = Localization.instance.Get("VersusIntro");
 						NGUITools.SetActive (button[(int)eButtonType.Reward].gameObject, true);
 						// The invite record for this opponent is reset once the result is shown,
 						// so a new invite can be offered at once.
@@ -185,7 +185,7 @@ public class VersusResult : MonoBehaviour {
 					}
 					else
 					{							
-						label[0].text = Localization.instance.Get("VersusLose");
+						label[(int)eLabel.Ment].text = Localization.instance.Get("VersusLose");
 						NGUITools.SetActive (button[(int)eButtonType.Ok].gameObject, true);
 						
                         // The loser's share is requested immediately with no button press. Loading
@@ -237,18 +237,18 @@ public class VersusResult : MonoBehaviour {
 					myInfo.VisibleGold (true, (int)vd.gold);
 					otherInfo.VisibleGold (true, (int)vd.versusGold);
 					
-					NGUITools.SetActive(label[0].gameObject, true);
+					NGUITools.SetActive(label[(int)eLabel.Ment].gameObject, true);
 					
 					if (playResult == true)
 					{
-						label[0].text = Localization.instance.Get("VersusIntro");
+						label[(int)eLabel.Ment].text = Localization.instance.Get("VersusIntro");
 						NGUITools.SetActive (button[(int)eButtonType.Reward].gameObject, true);
 						if (versusUser != null)
 							PlayerPrefs.SetString (versusUser.userId.ToString (), "Empty");
 					}
 					else
 					{
-						label[0].text = Localization.instance.Get("VersusLose");
+						label[(int)eLabel.Ment].text = Localization.instance.Get("VersusLose");
 						NGUITools.SetActive (button[(int)eButtonType.Rank].gameObject, true);
 						NGUITools.SetActive (button[(int)eButtonType.Store].gameObject, true);
 						NGUITools.SetActive (button[(int)eButtonType.Ready].gameObject, true);
