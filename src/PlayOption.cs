@@ -56,8 +56,8 @@ public class PlayOption
   // 전체 불러오기
   void LoadPlayOptionAll()
   {
-      // With no saved value, quality starts at 0, which is Default.
-      quality = (eQuality)PlayerPrefs.GetInt (eQuality.PlayQuality.ToString (), 0);
+      // With no saved value, quality starts at Default.
+      quality = (eQuality)PlayerPrefs.GetInt (eQuality.PlayQuality.ToString (), (int)eQuality.Default);
   }
   
 }

@@ -38,8 +38,8 @@ public class ViewPortCarGameReadyButton : MonoBehaviour
 			int __toolBoxItemCount = CRSystem.instance.itemInfo.GetItemCount(CRSystem.eItemCode.ToolBox);
 			if(__toolBoxItemCount >= 1)
 			{
-				// The upper bound 13 is exclusive, so codes 8 to 12 are checked in that order.
-				for(int i = 8; i < 13; i++)
+				// The upper bound is exclusive, so codes TB_BestOil to TB_Emergency are checked in that order.
+				for(int i = (int)CRSystem.eItemCode.TB_BestOil; i < (int)CRSystem.eItemCode.MAX_COUNT_ITEM_CODE; i++)
 				{
 					int __itemCount = CRSystem.instance.itemInfo.GetItemCount((CRSystem.eItemCode)i);
 					if(__itemCount >= 1)

@@ -24,7 +24,7 @@ public class Xclass_AdditionSkillAddUnit : MonoBehaviour
 	{
 		// Two units are made, so at most two addition skills can be shown; more trigger the error
 		// below.
-		for (int i = 0; i < 2; ++i)
+		for (int i = 0; i < SkillDefines.ms_AddtionSkillMaxCount; ++i)
 		{
 			GameObject objItem = Instantiate(additionSkillUnit) as GameObject;
 			objItem.transform.parent = transform;
