@@ -2039,22 +2039,22 @@ public class Player : Car
             string matchType = CRSystem.instance.versusMatchNo == 0 ? "S" : "R";
 			HTTP_GameFinish game = HTTP_Recv.instance.GetRecvData("HTTP_GameFinish") as HTTP_GameFinish;
 			
-			Generic_HTTP_Log.RacingEnd((int)CRSystem.instance.GetSelectDriver(), (int)carData.index, coin, (long)(totalMoveLength * 2), 
+			Generic_HTTP_Log.RacingEnd((int)CRSystem.instance.GetSelectDriver(), carData.index, coin, (long)(totalMoveLength * 2), 
 				maxSpeedRecord, playTime.ToString(), CRSystem.instance.myMoney, maxSlashComboRecord, nitroDestroyRecord, resultScore, 
 				itemUseList.ToString(), carData.userCarClassType.ToString(), "Y", 
 				CRSystem.instance.versusAccountSeq,  matchType, game.matchNo,
-				viewType, CRSystem.instance.playLevel == CRSystem.ePlayLevel.Normal ? "001" : "002", (int)maxJewelComboRecord);
+				viewType, CRSystem.instance.playLevel == CRSystem.ePlayLevel.Normal ? "001" : "002", maxJewelComboRecord);
         }
         else if (CRSystem.instance.playMode == CRSystem.ePlayMode.NormalPlay)
         {
             uiMgr.Hide();
             resultObject.GetComponent<Result>().Show(true);
 			
-			Generic_HTTP_Log.RacingEnd((int)CRSystem.instance.GetSelectDriver(), (int)carData.index, coin, (long)(totalMoveLength * 2), 
+			Generic_HTTP_Log.RacingEnd((int)CRSystem.instance.GetSelectDriver(), carData.index, coin, (long)(totalMoveLength * 2), 
 				maxSpeedRecord, playTime.ToString(), CRSystem.instance.myMoney, maxSlashComboRecord, nitroDestroyRecord, resultScore, 
 				itemUseList.ToString(), carData.userCarClassType.ToString(), "N", 
 				0, "S", 0,
-				viewType, CRSystem.instance.playLevel == CRSystem.ePlayLevel.Normal ? "001" : "002", (int)maxJewelComboRecord);
+				viewType, CRSystem.instance.playLevel == CRSystem.ePlayLevel.Normal ? "001" : "002", maxJewelComboRecord);
         }
 
         SocialPlatform.instance.SendGameScore(null, resultScore);
@@ -2579,24 +2579,24 @@ public class Player : Car
                     // A touch exactly on the centre line steers neither way.
                     if (iter.position.x < screenHalf)
                     {
-                        pressedFlag |= (int)(1 << 0);
+                        pressedFlag |= (1 << 0);
                         if (damageElapsedTime == 0f)
                         {
-                            recoverySlippedInput |= (int)(1 << 0);
+                            recoverySlippedInput |= (1 << 0);
                         }
                     }
                     else if (iter.position.x > screenHalf)
                     {
-                        pressedFlag |= (int)(1 << 1);
+                        pressedFlag |= (1 << 1);
                         if (damageElapsedTime == 0f)
                         {
-                            recoverySlippedInput |= (int)(1 << 1);
+                            recoverySlippedInput |= (1 << 1);
                         }
                     }
                 }
             }
 
-            if ((pressedFlag & (int)(1 << 0)) != 0)
+            if ((pressedFlag & (1 << 0)) != 0)
             {
                 pressedArrows--;
                 leftButton.SendMessage("OnPress", true);
@@ -2607,7 +2607,7 @@ public class Player : Car
             }
 
             // 우측 버튼 누름
-            if ((pressedFlag & (int)(1 << 1)) != 0)
+            if ((pressedFlag & (1 << 1)) != 0)
             {
                 pressedArrows++;
                 rightButton.SendMessage("OnPress", true);

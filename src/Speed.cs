@@ -25,8 +25,8 @@ public class Speed : MonoBehaviour {
 
 		int digit = 0;
 		
-		digit = (int)((int)player.speed % 10);
-		int num = (int)((int)player.speed / 10);
+		digit = (int)player.speed % 10;
+		int num = (int)player.speed / 10;
 		
 		System.Text.StringBuilder sb = new System.Text.StringBuilder();
 		sb.Append("km");
@@ -35,7 +35,7 @@ public class Speed : MonoBehaviour {
 		numberList[0].MakePixelPerfect();
 		
 		
-		digit = (int)(num % 10);
+		digit = num % 10;
 		num /= 10;
 		
 		// The tens digit shows if it is nonzero or a hundreds value follows; at 105 it draws 0.
