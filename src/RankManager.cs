@@ -630,7 +630,7 @@ public class RankManager : PhaseComponent
         // Full scroll range is the list length minus the 5 visible rows, times the row pitch.
         // Example: 30 items gives 25 * 117 = 2925, so localPos.y 1462.5 maps to 0.5. With 5 or
         // fewer items the raw offset is passed through instead.
-        float scrollMaxValue = (float)(( count - 5) * imageSize);
+        float scrollMaxValue = ( count - 5) * imageSize;
         if (scrollMaxValue <= 0)
         {
             scrollBar.scrollValue = localPos.y;
@@ -1214,7 +1214,7 @@ public class RankManager : PhaseComponent
         scrollBar.barSize = boastRank.Count > minRankUnitCount ? (float)minRankUnitCount / (float)boastRank.Count : 1.0f;
         // Starts at heightPos because mTrans sits at 260 and heightPos was set by InitLayout. 260
         // minus heightPos is 29.5 for Boast, so the bar begins slightly offset.
-        scrollBar.scrollValue = boastRank.Count > minRankUnitCount ? (mTrans.localPosition.y - heightPos) / (float)((boastRank.Count - 5) * imageSize) : 0.0f;
+        scrollBar.scrollValue = boastRank.Count > minRankUnitCount ? (mTrans.localPosition.y - heightPos) / ((boastRank.Count - 5) * imageSize) : 0.0f;
         scrollBar.foreground.alpha = 0.0f;
         prevScrollBarValue = scrollBar.scrollValue;
 
@@ -1350,7 +1350,7 @@ public class RankManager : PhaseComponent
         }
 
         scrollBar.barSize = rankList.Count > minRankUnitCount ? (float)minRankUnitCount / (float)rankList.Count : 1.0f;
-        scrollBar.scrollValue = rankList.Count > minRankUnitCount ? (mTrans.localPosition.y - heightPos) / (float)((rankList.Count - 5) * imageSize) : 0.0f;
+        scrollBar.scrollValue = rankList.Count > minRankUnitCount ? (mTrans.localPosition.y - heightPos) / ((rankList.Count - 5) * imageSize) : 0.0f;
         scrollBar.foreground.alpha = 0.0f;
         prevScrollBarValue = scrollBar.scrollValue;
 
@@ -1414,7 +1414,7 @@ public class RankManager : PhaseComponent
         }
         UnityEngine.Debug.Log("CreateRank pos.count =  1");
         scrollBar.barSize = rankList.Count > minRankUnitCount ? (float)minRankUnitCount / (float)rankList.Count : 1.0f;
-        scrollBar.scrollValue = rankList.Count > minRankUnitCount ? (mTrans.localPosition.y - heightPos) / (float)((rankList.Count - 5) * imageSize) : 0.0f;
+        scrollBar.scrollValue = rankList.Count > minRankUnitCount ? (mTrans.localPosition.y - heightPos) / ((rankList.Count - 5) * imageSize) : 0.0f;
         scrollBar.foreground.alpha = 0.0f;
         prevScrollBarValue = scrollBar.scrollValue;
 
@@ -1477,7 +1477,7 @@ public class RankManager : PhaseComponent
         }
 
         scrollBar.barSize = rankList.Count > minRankUnitCount ? (float)minRankUnitCount / (float)rankList.Count : 1.0f;
-        scrollBar.scrollValue = rankList.Count > minRankUnitCount ? (mTrans.localPosition.y - heightPos) / (float)((rankList.Count - 5) * imageSize) : 0.0f;
+        scrollBar.scrollValue = rankList.Count > minRankUnitCount ? (mTrans.localPosition.y - heightPos) / ((rankList.Count - 5) * imageSize) : 0.0f;
         scrollBar.foreground.alpha = 0.0f;
         prevScrollBarValue = scrollBar.scrollValue;
 

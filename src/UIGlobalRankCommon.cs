@@ -176,13 +176,13 @@ public class UIGlobalRankCommon : MonoBehaviour
         // eClassType+1; the top value 0 cannot go up and Iron cannot go down.
         if (rankNum <= l_ClassData.m_UpGradeRange && eClassType != GlobalRankingDefine.eClassType.Legend_S )
         {
-            l_sValue = Localization.instance.Get("GlobalRanking_Grade_" + (GlobalRankingDefine.eClassType)(eClassType-1));
-            l_iNextClassType = (GlobalRankingDefine.eClassType)(eClassType - 1);
+            l_sValue = Localization.instance.Get("GlobalRanking_Grade_" + (eClassType-1));
+            l_iNextClassType = eClassType - 1;
         }
         else if(rankNum >= l_ClassData.m_DownGradeRange && eClassType != GlobalRankingDefine.eClassType.Iron)
         {
-            l_sValue = Localization.instance.Get("GlobalRanking_Grade_" + (GlobalRankingDefine.eClassType)(eClassType + 1));
-            l_iNextClassType = (GlobalRankingDefine.eClassType)(eClassType + 1);
+            l_sValue = Localization.instance.Get("GlobalRanking_Grade_" + (eClassType + 1));
+            l_iNextClassType = eClassType + 1;
         }
         else
         {

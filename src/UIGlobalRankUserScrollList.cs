@@ -44,9 +44,9 @@ public class UIGlobalRankUserScrollList : MonoBehaviour
             this.GetComponent<UIGrid>().Reposition();
 
             //가운디 점 포지션 설정
-            Vector3 l_originPosition = ((UIGrid)this.GetComponent<UIGrid>()).transform.localPosition;
+            Vector3 l_originPosition = this.GetComponent<UIGrid>().transform.localPosition;
             l_originPosition.y -= 72.969f;
-            ((UIGrid)this.GetComponent<UIGrid>()).transform.localPosition = new Vector3(l_originPosition.x, l_originPosition.y +((myRankData.m_Rank - 1) * _mid), l_originPosition.z);
+            this.GetComponent<UIGrid>().transform.localPosition = new Vector3(l_originPosition.x, l_originPosition.y +((myRankData.m_Rank - 1) * _mid), l_originPosition.z);
         }
         else
         {
