@@ -53,14 +53,14 @@ public class QuickCrypto<T>
 		// The mask changes on every Set, so the same value is stored differently each time.
 		tick ^= System.DateTime.Now.Ticks;
 		mValue = Crypto_Set(t);
-		LRC    = (byte) GetChecksum(mValue);
+		LRC    = GetChecksum(mValue);
 	}
 
 	public	void	Set(T t, long code) {
 		// Set with a fixed code instead of the clock.
 		tick ^= code;
 		mValue = Crypto_Set(t);
-		LRC    = (byte) GetChecksum(mValue);
+		LRC    = GetChecksum(mValue);
 	}
 	
 

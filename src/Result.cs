@@ -158,7 +158,7 @@ public class Result : MonoBehaviour
                     
                 }
                 Debug.Log("Create BestScore");
-                GameObject newObj = (GameObject)Instantiate(newRecordPrefab) as GameObject;
+                GameObject newObj = (GameObject)Instantiate(newRecordPrefab);
                 newObj.GetComponent<NewRecord>().m_bTotalRecord = (m_returnTotal == null) ? true : false;
                 GOStatic.SetParent(newObj, gameObject);
 			}

@@ -515,7 +515,7 @@ public class ViewPortCar : MonoBehaviour
 		if(carObject == null) return;
 
 		// targetPos is 680, so the car tweens to x = -680 over 0.5 seconds.
-		TweenPosition tween = TweenPosition.Begin(carObject.rootNode, 0.5f, new Vector3((float)-targetPos, 0f, 0.5f));
+		TweenPosition tween = TweenPosition.Begin(carObject.rootNode, 0.5f, new Vector3(-targetPos, 0f, 0.5f));
 		tween.method = UITweener.Method.EaseInOut;
 		tween.eventReceiver = gameObject;
 		tween.callWhenFinished = "OnFinishMoveOutLeftCar";
@@ -542,7 +542,7 @@ public class ViewPortCar : MonoBehaviour
 		VisibleCar(carObject, true);
 
 		// Placed off screen at x = 680 before tweening to the centre.
-		carObject.rootNode.transform.localPosition = new Vector3((float)targetPos, 0f, 0.5f);
+		carObject.rootNode.transform.localPosition = new Vector3(targetPos, 0f, 0.5f);
 
 		TweenPosition tween = TweenPosition.Begin(carObject.rootNode, 0.5f, new Vector3(0f, 0f, 0.5f));
 		tween.eventReceiver = gameObject;
@@ -567,7 +567,7 @@ public class ViewPortCar : MonoBehaviour
 		// Snaps to the centre first so the tween always starts at x = 0.
 		carObject.rootNode.transform.localPosition = m_InitPosition;
 
-		TweenPosition tween = TweenPosition.Begin(carObject.rootNode, 0.5f, new Vector3((float)targetPos, 0f, 0.5f));
+		TweenPosition tween = TweenPosition.Begin(carObject.rootNode, 0.5f, new Vector3(targetPos, 0f, 0.5f));
 		tween.method = UITweener.Method.EaseInOut;
 		tween.eventReceiver = gameObject;
 		tween.callWhenFinished = "OnFinishMoveOutRightCar";
@@ -592,7 +592,7 @@ public class ViewPortCar : MonoBehaviour
 		
 		VisibleCar(carObject, true);
 
-		carObject.rootNode.transform.localPosition = new Vector3((float)-targetPos, 0f, 0.5f);
+		carObject.rootNode.transform.localPosition = new Vector3(-targetPos, 0f, 0.5f);
 
 		TweenPosition tween = TweenPosition.Begin(carObject.rootNode, 0.5f, new Vector3(0f, 0f, 0.5f));
 		tween.method = UITweener.Method.EaseInOut;
