@@ -116,8 +116,7 @@ public class FloatCrypto : QuickCrypto<float>
 		}
 		
 		
-		Single res1 = BitConverter.ToSingle(bytes1, 0);
-		return res1;
+		return BitConverter.ToSingle(bytes1, 0);
 	}
 	
 	protected sealed override long Crypto_Set( float n ) {

@@ -17,9 +17,7 @@ public class ResponseSyncReciver : MonoBehaviour
 
 		go.AddComponent(typeof(ResponseSyncReciver));
 
-		ResponseSyncReciver o = go.GetComponent<ResponseSyncReciver>();
-
-		return o;
+		return go.GetComponent<ResponseSyncReciver>();
 	}
 
 	public void DestroyInstance()

@@ -15,8 +15,7 @@ public class SkillDynamicDataNetProcessor : MonoBehaviour
     {
         var obj = new GameObject("SkillDynamicDataNetProcessor");
         obj.AddComponent(typeof(SkillDynamicDataNetProcessor) );
-        SkillDynamicDataNetProcessor kPrinter = obj.GetComponent<SkillDynamicDataNetProcessor>();
-        return kPrinter;
+        return obj.GetComponent<SkillDynamicDataNetProcessor>();
     }
     private void DestroyInstance()
     {

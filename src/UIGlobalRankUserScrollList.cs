@@ -88,8 +88,7 @@ public class UIGlobalRankUserScrollList : MonoBehaviour
 		// The position set here is temporary; Reposition in Init lays the rows out on the grid.
 		_Unit.transform.localPosition = new Vector3(0f, 60f, -20f);
 
-		UIGlobalRankUserUnit _unit = _Unit.GetComponent<UIGlobalRankUserUnit>();
-		return _unit;
+		return _Unit.GetComponent<UIGlobalRankUserUnit>();
 	}
 
 	// Update is called once per frame

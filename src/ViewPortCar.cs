@@ -521,8 +521,7 @@ public class ViewPortCar : MonoBehaviour
 		tween.callWhenFinished = "OnFinishMoveOutLeftCar";
 		prevCarName = car;
 
-		string next = GetNextCarName(car);
-		nextCarName = next;
+		nextCarName = GetNextCarName(car);
 		// Only one move is tracked; a second move before the first ends overwrites these fields.
 		moveSender = sender;
 
@@ -573,8 +572,7 @@ public class ViewPortCar : MonoBehaviour
 		tween.callWhenFinished = "OnFinishMoveOutRightCar";
 		prevCarName = car;
 
-		string next = GetPrevCarName(car);
-		nextCarName = next;
+		nextCarName = GetPrevCarName(car);
 		moveSender = sender;
 
 		MoveIntoRightCar(nextCarName);
