@@ -205,7 +205,6 @@ public class XClassSkillUnit : MonoBehaviour {
 	protected void _UpdateHaveSkillUI()
 	{
 		// The buy button is never shown for an owned skill.
-		GameObject levelNoneText = m_InvenObjs[(int)eInvenObjs.BtnBuy];
 		NGUITools.SetActive (m_InvenObjs [(int)eInvenObjs.BtnBuy], false);
 
 		_UpdateStateDataUI (m_HaveSkillData.staticData);
@@ -223,8 +222,6 @@ public class XClassSkillUnit : MonoBehaviour {
 			
 		string name_code		= string.Format(Localization.instance.Get(m_HaveSkillData.staticData.nameCode),m_HaveSkillData.level);
 		m_InvenLabels[(int)eInvenLabel.SkillName].text				= name_code;
-
-		string level_code		= string.Format(Localization.instance.Get("ValueLevel"), m_HaveSkillData.level);
 
 		// At max level the upgrade cost label keeps its previous text, but the upgrade button is
 		// hidden.

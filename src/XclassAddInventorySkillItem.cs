@@ -65,8 +65,6 @@ public class XclassAddInventorySkillItem : MonoBehaviour
 
 
 		// skillItem must carry an XClassSkillUnit, because GetComponent below assumes it.
-		UICarInventorySkill skillFrame = skillItem.GetComponent<UICarInventorySkill>();
-
 		GameObject objItem = Instantiate(skillItem) as GameObject;
 		objItem.transform.parent = transform;
 		objItem.transform.localScale = new Vector3(1, 1, 1);

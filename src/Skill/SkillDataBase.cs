@@ -73,8 +73,7 @@ namespace Skill
 		/// </summary>
 		public float GetAbilityValue(int Level)
 		{
-			float result = this.m_ValueTotalFactor * (this.m_ValueBase + (float)Level * this.m_ValueLvFactor);
-			return result;
+			return this.m_ValueTotalFactor * (this.m_ValueBase + (float)Level * this.m_ValueLvFactor);
 		}
 
 		protected SkillDefines.eAbilityType m_eAbilityType;
@@ -96,7 +95,6 @@ namespace Skill
 
 		public bool Build(JSONObject jsObject)
 		{
-			string empty = string.Empty;
 			JSONObject[] jSONArray = jsObject.GetJSONArray("ActionResultArray");
 			for (int i = 0; i < jSONArray.GetLength(0); i++)
 			{
