@@ -1844,26 +1844,26 @@ public class Player : Car
 
         for (int i = 0; i < carList.Count; i++)
         {
-            Car player = carList[i] as Car;
+            Car car = carList[i] as Car;
             
-            if (player == null)
+            if (car == null)
             {
                 continue;
             }
 
-            if (player.currentLine != currentLine)
+            if (car.currentLine != currentLine)
             {
                 continue;
             }
 
-            if (player.type != eType.Enemy)
+            if (car.type != eType.Enemy)
             {
                 continue;
             }
 
             Vector3 meDistance = mTrans.position;
             meDistance.y = 0f;
-            Vector3 targetDistance = player.transform.position;
+            Vector3 targetDistance = car.transform.position;
             targetDistance.y = 0f;
 
             // Enemies behind the player are ignored. Only cars ahead in the same lane give
@@ -2232,22 +2232,22 @@ public class Player : Car
             0f, 
             (4f + speed / baseData.GetCorrectedMaxSpeed(Ability.m_MaxSpeedFactor)) * Ability.m_FrontSensorFactor);
 
-        Car player = null;
+        Car car = null;
 
         for (int i = 0; i < carList.Count; i++)
         {
             // A carList entry is skipped only when it is the same car as the one just processed.
-            if (carList[i] as Car == player)
+            if (carList[i] as Car == car)
             {
                 continue;
             }
-            player = carList[i] as Car;
+            car = carList[i] as Car;
 
-            Bounds targetBounds = player.GetBounds();
+            Bounds targetBounds = car.GetBounds();
 
             Vector3 playerPos = mTrans.position;
             playerPos.y = 0f;
-            Vector3 targetPos = player.transform.position;
+            Vector3 targetPos = car.transform.position;
             targetPos.y = 0f;
             float dis = Vector3.Distance(playerPos, targetPos);
 
@@ -2255,7 +2255,7 @@ public class Player : Car
             // score an old approach.
             if (dis > 8f)
             {
-                slashList.Remove(player.gameObject);
+                slashList.Remove(car.gameObject);
                 continue;
             }
 
@@ -2271,48 +2271,48 @@ public class Player : Car
             {
                 // Under shadow, touching a car that was already a near-miss candidate still scores
                 // as an edge pass.
-                if (!IsNitroState() && shadowDuration > 0f && slashList.Contains(player.gameObject) && damageElapsedTime == 0f)
+                if (!IsNitroState() && shadowDuration > 0f && slashList.Contains(car.gameObject) && damageElapsedTime == 0f)
                 {
-                    ClashProc(player, player.speed, eClashState.Edge);
+                    ClashProc(car, car.speed, eClashState.Edge);
                 }
 
-                slashList.Remove(player.gameObject);
+                slashList.Remove(car.gameObject);
 
-                switch (player.type)
+                switch (car.type)
                 {
                     case eType.Enemy:
-                        _OnClashEnemy(player as Enemy, angle);
+                        _OnClashEnemy(car as Enemy, angle);
                         break;
 
                     case eType.Item:
-                        GetItem(player as Item);
+                        GetItem(car as Item);
                         break;
                 }
 
                 continue;
             }
 
-            if (player.type == eType.Enemy && !IsNitroState() && damageElapsedTime == 0f)
+            if (car.type == eType.Enemy && !IsNitroState() && damageElapsedTime == 0f)
             {
                 if (fogBounds.Intersects(targetBounds))
                 {
                     // A car enters the candidate list when it is within the sensor box and roughly
                     // ahead (150° or more).
-                    if (angle >= 150f && !slashList.Contains(player.gameObject))
+                    if (angle >= 150f && !slashList.Contains(car.gameObject))
                     {
-                        slashList.Add(player.gameObject);
+                        slashList.Add(car.gameObject);
                     }
                 }
                 else
                 {
                     // A candidate that leaves the sensor box without being touched counts as a
                     // near miss (Edge).
-                    if (slashList.Contains(player.gameObject))
+                    if (slashList.Contains(car.gameObject))
                     {
-                        ClashProc(player, player.speed, eClashState.Edge);
+                        ClashProc(car, car.speed, eClashState.Edge);
                     }
 
-                    slashList.Remove(player.gameObject);
+                    slashList.Remove(car.gameObject);
                 }
             }
         }
@@ -3145,12 +3145,12 @@ public class Player : Car
                 magnetDuration = ((ItemMagnet)item).duration + Ability.m_ItemKeepDuration;
 
                 float exAbilityMagnetLength = 5.0f;
-                float ap = Ability.m_MagnetLength;
+                float prevMagnetLength = Ability.m_MagnetLength;
                 Ability.m_MagnetLength += exAbilityMagnetLength;
 
                 // Only the radius this item actually added is recorded, so the removal at expiry
                 // is exact.
-                magnetItemLength += (Ability.m_MagnetLength - ap);
+                magnetItemLength += (Ability.m_MagnetLength - prevMagnetLength);
 
                 _OnSkillIconEvent(SkillDefines.eAbilityType.ItemKeepDuration, true, false);
                 _OnSkillIconEvent(SkillDefines.eAbilityType.ItemGetMagnetRate, true, false);
@@ -3181,9 +3181,9 @@ public class Player : Car
 
                 if (!IsNitroState())
                 {
-                    float chenSpeed = speed;
-                    chenSpeed *= 0.95f;
-                    speed = Mathf.Max(chenSpeed, 10f);
+                    float newSpeed = speed;
+                    newSpeed *= 0.95f;
+                    speed = Mathf.Max(newSpeed, 10f);
                     slashKeepDuration = 0.0f;
 
                     PlayParticleEffect(effectManager.sparkFront, true);
@@ -3278,9 +3278,9 @@ public class Player : Car
                 }
                 else
                 {
-                    float chenSpeed = speed;
-                    chenSpeed *= 0.5f;
-                    speed = Mathf.Max(chenSpeed, 10f);
+                    float newSpeed = speed;
+                    newSpeed *= 0.5f;
+                    speed = Mathf.Max(newSpeed, 10f);
                     damageElapsedTime = 0.5f;
                     moveFrontPosition = -2.0f;
                     slashKeepDuration = 0.0f;
