@@ -369,7 +369,7 @@ public class RankManager : PhaseComponent
         // pitch. Example: localPosition.y 464.5 with heightPos 230.5 gives 234 / 117 = row 2.
         dataIndex = (int)(localPos.y / imageSize);
 
-        int itemCount;
+        int itemIndex;
 
         int count = 0;
 
@@ -399,14 +399,14 @@ public class RankManager : PhaseComponent
                             // row contiguous with the rest after it moves to the other end.
                             rankUnitList[tempIndex].transform.localPosition -= new Vector3(0, maxRankUnitCount * imageSize, 0);
 
-                            itemCount = rankUnitList[tempIndex].index + maxRankUnitCount;
+                            itemIndex = rankUnitList[tempIndex].index + maxRankUnitCount;
 
-                            if( itemCount > CRSystem.instance.versusList.Count)
+                            if( itemIndex > CRSystem.instance.versusList.Count)
                                 continue;
 
-                            CRSystem.RankData rankData = CRSystem.instance.versusList[itemCount].rankData;
-                            CRSystem.VersusData versusData = CRSystem.instance.versusList[itemCount];
-                           rankUnitList[tempIndex].Set(itemCount, rankData, versusData);
+                            CRSystem.RankData rankData = CRSystem.instance.versusList[itemIndex].rankData;
+                            CRSystem.VersusData versusData = CRSystem.instance.versusList[itemIndex];
+                           rankUnitList[tempIndex].Set(itemIndex, rankData, versusData);
 
                             ++startIndex;
                         }
@@ -425,15 +425,15 @@ public class RankManager : PhaseComponent
                             int tempIndex = (startIndex + maxRankUnitCount - 1) % maxRankUnitCount;
                             rankUnitList[tempIndex].transform.localPosition += new Vector3(0, maxRankUnitCount * imageSize, 0);
 
-                            itemCount = rankUnitList[tempIndex].index - maxRankUnitCount;
+                            itemIndex = rankUnitList[tempIndex].index - maxRankUnitCount;
 
-                            if( itemCount > CRSystem.instance.versusList.Count)
+                            if( itemIndex > CRSystem.instance.versusList.Count)
                                 continue;
 
-                            CRSystem.RankData rankData = CRSystem.instance.versusList[itemCount].rankData;
-                            CRSystem.VersusData versusData = CRSystem.instance.versusList[itemCount];
+                            CRSystem.RankData rankData = CRSystem.instance.versusList[itemIndex].rankData;
+                            CRSystem.VersusData versusData = CRSystem.instance.versusList[itemIndex];
 
-                            rankUnitList[tempIndex].Set(itemCount, rankData, versusData);
+                            rankUnitList[tempIndex].Set(itemIndex, rankData, versusData);
 
                             --startIndex;
                         }
@@ -468,11 +468,11 @@ public class RankManager : PhaseComponent
                             int tempIndex = (dataIndex - i) % maxRankUnitCount;
                             rankUnitList[tempIndex].transform.localPosition -= new Vector3(0, maxRankUnitCount * imageSize, 0);
 
-                            itemCount = rankUnitList[tempIndex].index + maxRankUnitCount;
+                            itemIndex = rankUnitList[tempIndex].index + maxRankUnitCount;
 
-                            CRSystem.RankData rankData = boastRank[itemCount];
+                            CRSystem.RankData rankData = boastRank[itemIndex];
 
-                            rankUnitList[tempIndex].Set(rankData, itemCount, rankData.rank, RankUnit.eUnitType.Boast);
+                            rankUnitList[tempIndex].Set(rankData, itemIndex, rankData.rank, RankUnit.eUnitType.Boast);
 
                             ++startIndex;
                         }
@@ -485,11 +485,11 @@ public class RankManager : PhaseComponent
                             int tempIndex = (startIndex + maxRankUnitCount - 1) % maxRankUnitCount;
                             rankUnitList[tempIndex].transform.localPosition += new Vector3(0, maxRankUnitCount * imageSize, 0);
 
-                            itemCount = rankUnitList[tempIndex].index - maxRankUnitCount;
+                            itemIndex = rankUnitList[tempIndex].index - maxRankUnitCount;
 
-                            CRSystem.RankData rankData = boastRank[itemCount];
+                            CRSystem.RankData rankData = boastRank[itemIndex];
 
-                            rankUnitList[tempIndex].Set(rankData, itemCount, rankData.rank, RankUnit.eUnitType.Boast);
+                            rankUnitList[tempIndex].Set(rankData, itemIndex, rankData.rank, RankUnit.eUnitType.Boast);
 
                             --startIndex;
                         }
@@ -543,11 +543,11 @@ public class RankManager : PhaseComponent
                             int tempIndex = (dataIndex - i) % maxRankUnitCount;
                             giftUnitList[tempIndex].transform.localPosition -= new Vector3(0, maxRankUnitCount * imageSize, 0);
 
-                            itemCount = giftUnitList[tempIndex].index + maxRankUnitCount;
+                            itemIndex = giftUnitList[tempIndex].index + maxRankUnitCount;
 
-                            GiftData giftData = giftDataList[itemCount];
+                            GiftData giftData = giftDataList[itemIndex];
 
-                            giftUnitList[tempIndex].Set(itemCount, giftData);
+                            giftUnitList[tempIndex].Set(itemIndex, giftData);
 
                             ++startIndex;
                         }
@@ -559,11 +559,11 @@ public class RankManager : PhaseComponent
                                 int tempIndex = (startIndex + maxRankUnitCount - 1) % maxRankUnitCount;
                                 giftUnitList[tempIndex].transform.localPosition += new Vector3(0, maxRankUnitCount * imageSize, 0);
 
-                                itemCount = giftUnitList[tempIndex].index - maxRankUnitCount;
+                                itemIndex = giftUnitList[tempIndex].index - maxRankUnitCount;
 
-                                GiftData giftData = giftDataList[itemCount];
+                                GiftData giftData = giftDataList[itemIndex];
 
-                                giftUnitList[tempIndex].Set(itemCount, giftData);
+                                giftUnitList[tempIndex].Set(itemIndex, giftData);
 
                                 --startIndex;
                             }
@@ -596,11 +596,11 @@ public class RankManager : PhaseComponent
                             int tempIndex = (dataIndex - i) % maxRankUnitCount;
                             inviteList[tempIndex].transform.localPosition -= new Vector3(0, maxRankUnitCount * imageSize, 0);
 
-                            itemCount = inviteList[tempIndex].index + maxRankUnitCount;
+                            itemIndex = inviteList[tempIndex].index + maxRankUnitCount;
 
-                            SocialPlatformData.SocialPlatformNoneAppFriendData data = noappFriendList[itemCount];
+                            SocialPlatformData.SocialPlatformNoneAppFriendData data = noappFriendList[itemIndex];
 
-                            inviteList[tempIndex].Set(itemCount, data);
+                            inviteList[tempIndex].Set(itemIndex, data);
 
                             ++startIndex;
                         }
@@ -612,11 +612,11 @@ public class RankManager : PhaseComponent
                                 int tempIndex = (startIndex + maxRankUnitCount - 1) % maxRankUnitCount;
                                 inviteList[tempIndex].transform.localPosition += new Vector3(0, maxRankUnitCount * imageSize, 0);
 
-                                itemCount = inviteList[tempIndex].index - maxRankUnitCount;
+                                itemIndex = inviteList[tempIndex].index - maxRankUnitCount;
 
-                                SocialPlatformData.SocialPlatformNoneAppFriendData data = noappFriendList[itemCount];
+                                SocialPlatformData.SocialPlatformNoneAppFriendData data = noappFriendList[itemIndex];
 
-                                inviteList[tempIndex].Set(itemCount, data);
+                                inviteList[tempIndex].Set(itemIndex, data);
 
                                 --startIndex;
                             }
@@ -660,7 +660,7 @@ public class RankManager : PhaseComponent
         if( rankUnitList.Count == 0) 	
             return;
 
-        int itemCount = 0;
+        int itemIndex = 0;
 
         if (rankDataList.Count > maxRankUnitCount)
         {
@@ -673,24 +673,24 @@ public class RankManager : PhaseComponent
                     int tempIndex = (targetIndex - i) % maxRankUnitCount;
                     rankUnitList[tempIndex].transform.localPosition -= new Vector3(0, maxRankUnitCount * imageSize, 0);
 
-                    itemCount = rankUnitList[tempIndex].index + maxRankUnitCount;
+                    itemIndex = rankUnitList[tempIndex].index + maxRankUnitCount;
 
-                    CRSystem.RankData rankData = rankDataList[itemCount];
+                    CRSystem.RankData rankData = rankDataList[itemIndex];
                     if( type == eType.LastWeekRank)
                     {
-                        rankUnitList[tempIndex].Set(rankData, itemCount, itemCount+1, RankUnit.eUnitType.LastWeekRank);
+                        rankUnitList[tempIndex].Set(rankData, itemIndex, itemIndex+1, RankUnit.eUnitType.LastWeekRank);
                     }
                     else if(isPleaseMode == true)
                     {
-                        rankUnitList[tempIndex].Set(rankData, itemCount, itemCount+1, RankUnit.eUnitType.PleasePresent);
+                        rankUnitList[tempIndex].Set(rankData, itemIndex, itemIndex+1, RankUnit.eUnitType.PleasePresent);
                     }
                     else if(isTogglePresent == false)
                     {
-                        rankUnitList[tempIndex].Set(rankData, itemCount, itemCount+1, RankUnit.eUnitType.Rank);
+                        rankUnitList[tempIndex].Set(rankData, itemIndex, itemIndex+1, RankUnit.eUnitType.Rank);
                     }
                     else
                     {
-                        rankUnitList[tempIndex].Set(rankData, itemCount, itemCount+1, RankUnit.eUnitType.Present);
+                        rankUnitList[tempIndex].Set(rankData, itemIndex, itemIndex+1, RankUnit.eUnitType.Present);
                     }
 
                     ++startIndex;
@@ -703,24 +703,24 @@ public class RankManager : PhaseComponent
                         int tempIndex = (startIndex + maxRankUnitCount - 1) % maxRankUnitCount;
                         rankUnitList[tempIndex].transform.localPosition += new Vector3(0, maxRankUnitCount * imageSize, 0);
 
-                        itemCount = rankUnitList[tempIndex].index - maxRankUnitCount;
+                        itemIndex = rankUnitList[tempIndex].index - maxRankUnitCount;
 
-                        CRSystem.RankData rankData = rankDataList[itemCount];
+                        CRSystem.RankData rankData = rankDataList[itemIndex];
                         if( type == eType.LastWeekRank)
                         {
-                            rankUnitList[tempIndex].Set(rankData, itemCount, itemCount+1, RankUnit.eUnitType.LastWeekRank);
+                            rankUnitList[tempIndex].Set(rankData, itemIndex, itemIndex+1, RankUnit.eUnitType.LastWeekRank);
                         }
                         else if(isPleaseMode == true)
                         {
-                            rankUnitList[tempIndex].Set(rankData, itemCount, itemCount+1, RankUnit.eUnitType.PleasePresent);
+                            rankUnitList[tempIndex].Set(rankData, itemIndex, itemIndex+1, RankUnit.eUnitType.PleasePresent);
                         }
                         else if(isTogglePresent == false)
                         {
-                            rankUnitList[tempIndex].Set(rankData, itemCount, itemCount+1, RankUnit.eUnitType.Rank);
+                            rankUnitList[tempIndex].Set(rankData, itemIndex, itemIndex+1, RankUnit.eUnitType.Rank);
                         }
                         else
                         {
-                            rankUnitList[tempIndex].Set(rankData, itemCount, itemCount+1, RankUnit.eUnitType.Present);
+                            rankUnitList[tempIndex].Set(rankData, itemIndex, itemIndex+1, RankUnit.eUnitType.Present);
                         }
 
                         --startIndex;
@@ -740,7 +740,7 @@ public class RankManager : PhaseComponent
     }
 
 
-    protected void StopStringPannel()
+    protected void StopSpringPanel()
     {
         SpringPanel spring = gameObject.GetComponent<SpringPanel>();
 
@@ -758,7 +758,7 @@ public class RankManager : PhaseComponent
         dataIndex = 0;
 
         // Stops any running spring so it does not drag the new list toward the old target.
-        StopStringPannel();
+        StopSpringPanel();
         RemoveRankUnitList();
         RemoveGiftUnitList();
         RemoveInviteUnitList();
@@ -781,16 +781,16 @@ public class RankManager : PhaseComponent
         SpringPanel.Begin(this.gameObject, new Vector3(mTrans.localPosition.x, startPositionY, mTrans.localPosition.z), 2f);
     }
 
-    private InviteUnit CreateInviteUnit(int count)
+    private InviteUnit CreateInviteUnit(int index)
     {
         GameObject go = Instantiate(invitePrefab) as GameObject;
         Transform tr = go.transform;
 
         tr.parent = transform;
         tr.localScale = Vector3.one;
-        tr.localPosition = new Vector3(0, -(count * imageSize), 0);
+        tr.localPosition = new Vector3(0, -(index * imageSize), 0);
 
-        string name = string.Format("{0:D3}_InviteUnit", count);
+        string name = string.Format("{0:D3}_InviteUnit", index);
         go.name = name;
 
         InviteUnit item = go.GetComponent<InviteUnit>();
@@ -910,16 +910,16 @@ public class RankManager : PhaseComponent
         }
     }
 
-    private GiftUnit CreateGiftUnit(int count)
+    private GiftUnit CreateGiftUnit(int index)
     {
         GameObject go = Instantiate(giftUnitPrefab) as GameObject;
         Transform tr = go.transform;
 
         tr.parent = transform;
         tr.localScale = Vector3.one;
-        tr.localPosition = new Vector3(0, -(count * imageSize), 0);
+        tr.localPosition = new Vector3(0, -(index * imageSize), 0);
 
-        string name = string.Format("{0:D4}_GiftUnit", count);
+        string name = string.Format("{0:D4}_GiftUnit", index);
         go.name = name;
 
         GiftUnit item = go.GetComponent<GiftUnit>();
@@ -1495,16 +1495,16 @@ public class RankManager : PhaseComponent
         rankUnitList.Clear();
     }
 
-    private RankUnit CreateRankUnit(int rank)
+    private RankUnit CreateRankUnit(int index)
     {
         GameObject go = Instantiate(rankUnitPrefab) as GameObject;
         Transform tr = go.transform;
 
         tr.parent = transform;
         tr.localScale = Vector3.one;
-        tr.localPosition = new Vector3(0, -(rank * imageSize), 0);
+        tr.localPosition = new Vector3(0, -(index * imageSize), 0);
 
-        string name = string.Format("{0:D4}_RankUnit", rank);
+        string name = string.Format("{0:D4}_RankUnit", index);
         go.name = name;
 
         RankUnit item = go.GetComponent<RankUnit>();
@@ -1514,7 +1514,7 @@ public class RankManager : PhaseComponent
         return item;
     }
 
-    private RankUnit CreateBoastUnit(int rank)
+    private RankUnit CreateBoastUnit(int index)
     {
         // Boast and versus rows are loaded from Resources on every call, not from a cached prefab
         // field.
@@ -1523,11 +1523,11 @@ public class RankManager : PhaseComponent
         
         tr.parent = transform;
         tr.localScale = Vector3.one;
-        tr.localPosition = new Vector3(0, -(rank * imageSize), -6);
+        tr.localPosition = new Vector3(0, -(index * imageSize), -6);
         
         UnityEngine.Debug.Log("Boast Pos : " + tr.localPosition);
         
-        string name = string.Format("{0:D4}_RankUnit", rank);
+        string name = string.Format("{0:D4}_RankUnit", index);
         go.name = name;
         
         // Boast units do not get mainMenu or rankManager assigned, unlike rank and versus units.

@@ -1017,12 +1017,12 @@ public class RankUnit : MonoBehaviour
 			// 결과보기 팝업 열르면 Row 정보 삭제
 			if(rankManager != null)
 			{
-				long temp = versusData.matchNo;
-				Debug.Log("MathcNo : "+temp);
+				long matchNo = versusData.matchNo;
+				Debug.Log("MathcNo : "+matchNo);
 				
 				// The match is removed right after the result popup opens, so the result can be
 				// viewed only once from the list.
-				rankManager.RemoveVersusData(temp);
+				rankManager.RemoveVersusData(matchNo);
 				Debug.Log("Remove VersusData");
 			}
 			else { Debug.Log("RankManager is null!!");}
