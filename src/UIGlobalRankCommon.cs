@@ -253,9 +253,9 @@ public class UIGlobalRankCommon : MonoBehaviour
     }
 
     //나의 포인트
-    void SetPointLabel(float RankRate)
+    void SetPointLabel(float point)
     {
-        string l_sValue = string.Format(Localization.instance.Get("GlobalRanking_PointValue"), RankRate);
+        string l_sValue = string.Format(Localization.instance.Get("GlobalRanking_PointValue"), point);
         m_Labels[(int)eLabels.MyPointValue].text = l_sValue;
     }
 

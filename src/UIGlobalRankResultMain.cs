@@ -47,11 +47,11 @@ public class UIGlobalRankResultMain : MonoBehaviour
 
         // The class number's ToString makes the localisation and sprite keys, so they must match
         // the names that number converts to.
-        string l_eClass = rewardData.m_LastWeekMyClassNo.ToString();
+        string l_sClass = rewardData.m_LastWeekMyClassNo.ToString();
         // The rank percent arrives already as a string and goes into the "GlobalRanking_Rank"
         // format unchanged.
-        string l_iRank = rewardData.m_LastWeekMyRankPercent;
-        string l_iRewardQuantity = l_ClassData.m_RewardQuantity.ToString();
+        string l_sRank = rewardData.m_LastWeekMyRankPercent;
+        string l_sRewardQuantity = l_ClassData.m_RewardQuantity.ToString();
         string l_sRewardType = l_ClassData.m_RewardTypeName;        
         string l_sTitle;
         string l_sTanks;
@@ -71,21 +71,21 @@ public class UIGlobalRankResultMain : MonoBehaviour
         m_DynamicLabel[(int)eLabelName.RankingTitle].text = l_sTitle;
         m_DynamicLabel[(int)eLabelName.ThanksTitle].text = l_sTanks;
 
-        Debug.Log("i_eClassType.ToString() =" + l_eClass.ToString());
-        Debug.Log("i_eClassType =" + l_eClass);
+        Debug.Log("i_eClassType.ToString() =" + l_sClass.ToString());
+        Debug.Log("i_eClassType =" + l_sClass);
             
          //상단 나의 등급
-         string l_sGradeData = Localization.instance.Get("GlobalRanking_Grade_" + l_eClass.ToString());
+         string l_sGradeData = Localization.instance.Get("GlobalRanking_Grade_" + l_sClass.ToString());
          m_DynamicLabel[(int)eLabelName.LastGradeName].text = l_sGradeData;
-         m_Sprits.spriteName = "GlobalRanking_Grade_" + l_eClass.ToString();
+         m_Sprits.spriteName = "GlobalRanking_Grade_" + l_sClass.ToString();
          m_Sprits.MakePixelPerfect();
          
         //상단 나의 랭킹
-        string l_sRankingData = string.Format(Localization.instance.Get("GlobalRanking_Rank"), l_iRank.ToString());
+        string l_sRankingData = string.Format(Localization.instance.Get("GlobalRanking_Rank"), l_sRank.ToString());
         m_DynamicLabel[(int)eLabelName.LastRankingValue].text = l_sRankingData;
          
          //보상하는 값
-         string l_sRewardValue = l_iRewardQuantity.ToString();
+         string l_sRewardValue = l_sRewardQuantity.ToString();
          m_DynamicLabel[(int)eLabelName.RewardValue].text = l_sRewardValue;
 
          //보상하는 포인트

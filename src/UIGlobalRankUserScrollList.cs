@@ -24,7 +24,7 @@ public class UIGlobalRankUserScrollList : MonoBehaviour
             myRankData = null;
             // The grid's cell height is the row pitch used to scroll the grid to the player's own
             // row.
-            float _mid = this.GetComponent<UIGrid>().cellHeight;
+            float cellHeight = this.GetComponent<UIGrid>().cellHeight;
             foreach (GlobalRankingUserData data in dataList)
             {
 
@@ -46,7 +46,7 @@ public class UIGlobalRankUserScrollList : MonoBehaviour
             //가운디 점 포지션 설정
             Vector3 l_originPosition = this.GetComponent<UIGrid>().transform.localPosition;
             l_originPosition.y -= 72.969f;
-            this.GetComponent<UIGrid>().transform.localPosition = new Vector3(l_originPosition.x, l_originPosition.y +((myRankData.m_Rank - 1) * _mid), l_originPosition.z);
+            this.GetComponent<UIGrid>().transform.localPosition = new Vector3(l_originPosition.x, l_originPosition.y +((myRankData.m_Rank - 1) * cellHeight), l_originPosition.z);
         }
         else
         {
@@ -102,18 +102,18 @@ public class UIGlobalRankUserScrollList : MonoBehaviour
 
 	private void Clipping(Vector4 _clipRange, List<UIGlobalRankUserUnit> _unitList)
 	{
-		float _mid = this.GetComponent<UIGrid>().cellHeight;
+		float cellHeight = this.GetComponent<UIGrid>().cellHeight;
 
 		foreach(UIGlobalRankUserUnit _unit in _unitList)
 		{
-			if(_clipRange.y - ((myRankData.m_Rank-1) * _mid) + _clipRange.w * 1.5f < _unit.transform.localPosition.y || 
-				_clipRange.y - ((myRankData.m_Rank-1) * _mid) - _clipRange.w * 1.5f > _unit.transform.localPosition.y)
+			if(_clipRange.y - ((myRankData.m_Rank-1) * cellHeight) + _clipRange.w * 1.5f < _unit.transform.localPosition.y || 
+				_clipRange.y - ((myRankData.m_Rank-1) * cellHeight) - _clipRange.w * 1.5f > _unit.transform.localPosition.y)
 			{
 				_unit.gameObject.SetActive(false);
 				continue;
 			}
-			else if(_clipRange.y - ((myRankData.m_Rank-1) * _mid) + _clipRange.w * 1.5f > _unit.transform.localPosition.y || 
-				_clipRange.y - ((myRankData.m_Rank-1)* _mid) - _clipRange.w * 1.5f < _unit.transform.localPosition.y)
+			else if(_clipRange.y - ((myRankData.m_Rank-1) * cellHeight) + _clipRange.w * 1.5f > _unit.transform.localPosition.y || 
+				_clipRange.y - ((myRankData.m_Rank-1)* cellHeight) - _clipRange.w * 1.5f < _unit.transform.localPosition.y)
 			{
                 _unit.gameObject.SetActive(true);
 				continue;

@@ -76,88 +76,88 @@ public class UIGlobalRankingInfoMain : MonoBehaviour
         Debug.Log("SetStaticObjectData in");
         // Each key is used twice: as the localization key for the class name and as the sprite
         // name for its mark, so atlas sprites must be named exactly like these keys.
-        string L0000 = "GlobalRanking_Grade_Legend_S";
-        string L0001 = "GlobalRanking_Grade_Legend_A";
-        string L0002 = "GlobalRanking_Grade_Legend_B";
-        string L0003 = "GlobalRanking_Grade_Legend_C";
+        string legendS = "GlobalRanking_Grade_Legend_S";
+        string legendA = "GlobalRanking_Grade_Legend_A";
+        string legendB = "GlobalRanking_Grade_Legend_B";
+        string legendC = "GlobalRanking_Grade_Legend_C";
 
-        string L0004 = "GlobalRanking_Grade_Diamond_A";
-        string L0005 = "GlobalRanking_Grade_Diamond_B";
-        string L0006 = "GlobalRanking_Grade_Diamond_C";
+        string diamondA = "GlobalRanking_Grade_Diamond_A";
+        string diamondB = "GlobalRanking_Grade_Diamond_B";
+        string diamondC = "GlobalRanking_Grade_Diamond_C";
  
-        string L0007 = "GlobalRanking_Grade_Platinum_A";
-        string L0008 = "GlobalRanking_Grade_Platinum_B";
-        string L0009 = "GlobalRanking_Grade_Platinum_C";
+        string platinumA = "GlobalRanking_Grade_Platinum_A";
+        string platinumB = "GlobalRanking_Grade_Platinum_B";
+        string platinumC = "GlobalRanking_Grade_Platinum_C";
          
-        string L0010 = "GlobalRanking_Grade_Gold_A";
-        string L0011 = "GlobalRanking_Grade_Gold_B";
-        string L0012 = "GlobalRanking_Grade_Gold_C";
+        string goldA = "GlobalRanking_Grade_Gold_A";
+        string goldB = "GlobalRanking_Grade_Gold_B";
+        string goldC = "GlobalRanking_Grade_Gold_C";
          
-        string L0013 = "GlobalRanking_Grade_Silver_A";
-        string L0014 = "GlobalRanking_Grade_Silver_B";
-        string L0015 = "GlobalRanking_Grade_Silver_C";
+        string silverA = "GlobalRanking_Grade_Silver_A";
+        string silverB = "GlobalRanking_Grade_Silver_B";
+        string silverC = "GlobalRanking_Grade_Silver_C";
  
-        string L0016 = "GlobalRanking_Grade_Bronze_A";
-        string L0017 = "GlobalRanking_Grade_Bronze_B";
-        string L0018 = "GlobalRanking_Grade_Bronze_C";
+        string bronzeA = "GlobalRanking_Grade_Bronze_A";
+        string bronzeB = "GlobalRanking_Grade_Bronze_B";
+        string bronzeC = "GlobalRanking_Grade_Bronze_C";
 
-        string L0019 = "GlobalRanking_Grade_Iron"; 
+        string iron = "GlobalRanking_Grade_Iron"; 
 
         // Unlike SetClassData, these writes are unguarded, so classLabel and markSprite must each
         // have a slot for every class here or this throws.
-        classLabel[(int)GlobalRankingDefine.eClassType.Legend_S].text = Localization.instance.Get(L0000);
-        classLabel[(int)GlobalRankingDefine.eClassType.Legend_A].text = Localization.instance.Get(L0001);
-        classLabel[(int)GlobalRankingDefine.eClassType.Legend_B].text = Localization.instance.Get(L0002);
-        classLabel[(int)GlobalRankingDefine.eClassType.Legend_C].text = Localization.instance.Get(L0003);
+        classLabel[(int)GlobalRankingDefine.eClassType.Legend_S].text = Localization.instance.Get(legendS);
+        classLabel[(int)GlobalRankingDefine.eClassType.Legend_A].text = Localization.instance.Get(legendA);
+        classLabel[(int)GlobalRankingDefine.eClassType.Legend_B].text = Localization.instance.Get(legendB);
+        classLabel[(int)GlobalRankingDefine.eClassType.Legend_C].text = Localization.instance.Get(legendC);
              
-        classLabel[(int)GlobalRankingDefine.eClassType.Diamond_A].text = Localization.instance.Get(L0004);
-        classLabel[(int)GlobalRankingDefine.eClassType.Diamond_B].text = Localization.instance.Get(L0005);
-        classLabel[(int)GlobalRankingDefine.eClassType.Diamond_C].text = Localization.instance.Get(L0006);
+        classLabel[(int)GlobalRankingDefine.eClassType.Diamond_A].text = Localization.instance.Get(diamondA);
+        classLabel[(int)GlobalRankingDefine.eClassType.Diamond_B].text = Localization.instance.Get(diamondB);
+        classLabel[(int)GlobalRankingDefine.eClassType.Diamond_C].text = Localization.instance.Get(diamondC);
         
-        classLabel[(int)GlobalRankingDefine.eClassType.Platinum_A].text = Localization.instance.Get(L0007);
-        classLabel[(int)GlobalRankingDefine.eClassType.Platinum_B].text = Localization.instance.Get(L0008);
-        classLabel[(int)GlobalRankingDefine.eClassType.Platinum_C].text = Localization.instance.Get(L0009);
+        classLabel[(int)GlobalRankingDefine.eClassType.Platinum_A].text = Localization.instance.Get(platinumA);
+        classLabel[(int)GlobalRankingDefine.eClassType.Platinum_B].text = Localization.instance.Get(platinumB);
+        classLabel[(int)GlobalRankingDefine.eClassType.Platinum_C].text = Localization.instance.Get(platinumC);
         
-        classLabel[(int)GlobalRankingDefine.eClassType.Gold_A].text = Localization.instance.Get(L0010);
-        classLabel[(int)GlobalRankingDefine.eClassType.Gold_B].text = Localization.instance.Get(L0011);
-        classLabel[(int)GlobalRankingDefine.eClassType.Gold_C].text = Localization.instance.Get(L0012);
+        classLabel[(int)GlobalRankingDefine.eClassType.Gold_A].text = Localization.instance.Get(goldA);
+        classLabel[(int)GlobalRankingDefine.eClassType.Gold_B].text = Localization.instance.Get(goldB);
+        classLabel[(int)GlobalRankingDefine.eClassType.Gold_C].text = Localization.instance.Get(goldC);
 
-        classLabel[(int)GlobalRankingDefine.eClassType.Silver_A].text = Localization.instance.Get(L0013);
-        classLabel[(int)GlobalRankingDefine.eClassType.Silver_B].text = Localization.instance.Get(L0014);
-        classLabel[(int)GlobalRankingDefine.eClassType.Silver_C].text = Localization.instance.Get(L0015);
+        classLabel[(int)GlobalRankingDefine.eClassType.Silver_A].text = Localization.instance.Get(silverA);
+        classLabel[(int)GlobalRankingDefine.eClassType.Silver_B].text = Localization.instance.Get(silverB);
+        classLabel[(int)GlobalRankingDefine.eClassType.Silver_C].text = Localization.instance.Get(silverC);
 
-        classLabel[(int)GlobalRankingDefine.eClassType.Bronze_A].text = Localization.instance.Get(L0016);
-        classLabel[(int)GlobalRankingDefine.eClassType.Bronze_B].text = Localization.instance.Get(L0017);
-        classLabel[(int)GlobalRankingDefine.eClassType.Bronze_C].text = Localization.instance.Get(L0018);
+        classLabel[(int)GlobalRankingDefine.eClassType.Bronze_A].text = Localization.instance.Get(bronzeA);
+        classLabel[(int)GlobalRankingDefine.eClassType.Bronze_B].text = Localization.instance.Get(bronzeB);
+        classLabel[(int)GlobalRankingDefine.eClassType.Bronze_C].text = Localization.instance.Get(bronzeC);
 
-        classLabel[(int)GlobalRankingDefine.eClassType.Iron].text = Localization.instance.Get(L0019);
+        classLabel[(int)GlobalRankingDefine.eClassType.Iron].text = Localization.instance.Get(iron);
 
-        markSprite[(int)GlobalRankingDefine.eClassType.Legend_S].spriteName = L0000; ;
-        markSprite[(int)GlobalRankingDefine.eClassType.Legend_A].spriteName = L0001; ;
-        markSprite[(int)GlobalRankingDefine.eClassType.Legend_B].spriteName = L0002; ;
-        markSprite[(int)GlobalRankingDefine.eClassType.Legend_C].spriteName = L0003;
+        markSprite[(int)GlobalRankingDefine.eClassType.Legend_S].spriteName = legendS; ;
+        markSprite[(int)GlobalRankingDefine.eClassType.Legend_A].spriteName = legendA; ;
+        markSprite[(int)GlobalRankingDefine.eClassType.Legend_B].spriteName = legendB; ;
+        markSprite[(int)GlobalRankingDefine.eClassType.Legend_C].spriteName = legendC;
 
-        markSprite[(int)GlobalRankingDefine.eClassType.Diamond_A].spriteName = L0004;
-        markSprite[(int)GlobalRankingDefine.eClassType.Diamond_B].spriteName = L0005;
-        markSprite[(int)GlobalRankingDefine.eClassType.Diamond_C].spriteName = L0006;
+        markSprite[(int)GlobalRankingDefine.eClassType.Diamond_A].spriteName = diamondA;
+        markSprite[(int)GlobalRankingDefine.eClassType.Diamond_B].spriteName = diamondB;
+        markSprite[(int)GlobalRankingDefine.eClassType.Diamond_C].spriteName = diamondC;
 
-        markSprite[(int)GlobalRankingDefine.eClassType.Platinum_A].spriteName = L0007;
-        markSprite[(int)GlobalRankingDefine.eClassType.Platinum_B].spriteName = L0008;
-        markSprite[(int)GlobalRankingDefine.eClassType.Platinum_C].spriteName = L0009;
+        markSprite[(int)GlobalRankingDefine.eClassType.Platinum_A].spriteName = platinumA;
+        markSprite[(int)GlobalRankingDefine.eClassType.Platinum_B].spriteName = platinumB;
+        markSprite[(int)GlobalRankingDefine.eClassType.Platinum_C].spriteName = platinumC;
 
-        markSprite[(int)GlobalRankingDefine.eClassType.Gold_A].spriteName = L0010;
-        markSprite[(int)GlobalRankingDefine.eClassType.Gold_B].spriteName = L0011;
-        markSprite[(int)GlobalRankingDefine.eClassType.Gold_C].spriteName = L0012;
+        markSprite[(int)GlobalRankingDefine.eClassType.Gold_A].spriteName = goldA;
+        markSprite[(int)GlobalRankingDefine.eClassType.Gold_B].spriteName = goldB;
+        markSprite[(int)GlobalRankingDefine.eClassType.Gold_C].spriteName = goldC;
 
-        markSprite[(int)GlobalRankingDefine.eClassType.Silver_A].spriteName = L0013; 
-        markSprite[(int)GlobalRankingDefine.eClassType.Silver_B].spriteName = L0014; 
-        markSprite[(int)GlobalRankingDefine.eClassType.Silver_C].spriteName = L0015;
+        markSprite[(int)GlobalRankingDefine.eClassType.Silver_A].spriteName = silverA; 
+        markSprite[(int)GlobalRankingDefine.eClassType.Silver_B].spriteName = silverB; 
+        markSprite[(int)GlobalRankingDefine.eClassType.Silver_C].spriteName = silverC;
 
-        markSprite[(int)GlobalRankingDefine.eClassType.Bronze_A].spriteName = L0016; 
-        markSprite[(int)GlobalRankingDefine.eClassType.Bronze_B].spriteName = L0017;
-        markSprite[(int)GlobalRankingDefine.eClassType.Bronze_C].spriteName = L0018;
+        markSprite[(int)GlobalRankingDefine.eClassType.Bronze_A].spriteName = bronzeA; 
+        markSprite[(int)GlobalRankingDefine.eClassType.Bronze_B].spriteName = bronzeB;
+        markSprite[(int)GlobalRankingDefine.eClassType.Bronze_C].spriteName = bronzeC;
 
-        markSprite[(int)GlobalRankingDefine.eClassType.Iron].spriteName = L0019;
+        markSprite[(int)GlobalRankingDefine.eClassType.Iron].spriteName = iron;
  
         // Resizes every mark to its sprite's native size after the sprite names change, since the
         // marks can differ in size.
