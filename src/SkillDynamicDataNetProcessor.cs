@@ -70,11 +70,11 @@ public class SkillDynamicDataNetProcessor : MonoBehaviour
     /// </summary>
     void _ComplateLevelUpgrade( SkillDynamicDataNetLinker netLinker, SkillDynamicData skillData, NetDispatcherResult netResult )
     {
-        var revice = netResult.GetReciveData<NetRecive.SkillUpgrade>();
+        var packet = netResult.GetReciveData<NetRecive.SkillUpgrade>();
 
         // The level must be set before the cost lookup, because the cost is read for the new
         // level, not the old one.
-        skillData.level = revice.skillLevel;
+        skillData.level = packet.skillLevel;
 
         // ui자체처리로 유도
         int useGold = skillData.staticData.GetUpgradeCost( skillData.level );

@@ -16,14 +16,14 @@ namespace Skill
 		/// </summary>
 		public bool Build(JSONObject jsObject)
 		{
-			string empty = string.Empty;
-			empty = jsObject.GetString("AbilityType");
-			this.m_eAbilityType = SkillDefines.StrToEnum.GetAbilityType(empty);
+			string typeName = string.Empty;
+			typeName = jsObject.GetString("AbilityType");
+			this.m_eAbilityType = SkillDefines.StrToEnum.GetAbilityType(typeName);
 			this.m_ValueTotalFactor = jsObject.GetFloat("va_TotalFactor");
 			this.m_ValueBase = jsObject.GetFloat("va_Base");
 			this.m_ValueLvFactor = jsObject.GetFloat("va_LvFactor");
-			empty = jsObject.GetString("UnitType");
-			this.m_UnitType = SkillDefines.StrToEnum.GetUnitType(empty);
+			typeName = jsObject.GetString("UnitType");
+			this.m_UnitType = SkillDefines.StrToEnum.GetUnitType(typeName);
 			return true;
 		}
 
@@ -95,14 +95,14 @@ namespace Skill
 
 		public bool Build(JSONObject jsObject)
 		{
-			JSONObject[] jSONArray = jsObject.GetJSONArray("ActionResultArray");
-			for (int i = 0; i < jSONArray.GetLength(0); i++)
+			JSONObject[] resultArray = jsObject.GetJSONArray("ActionResultArray");
+			for (int i = 0; i < resultArray.GetLength(0); i++)
 			{
-				JSONObject jsObject2 = jSONArray[i];
+				JSONObject resultObject = resultArray[i];
 				ActionResultData actionResultData = new ActionResultData();
 				// Entries whose build fails are skipped rather than failing the action; at present
 				// Build always succeeds.
-				if (!actionResultData.Build(jsObject2))
+				if (!actionResultData.Build(resultObject))
 				{
 				}
 				else
@@ -152,8 +152,8 @@ namespace Skill
 			this.m_IconFileName = jsObject.GetString("IconFileName");
 			this.m_DescriptionCode = jsObject.GetString("DescriptionCode");
 			this.m_EffectFileName = jsObject.GetString("EffectFileName");
-			JSONObject jsonObject2 = jsObject.GetJSONObject("ActionData");
-			this.m_ActionData.Build(jsonObject2);
+			JSONObject actionObject = jsObject.GetJSONObject("ActionData");
+			this.m_ActionData.Build(actionObject);
 			return true;
 		}
 
@@ -334,10 +334,10 @@ namespace Skill
 		{
 			this.InitJSONLoader();
 			JSONObject jsObject = this.m_JsonLoader.LoadJSON(this.m_EditModePath, this.m_Filename);
-			foreach (JSONObject jsObject2 in jsObject.GetJSONArray("SkillDataArray"))
+			foreach (JSONObject skillObject in jsObject.GetJSONArray("SkillDataArray"))
 			{
 				SkillData skillData = new SkillData();
-				if (skillData.Build(jsObject2))
+				if (skillData.Build(skillObject))
 				{
 					// Keyed by Index; a later entry with the same index silently replaces an
 					// earlier one.
