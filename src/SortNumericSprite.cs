@@ -172,10 +172,10 @@ public class SortNumericSprite : MonoBehaviour {
 			sprite.spriteName = prefix+residue;
 			sprite.MakePixelPerfect();
 
-			Vector3 spri = sprite.cachedTransform.localScale;
-			spri.z = 0;
-			spri *= forceScale;
-			sprite.cachedTransform.localScale = spri;
+			Vector3 scale = sprite.cachedTransform.localScale;
+			scale.z = 0;
+			scale *= forceScale;
+			sprite.cachedTransform.localScale = scale;
 		}
 		while(remain != 0 && sprIndex >= 0){
 			residue = remain % 10;
@@ -187,10 +187,10 @@ public class SortNumericSprite : MonoBehaviour {
 			sprite.spriteName = prefix+residue;
 			sprite.MakePixelPerfect();
 
-			Vector3 spri = sprite.cachedTransform.localScale;
-			spri.z = 0;
-			spri *= forceScale;
-			sprite.cachedTransform.localScale = spri;
+			Vector3 scale = sprite.cachedTransform.localScale;
+			scale.z = 0;
+			scale *= forceScale;
+			sprite.cachedTransform.localScale = scale;
 		}
 
 		// Digits that did not fit are dropped and only the lower ones are shown.

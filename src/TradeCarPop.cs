@@ -697,11 +697,11 @@ public class TradeCarPop : PopupBase
 
        // Example: 300 held and 180 remaining from the server gives 120 spent. This must be
        // computed before the trophy count is overwritten below.
-       long discountTrophy =  PlayerDataBase.instance.trophy - HTTPTradeBuy.remainTrophyCnt;
+       long useTrophy =  PlayerDataBase.instance.trophy - HTTPTradeBuy.remainTrophyCnt;
        PlayerDataBase.instance.trophy = HTTPTradeBuy.remainTrophyCnt;
 
        Generic_HTTP_Log.TradeBuyCar(junkCarIndex, junkCarClass, junkCarAccel, junkCarSpeed, junkCarOil,
-                                        curCarInfo_Buy.index, discountTrophy, PlayerDataBase.instance.trophy);
+                                        curCarInfo_Buy.index, useTrophy, PlayerDataBase.instance.trophy);
 
            
        CompleteBuyMent.Create(new Vector3(0.0f, 0.0f, -10.0f), new Color(0.0f, 0.0f, 0.0f, 0.5f),
