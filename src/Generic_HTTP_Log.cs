@@ -663,9 +663,7 @@ public class Generic_HTTP_Log : MonoBehaviour
 		writer.WritePropertyName("FuelCostLevelIValue");
 		writer.Write( oilLevel );
 		
-		// The property name CarNo is written a second time here, this time for the bought car,
-		// after the traded car's CarNo above.
-		writer.WritePropertyName("CarNo");
+		writer.WritePropertyName("BuyCarNo");
 		writer.Write( buycarNo + 1 );
 		
 		writer.WritePropertyName("UseTrophy");

@@ -874,7 +874,7 @@ public class Generic_Title : TitlePhase
             yield return StartCoroutine(ODNetCommandDispatcher.instance.DispatchSync(command));
             ResponseResult result = command.responseResult;
             command.DestroyInstance();
-            // Here Loading.ReleaseObject is not called on either branch, unlike the other steps.
+            Loading.ReleaseObject();
             if (result.isSuccess == true)
             {
                 stepResult.InitSuccess();

@@ -18,8 +18,10 @@ public class GlobalRankingGotyaData
 	/// <returns></returns>
 	public ProductGroup GetGroupData( GlobalRankingDefine.eRouletteType eType )
 	{
-		// Throws KeyNotFoundException when the server sent no group for this type.
-		return m_productGroupList[ eType ];
+		// Null when the server sent no group for this type.
+		ProductGroup group;
+		m_productGroupList.TryGetValue( eType, out group );
+		return group;
 	}
 
 	/// <summary>

@@ -245,8 +245,6 @@ public class Startup_Lobby : MonoBehaviour
                 break;
             }
 
-            // Unlike the other steps, this path never calls Loading.ReleaseObject after the
-            // request.
             Loading.Create("GameServerRecvUserInfo");
 
             ODUpdateUserInfoCommand command = OANetCommand.MakeInstance<ODUpdateUserInfoCommand>();
@@ -256,6 +254,7 @@ public class Startup_Lobby : MonoBehaviour
 
             ResponseResult result = command.responseResult;  // 결과 처리..
             command.DestroyInstance();
+            Loading.ReleaseObject();
 
             if (result.isSuccess)
             {

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.IO;
+using System.Text.Json.Nodes;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -46,6 +47,7 @@ public abstract class GameTest
 	protected GameTest(ServerFixture fixture)
 	{
 		m_Server = fixture.server;
+		m_Server.LogWriter = null;
 		_Restart();
 		m_Server.ResetAccounts();
 		m_Server.ClearRequests();
@@ -108,5 +110,28 @@ public abstract class GameTest
 		Func<UIButton> button = () => PopUp.GetCurrentPopUp() == null ? null : PopUp.GetCurrentPopUp().button[(int)type];
 		RunUntil(() => button() != null && button().gameObject.activeInHierarchy && button().isEnabled);
 		EngineHost.Press(button().gameObject);
+	}
+
+	// The records the game log posted to the settings' log address, by their form field "body".
+	protected List<JsonNode> _GameLogs(int logId)
+	{
+		List<JsonNode> found = new List<JsonNode>();
+		foreach (var request in m_Server.RequestsTo("/log"))
+		{
+			foreach (string field in request.json.Split('&'))
+			{
+				string[] pair = field.Split('=', 2);
+				if (pair[0] != "body")
+				{
+					continue;
+				}
+				JsonNode body = JsonNode.Parse(Uri.UnescapeDataString(pair[1].Replace('+', ' ')));
+				if ((int)body["I_LogId"] == logId)
+				{
+					found.Add(body);
+				}
+			}
+		}
+		return found;
 	}
 }

@@ -241,6 +241,11 @@ public class GarageTests : GameTest
 		Assert.Equal(84, CRSystem.instance.myTrophy);
 		Assert.Equal("McLaren", garage.viewPortCar.currentCarName);
 		Assert.False(garage.viewPortCar.HasCar("Falcon"));
+		// The trade log keeps the car traded in and the car bought apart.
+		RunUntil(() => _GameLogs(5).Count == 1);
+		System.Text.Json.Nodes.JsonNode tradeLog = _GameLogs(5)[0]["I_LogDes"];
+		Assert.Equal(11, (int)tradeLog["CarNo"]);
+		Assert.Equal(23, (int)tradeLog["BuyCarNo"]);
 	}
 
 	[Fact]

@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
@@ -59,27 +57,15 @@ public class ModesTests : GameTest
 		RunUntil(() => m_Server.RequestsTo("/event/car/give").Count == 2);
 	}
 
-	// The records the game log posted to the settings' log address, by their form field "body".
-	List<JsonNode> _GameLogs(int logId)
+	// Signs in and opens the ladder from the lobby's menu; the popups hang under the Popup object.
+	static GameObject _OpenLadder()
 	{
-		List<JsonNode> found = new List<JsonNode>();
-		foreach (var request in m_Server.RequestsTo("/log"))
-		{
-			foreach (string field in request.json.Split('&'))
-			{
-				string[] pair = field.Split('=', 2);
-				if (pair[0] != "body")
-				{
-					continue;
-				}
-				JsonNode body = JsonNode.Parse(Uri.UnescapeDataString(pair[1].Replace('+', ' ')));
-				if ((int)body["I_LogId"] == logId)
-				{
-					found.Add(body);
-				}
-			}
-		}
-		return found;
+		ModesScene.SignIn();
+		MainMenu menu = ModesScene.Menu(ModesScene.Lobby());
+		GameObject popups = GameObject.FindGameObjectWithTag("Popup");
+		menu.SendMessage("OnGlobalRankingPopup");
+		RunUntil(() => popups.GetComponentsInChildren<UIGlobalRankUserUnit>().Length == 3);
+		return popups;
 	}
 
 	[Fact]
@@ -241,12 +227,7 @@ public class ModesTests : GameTest
 	[Fact]
 	public void GlobalRankingShowsTheGroupTheTiersAndPaysLastWeeksReward()
 	{
-		ModesScene.SignIn();
-		MainMenu menu = ModesScene.Menu(ModesScene.Lobby());
-		GameObject popups = GameObject.FindGameObjectWithTag("Popup");
-
-		menu.SendMessage("OnGlobalRankingPopup");
-		RunUntil(() => popups.GetComponentsInChildren<UIGlobalRankUserUnit>().Length == 3);
+		GameObject popups = _OpenLadder();
 		UIGlobalRankCommon common = popups.GetComponentInChildren<UIGlobalRankCommon>();
 		Assert.Single(m_Server.RequestsTo("/ladder/reward/resource/get"));
 		Assert.Single(m_Server.RequestsTo("/ladder/get/myInfo"));
@@ -286,11 +267,7 @@ public class ModesTests : GameTest
 		m_Server.Settings.isPointUseStart = true;
 		m_Server.Settings.roulette.products.RemoveAll(x => x.productName == "Gold 10000" || x.productName == "Trophy 50");
 		m_Server.Settings.roulette.products.ForEach(x => x.remainProductCount = x.productName == "Model car" ? 1 : 0);
-		ModesScene.SignIn();
-		MainMenu menu = ModesScene.Menu(ModesScene.Lobby());
-		GameObject popups = GameObject.FindGameObjectWithTag("Popup");
-		menu.SendMessage("OnGlobalRankingPopup");
-		RunUntil(() => popups.GetComponentsInChildren<UIGlobalRankUserUnit>().Length == 3);
+		GameObject popups = _OpenLadder();
 
 		EngineHost.Press(popups.GetComponentInChildren<UIGlobalRankCommon>().transform.Find("PointGotya").gameObject);
 		RunUntil(() => popups.GetComponentInChildren<GlobalRankingGotyaMain>() != null && popups.GetComponentInChildren<GlobalRankingGotyaMain>().labelObj[1].text == "20");
@@ -320,6 +297,23 @@ public class ModesTests : GameTest
 		GlobalRankingProductListUnit won = popups.GetComponentInChildren<GlobalRankingProductList>().GetComponentInChildren<GlobalRankingProductListUnit>();
 		Assert.Equal("Model car", won.unitLabel[0].text);
 		Assert.Equal("Receive", won.unitLabel[1].text);
+	}
+
+	[Fact]
+	public void LadderRouletteWithNoNormalWheelOpensWithItsLabelsBlank()
+	{
+		// The server sends the special and trade roulettes only.
+		m_Server.Settings.isPointUseStart = true;
+		m_Server.Settings.roulette.types.RemoveAll(x => x.rouletteType == 2);
+		m_Server.Settings.roulette.products.RemoveAll(x => x.rouletteType == 2);
+		GameObject popups = _OpenLadder();
+
+		EngineHost.Press(popups.GetComponentInChildren<UIGlobalRankCommon>().transform.Find("PointGotya").gameObject);
+		GlobalRankingGotyaData wheels = GlobalRankingDataBase.instance.GetGotyaData();
+		RunUntil(() => wheels.GetGroupData(GlobalRankingDefine.eRouletteType.SpecialGotya) != null);
+		Assert.Null(wheels.GetGroupData(GlobalRankingDefine.eRouletteType.NormalGotya));
+		Assert.DoesNotContain(EngineHost.logs, x => x.Contains("InitGotyaMainCoroutine"));
+		Assert.True(string.IsNullOrEmpty(popups.GetComponentInChildren<GlobalRankingGotyaMain>().labelObj[1].text));
 	}
 
 	[Fact]

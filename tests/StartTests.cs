@@ -70,15 +70,40 @@ public class StartTests : GameTest
 		Assert.Empty(m_Server.RequestsTo("/user/info/update"));
 	}
 
+	// Sees each line the server logs, on the server's thread, before that reply goes out.
+	class ServerLogWatcher : System.IO.StringWriter
+	{
+		readonly System.Action<string> m_OnLine;
+
+		public ServerLogWatcher(System.Action<string> onLine)
+		{
+			m_OnLine = onLine;
+		}
+
+		public override void WriteLine(string line)
+		{
+			m_OnLine(line);
+		}
+	}
+
 	[Fact]
 	public void FailedDataStepShowsTheRebootPopupAndRebootsToTheTitle()
 	{
+		// The server holds an old nickname, so the title sends the social profile after the user
+		// info; by then the server no longer knows the account, and the update fails.
+		m_Server.FindAccount("10000001").nickname = "Mina K.";
+		m_Server.LogWriter = new ServerLogWatcher(line =>
+		{
+			if (line.Contains("/user/info/get"))
+			{
+				m_Server.FindAccount("10000001").accountSeq = 9999;
+			}
+		});
 		_SignIn();
-		RunUntil(() => HTTP.instance.accountSeq == 1001L);
-		// The server no longer knows the account, so the next data request fails.
-		m_Server.FindAccount("10000001").accountSeq = 9999;
 
 		RunUntil(() => PopUp.GetCurrentPopUp() != null && PopUp.GetCurrentPopUp().key == "Reboot");
+		Assert.Single(m_Server.RequestsTo("/user/info/update"));
+		Assert.Null(Loading.currentLoading);
 		PressPopup(PopUp.eButtonType.Done);
 		RunUntil(() => EngineHost.loadedLevel != null);
 
